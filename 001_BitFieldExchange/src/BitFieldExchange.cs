@@ -259,7 +259,7 @@ namespace BitFieldExchange
                 // The copy keeps only the parent folder name of the source. "c:\proj\inc\a.h" with
                 // destination "d:\out\" becomes "d:\out\inc\a.h", and "c:\a.h" goes straight into
                 // the destination.
-                strSprit = sourceComboBox.Items[i].ToString().Split('\\');
+                strSprit = sourceComboBox.Items[i].ToString().Split('\\', '/');
                 if (strSprit.Length > 2)
                 {
                     targetFileName = strSprit[strSprit.Length - 2] + "\\";
@@ -305,6 +305,7 @@ namespace BitFieldExchange
                     if (fileCheck)
                     {//ファイルOK
                         buffArray = new ArrayList();
+                        structCheck = false;
                         // Both reading and writing use the system ANSI code page, so the copy
                         // keeps the encoding of the source for that page.
                         sr = new StreamReader(sourceComboBox.Items[i].ToString(), Encoding.Default);
@@ -362,7 +363,7 @@ namespace BitFieldExchange
                         sr.Close();
                         sw.Close();
 
-                        strSprit = sourceComboBox.Items[i].ToString().Split('\\');
+                        strSprit = sourceComboBox.Items[i].ToString().Split('\\', '/');
                         // Only the file name is listed, not its folder.
                         endListBox.Items.Add(strSprit[strSprit.Length - 1]);
                     }

@@ -251,6 +251,9 @@ namespace DBMDownload
         /// </summary>
         private void timerDownload_Tick(object sender, EventArgs e)
         {
+            // Mono never raises DataReceived, so waiting bytes are handed to the same handler here.
+            if (serialPort.IsOpen && serialPort.BytesToRead > 0) serialPort_DataReceived(serialPort, null);
+
             switch (JobNo)
             {
                 case 1:// ●プログレスバーの処理
@@ -548,11 +551,15 @@ namespace DBMDownload
 
             try
             {
-                iReceive = serialPort.BytesToRead;
-                // Appends at the current fill level, so one reply, header plus payload, has to fit
-                // in the 512-byte buffer.
-                iReceive = serialPort.Read(ReceiveBuff, iTotalReceivelCount, iReceive);
-                iTotalReceivelCount += iReceive;
+                // The timer calls this handler too (Mono raises no DataReceived), so reads must not interleave.
+                lock (serialPort)
+                {
+                    iReceive = serialPort.BytesToRead;
+                    // Appends at the current fill level, so one reply, header plus payload, has to fit
+                    // in the 512-byte buffer.
+                    iReceive = serialPort.Read(ReceiveBuff, iTotalReceivelCount, iReceive);
+                    iTotalReceivelCount += iReceive;
+                }
             }
             catch (Exception ex)
             {
@@ -640,14 +647,21 @@ namespace DBMDownload
                 switch (basyteCommandNo)
                 {
                     case iConnectCommandNo_imm:
-                        SendStackRegister();
+                        // After cancel JobNo is 2, so a late reply does not restart the download.
+                        if (JobNo != 2)
+                        {
+                            SendStackRegister();
+                        }
                         break;
                     case iStackRegister_imm:
-                        MakeDownLoadInit();
-                        iTimeOutCount = 0;
-                        NextHeaderReceive();
+                        if (JobNo != 2)
+                        {
+                            MakeDownLoadInit();
+                            iTimeOutCount = 0;
+                            NextHeaderReceive();
 
-                        JobNo = 1;//プログレスバーに入る
+                            JobNo = 1;//プログレスバーに入る
+                        }
                         break;
                     case iMemoryWriteCommand_imm:
 

@@ -333,7 +333,7 @@ namespace DebugMonitor
             SetPSWFlag();
             ResizeRemove();
 
-            DebugMonitor.DebugMonitor_Ver4_0_s.DBMparentForm.bPswFormStat = true;
+            DebugMonitor.DBMparentForm.bPswFormStat = true;
         }
 
         /// <summary>
@@ -344,25 +344,25 @@ namespace DebugMonitor
         private void timer_Tick(object sender, EventArgs e)
         {
             //レジスタフォームの移動追従
-            if (DebugMonitor.DebugMonitor_Ver4_0_s.DBMparentForm.bRegisterFormMoveStat == 0)
+            if (DebugMonitor.DBMparentForm.bRegisterFormMoveStat == 0)
             {
                 ResizeRemove();
 
-                DebugMonitor.DebugMonitor_Ver4_0_s.DBMparentForm.bRegisterFormMoveStat =(sbyte)-1;
+                DebugMonitor.DBMparentForm.bRegisterFormMoveStat =(sbyte)-1;
             }
 
             //Ver4.0.0.1 レジスタフォームがCLOSEしたらこのフォームも閉じる
-            if (DebugMonitor.DebugMonitor_Ver4_0_s.DBMparentForm.bRegisterReadFormViewStat == false)
+            if (DebugMonitor.DBMparentForm.bRegisterReadFormViewStat == false)
             {
                 // The flag is cleared before Close so the parent sees this window as gone.
-                DebugMonitor.DebugMonitor_Ver4_0_s.DBMparentForm.bPswFormStat = false;		//この子ウィンドウは消す
+                DebugMonitor.DBMparentForm.bPswFormStat = false;		//この子ウィンドウは消す
 
                 this.Close();
             }
             //外部プロセスからレジスタフォーム表示指定があったらバックグラウンド表示
-            if (DebugMonitor.DebugMonitor_Ver4_0_s.DBMparentForm.bRegisterFormMoveStat==2) 
+            if (DebugMonitor.DBMparentForm.bRegisterFormMoveStat==2) 
             {
-                DebugMonitor.DebugMonitor_Ver4_0_s.DBMparentForm.bRegisterFormMoveStat=(sbyte)-1;
+                DebugMonitor.DBMparentForm.bRegisterFormMoveStat=(sbyte)-1;
 
                 SetPSWFlag();
             }
@@ -383,59 +383,59 @@ namespace DebugMonitor
         private void PMtextBox_DoubleClick(object sender, EventArgs e)
         {
             // XOR flips a 0/1 field. Any other stored value would not become 0 or 1.
-            DebugMonitor.DebugMonitor_Ver4_0_s.DBMparentForm.RX_PSW.PSW_PM ^= 1;
-            PMFlagTextBox.Text =Convert.ToString( DebugMonitor.DebugMonitor_Ver4_0_s.DBMparentForm.RX_PSW.PSW_PM);
+            DebugMonitor.DBMparentForm.RX_PSW.PSW_PM ^= 1;
+            PMFlagTextBox.Text =Convert.ToString( DebugMonitor.DBMparentForm.RX_PSW.PSW_PM);
 
             // Signals that the PSW was changed from this window.
-            DebugMonitor.DebugMonitor_Ver4_0_s.DBMparentForm.bRegisterFormMoveStat = 3;
+            DebugMonitor.DBMparentForm.bRegisterFormMoveStat = 3;
         }
 
         private void UtextBox_DoubleClick(object sender, EventArgs e)
         {
-            DebugMonitor.DebugMonitor_Ver4_0_s.DBMparentForm.RX_PSW.PSW_U ^= 1;
-            UFlagTextBox.Text =Convert.ToString(DebugMonitor.DebugMonitor_Ver4_0_s.DBMparentForm.RX_PSW.PSW_U);
+            DebugMonitor.DBMparentForm.RX_PSW.PSW_U ^= 1;
+            UFlagTextBox.Text =Convert.ToString(DebugMonitor.DBMparentForm.RX_PSW.PSW_U);
 
-            DebugMonitor.DebugMonitor_Ver4_0_s.DBMparentForm.bRegisterFormMoveStat = 3;
+            DebugMonitor.DBMparentForm.bRegisterFormMoveStat = 3;
         }
 
         private void ItextBox_DoubleClick(object sender, EventArgs e)
         {
-            DebugMonitor.DebugMonitor_Ver4_0_s.DBMparentForm.RX_PSW.PSW_I ^= 1;
-            IFlagTextBox.Text =Convert.ToString(DebugMonitor.DebugMonitor_Ver4_0_s.DBMparentForm.RX_PSW.PSW_I);
+            DebugMonitor.DBMparentForm.RX_PSW.PSW_I ^= 1;
+            IFlagTextBox.Text =Convert.ToString(DebugMonitor.DBMparentForm.RX_PSW.PSW_I);
 
-            DebugMonitor.DebugMonitor_Ver4_0_s.DBMparentForm.bRegisterFormMoveStat = 3;
+            DebugMonitor.DBMparentForm.bRegisterFormMoveStat = 3;
         }
 
         private void OtextBox_DoubleClick(object sender, EventArgs e)
         {
-            DebugMonitor.DebugMonitor_Ver4_0_s.DBMparentForm.RX_PSW.PSW_O ^= 1;
-            OFlagTextBox.Text =Convert.ToString(DebugMonitor.DebugMonitor_Ver4_0_s.DBMparentForm.RX_PSW.PSW_O);
+            DebugMonitor.DBMparentForm.RX_PSW.PSW_O ^= 1;
+            OFlagTextBox.Text =Convert.ToString(DebugMonitor.DBMparentForm.RX_PSW.PSW_O);
 
-            DebugMonitor.DebugMonitor_Ver4_0_s.DBMparentForm.bRegisterFormMoveStat = 3;
+            DebugMonitor.DBMparentForm.bRegisterFormMoveStat = 3;
         }
 
         private void StextBox_DoubleClick(object sender, EventArgs e)
         {
-            DebugMonitor.DebugMonitor_Ver4_0_s.DBMparentForm.RX_PSW.PSW_S ^= 1;
-            SFlagTextBox.Text =Convert.ToString(DebugMonitor.DebugMonitor_Ver4_0_s.DBMparentForm.RX_PSW.PSW_S);
+            DebugMonitor.DBMparentForm.RX_PSW.PSW_S ^= 1;
+            SFlagTextBox.Text =Convert.ToString(DebugMonitor.DBMparentForm.RX_PSW.PSW_S);
 
-            DebugMonitor.DebugMonitor_Ver4_0_s.DBMparentForm.bRegisterFormMoveStat = 3;
+            DebugMonitor.DBMparentForm.bRegisterFormMoveStat = 3;
         }
 
         private void ZtextBox_DoubleClick(object sender, EventArgs e)
         {
-            DebugMonitor.DebugMonitor_Ver4_0_s.DBMparentForm.RX_PSW.PSW_Z ^= 1;
-            ZFlagTextBox.Text =Convert.ToString(DebugMonitor.DebugMonitor_Ver4_0_s.DBMparentForm.RX_PSW.PSW_Z);
+            DebugMonitor.DBMparentForm.RX_PSW.PSW_Z ^= 1;
+            ZFlagTextBox.Text =Convert.ToString(DebugMonitor.DBMparentForm.RX_PSW.PSW_Z);
 
-            DebugMonitor.DebugMonitor_Ver4_0_s.DBMparentForm.bRegisterFormMoveStat = 3;
+            DebugMonitor.DBMparentForm.bRegisterFormMoveStat = 3;
         }
 
         private void CtextBox_DoubleClick(object sender, EventArgs e)
         {
-            DebugMonitor.DebugMonitor_Ver4_0_s.DBMparentForm.RX_PSW.PSW_C ^= 1;
-            CFlagTextBox.Text =Convert.ToString(DebugMonitor.DebugMonitor_Ver4_0_s.DBMparentForm.RX_PSW.PSW_C);
+            DebugMonitor.DBMparentForm.RX_PSW.PSW_C ^= 1;
+            CFlagTextBox.Text =Convert.ToString(DebugMonitor.DBMparentForm.RX_PSW.PSW_C);
 
-            DebugMonitor.DebugMonitor_Ver4_0_s.DBMparentForm.bRegisterFormMoveStat = 3;
+            DebugMonitor.DBMparentForm.bRegisterFormMoveStat = 3;
         }
 
         private void IPLValueTextBox_KeyUp(object sender, KeyEventArgs e)
@@ -463,21 +463,21 @@ namespace DebugMonitor
 
         private void SetPSWFlag()
         {
-            IPLValueTextBox.Text = Convert.ToString(DebugMonitor.DebugMonitor_Ver4_0_s.DBMparentForm.RX_PSW.PSW_IPL);
+            IPLValueTextBox.Text = Convert.ToString(DebugMonitor.DBMparentForm.RX_PSW.PSW_IPL);
 
-            PMFlagTextBox.Text = Convert.ToString(DebugMonitor.DebugMonitor_Ver4_0_s.DBMparentForm.RX_PSW.PSW_PM);
+            PMFlagTextBox.Text = Convert.ToString(DebugMonitor.DBMparentForm.RX_PSW.PSW_PM);
 
-            UFlagTextBox.Text = Convert.ToString(DebugMonitor.DebugMonitor_Ver4_0_s.DBMparentForm.RX_PSW.PSW_U);
+            UFlagTextBox.Text = Convert.ToString(DebugMonitor.DBMparentForm.RX_PSW.PSW_U);
 
-            IFlagTextBox.Text = Convert.ToString(DebugMonitor.DebugMonitor_Ver4_0_s.DBMparentForm.RX_PSW.PSW_I);
+            IFlagTextBox.Text = Convert.ToString(DebugMonitor.DBMparentForm.RX_PSW.PSW_I);
 
-            OFlagTextBox.Text = Convert.ToString(DebugMonitor.DebugMonitor_Ver4_0_s.DBMparentForm.RX_PSW.PSW_O);
+            OFlagTextBox.Text = Convert.ToString(DebugMonitor.DBMparentForm.RX_PSW.PSW_O);
 
-            SFlagTextBox.Text = Convert.ToString(DebugMonitor.DebugMonitor_Ver4_0_s.DBMparentForm.RX_PSW.PSW_S);
+            SFlagTextBox.Text = Convert.ToString(DebugMonitor.DBMparentForm.RX_PSW.PSW_S);
 
-            ZFlagTextBox.Text = Convert.ToString(DebugMonitor.DebugMonitor_Ver4_0_s.DBMparentForm.RX_PSW.PSW_Z);
+            ZFlagTextBox.Text = Convert.ToString(DebugMonitor.DBMparentForm.RX_PSW.PSW_Z);
 
-            CFlagTextBox.Text = Convert.ToString(DebugMonitor.DebugMonitor_Ver4_0_s.DBMparentForm.RX_PSW.PSW_C);
+            CFlagTextBox.Text = Convert.ToString(DebugMonitor.DBMparentForm.RX_PSW.PSW_C);
         }
 
         /// <summary>
@@ -493,13 +493,13 @@ namespace DebugMonitor
                 value = int.Parse(IPLValueTextBox.Text);
                 if ((value > -1) && (value < 16))
                 {
-                    DebugMonitor.DebugMonitor_Ver4_0_s.DBMparentForm.RX_PSW.PSW_IPL = (byte)value;
+                    DebugMonitor.DBMparentForm.RX_PSW.PSW_IPL = (byte)value;
                     IPLValueTextBox.ReadOnly = true;
                     // Moving focus away raises Leave, which runs this check again with the same
                     // text.
                     PMtextBox.Focus();
 
-                    DebugMonitor.DebugMonitor_Ver4_0_s.DBMparentForm.bRegisterFormMoveStat = 3;
+                    DebugMonitor.DBMparentForm.bRegisterFormMoveStat = 3;
                 }
             }
             catch
@@ -515,7 +515,7 @@ namespace DebugMonitor
             int iDebugMonitorHeight = this.Size.Height;
 
             //レジスタ・フォームの表示位置取得 //Ver4.0.0.1
-            strOutputRegister = DebugMonitor.DebugMonitor_Ver4_0_s.DBMparentForm.strRegisterReadFormViewPoint.Split(',');
+            strOutputRegister = DebugMonitor.DBMparentForm.strRegisterReadFormViewPoint.Split(',');
             // The view point string must hold at least four comma-separated numbers: x, y, then
             // height at index 3. Fewer fields throw IndexOutOfRangeException, non-numeric text
             // throws FormatException, and a height above 32767 overflows ToInt16.
@@ -523,9 +523,9 @@ namespace DebugMonitor
 
             // Width follows the register form and height is two rows of text boxes, one for the
             // captions and one for the values.
-            this.Size = new Size(DebugMonitor.DebugMonitor_Ver4_0_s.DBMparentForm.iRegisterFormSizeHeight.Width,
+            this.Size = new Size(DebugMonitor.DBMparentForm.iRegisterFormSizeHeight.Width,
                this.PMtextBox.Size.Height * 2);
-            strOutputRegister = DebugMonitor.DebugMonitor_Ver4_0_s.DBMparentForm.strRegisterReadFormViewPoint.Split(',');
+            strOutputRegister = DebugMonitor.DBMparentForm.strRegisterReadFormViewPoint.Split(',');
             // Places this form directly under the register form. It is one pixel left of that
             // form's x, at its y plus its height.
             this.Location = new Point( System.Convert.ToInt32(strOutputRegister[0])-1,

@@ -118,9 +118,11 @@ namespace MakeMCUMotFile
                 MOTFileName = "";
                 // Suggested name joins model and clock text, for example H83048_25MHz.mot.
                 saveFileDialog.FileName = "H8" + strMCUName + "_" + strClockTypeName + ".mot";
-                // MOTFileName is cleared above and set only by FileOk, so it stays empty when the
-                // dialog is cancelled and no file is written.
-                saveFileDialog.ShowDialog();
+                // MOTFileName is cleared above and set only by FileOk; a cancelled dialog ends quietly.
+                if (saveFileDialog.ShowDialog() != DialogResult.OK)
+                {
+                    return;
+                }
 
                 //--------------------------------
                 //ファイルを作成する
@@ -129,7 +131,7 @@ namespace MakeMCUMotFile
                 {
                     if (MakeMotFile())
                     {
-                        saveFileDialog.InitialDirectory = MOTFileName;
+                        saveFileDialog.InitialDirectory = Path.GetDirectoryName(MOTFileName);
                         strMessage = "MOTファイルを作成しました。";
                     }
                     else
@@ -493,6 +495,8 @@ namespace MakeMCUMotFile
             string strTmp = stDBCurrentDirectory + stHelpFaileName_imm;
             // Opens the compiled help file from the help folder under the startup folder.
             System.Windows.Forms.Help.ShowHelp(this, strTmp);
+            // The help is shown, so the form does not also enter "?" help mode.
+            e.Cancel = true;
         }
     }
 }

@@ -1,0 +1,271 @@
+namespace DebugMonitor
+{
+    partial class DBMparentForm
+    {
+        /// <summary>
+        /// 必要なデザイナ変数です。
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary>
+        /// 使用中のリソースをすべてクリーンアップします。
+        /// </summary>
+        /// <param name="disposing">マネージ リソースが破棄される場合 true、破棄されない場合は false です。</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Windows フォーム デザイナで生成されたコード
+
+        /// <summary>
+        /// デザイナ サポートに必要なメソッドです。このメソッドの内容を
+        /// コード エディタで変更しないでください。
+        /// </summary>
+        private void InitializeComponent()
+        {
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(DBMparentForm));
+            this.menuStrip = new System.Windows.Forms.MenuStrip();
+            this.menuFile = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuItemExit = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuBuild = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuItemCompile = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuItemRomModule = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuView = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuItemSourceList = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuItemSourceFileList = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuItemRegister = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuItemLogging = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuMemory = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuItemMemoryWrite = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuItemMemoryCopy = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuBreak = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuItemWatchBreak = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuTrace = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuItemTraceSection = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuItemTraceView = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuItemCoverage = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuSetting = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuItemDebugEnvironment = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuWindow = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuStrip.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // menuStrip
+            // 
+            this.menuStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.menuFile,
+            this.menuBuild,
+            this.menuView,
+            this.menuMemory,
+            this.menuBreak,
+            this.menuTrace,
+            this.menuSetting,
+            this.menuWindow});
+            this.menuStrip.Location = new System.Drawing.Point(0, 0);
+            this.menuStrip.MdiWindowListItem = this.menuWindow;
+            this.menuStrip.Name = "menuStrip";
+            this.menuStrip.Size = new System.Drawing.Size(984, 24);
+            this.menuStrip.TabIndex = 0;
+            this.menuStrip.Text = "menuStrip";
+            // 
+            // menuFile
+            // 
+            this.menuFile.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.menuItemExit});
+            this.menuFile.Name = "menuFile";
+            this.menuFile.Text = "ファイル";
+            // 
+            // menuItemExit
+            // 
+            this.menuItemExit.Name = "menuItemExit";
+            this.menuItemExit.Text = "終了";
+            this.menuItemExit.Click += new System.EventHandler(this.menuItemExit_Click);
+            // 
+            // menuBuild
+            // 
+            this.menuBuild.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.menuItemCompile,
+            this.menuItemRomModule});
+            this.menuBuild.Name = "menuBuild";
+            this.menuBuild.Text = "ビルド";
+            // 
+            // menuItemCompile
+            // 
+            this.menuItemCompile.Name = "menuItemCompile";
+            this.menuItemCompile.ShortcutKeys = System.Windows.Forms.Keys.F7;
+            this.menuItemCompile.Text = "ビルド";
+            this.menuItemCompile.Click += new System.EventHandler(this.menuItemCompile_Click);
+            // 
+            // menuItemRomModule
+            // 
+            this.menuItemRomModule.Name = "menuItemRomModule";
+            this.menuItemRomModule.Text = "ROMモジュール指定";
+            this.menuItemRomModule.Click += new System.EventHandler(this.menuItemRomModule_Click);
+            // 
+            // menuView
+            // 
+            this.menuView.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.menuItemSourceList,
+            this.menuItemSourceFileList,
+            this.menuItemRegister,
+            this.menuItemLogging});
+            this.menuView.Name = "menuView";
+            this.menuView.Text = "表示";
+            // 
+            // menuItemSourceList
+            // 
+            this.menuItemSourceList.Name = "menuItemSourceList";
+            this.menuItemSourceList.Text = "ソースリスト";
+            this.menuItemSourceList.Click += new System.EventHandler(this.menuItemSourceList_Click);
+            // 
+            // menuItemSourceFileList
+            // 
+            this.menuItemSourceFileList.Name = "menuItemSourceFileList";
+            this.menuItemSourceFileList.Text = "ソースファイル一覧";
+            this.menuItemSourceFileList.Click += new System.EventHandler(this.menuItemSourceFileList_Click);
+            // 
+            // menuItemRegister
+            // 
+            this.menuItemRegister.Name = "menuItemRegister";
+            this.menuItemRegister.Text = "レジスタ";
+            this.menuItemRegister.Click += new System.EventHandler(this.menuItemRegister_Click);
+            // 
+            // menuItemLogging
+            // 
+            this.menuItemLogging.Name = "menuItemLogging";
+            this.menuItemLogging.Text = "ログ";
+            this.menuItemLogging.Click += new System.EventHandler(this.menuItemLogging_Click);
+            // 
+            // menuMemory
+            // 
+            this.menuMemory.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.menuItemMemoryWrite,
+            this.menuItemMemoryCopy});
+            this.menuMemory.Name = "menuMemory";
+            this.menuMemory.Text = "メモリ";
+            // 
+            // menuItemMemoryWrite
+            // 
+            this.menuItemMemoryWrite.Name = "menuItemMemoryWrite";
+            this.menuItemMemoryWrite.Text = "メモリ書込み";
+            this.menuItemMemoryWrite.Click += new System.EventHandler(this.menuItemMemoryWrite_Click);
+            // 
+            // menuItemMemoryCopy
+            // 
+            this.menuItemMemoryCopy.Name = "menuItemMemoryCopy";
+            this.menuItemMemoryCopy.Text = "ブロックコピー/移動";
+            this.menuItemMemoryCopy.Click += new System.EventHandler(this.menuItemMemoryCopy_Click);
+            // 
+            // menuBreak
+            // 
+            this.menuBreak.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.menuItemWatchBreak});
+            this.menuBreak.Name = "menuBreak";
+            this.menuBreak.Text = "ブレーク";
+            // 
+            // menuItemWatchBreak
+            // 
+            this.menuItemWatchBreak.Name = "menuItemWatchBreak";
+            this.menuItemWatchBreak.Text = "ウォッチブレーク";
+            this.menuItemWatchBreak.Click += new System.EventHandler(this.menuItemWatchBreak_Click);
+            // 
+            // menuTrace
+            // 
+            this.menuTrace.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.menuItemTraceSection,
+            this.menuItemTraceView,
+            this.menuItemCoverage});
+            this.menuTrace.Name = "menuTrace";
+            this.menuTrace.Text = "トレース";
+            // 
+            // menuItemTraceSection
+            // 
+            this.menuItemTraceSection.Name = "menuItemTraceSection";
+            this.menuItemTraceSection.Text = "トレース区間";
+            this.menuItemTraceSection.Click += new System.EventHandler(this.menuItemTraceSection_Click);
+            // 
+            // menuItemTraceView
+            // 
+            this.menuItemTraceView.Name = "menuItemTraceView";
+            this.menuItemTraceView.Text = "トレース結果";
+            this.menuItemTraceView.Click += new System.EventHandler(this.menuItemTraceView_Click);
+            // 
+            // menuItemCoverage
+            // 
+            this.menuItemCoverage.Name = "menuItemCoverage";
+            this.menuItemCoverage.Text = "カバレッジ";
+            this.menuItemCoverage.Click += new System.EventHandler(this.menuItemCoverage_Click);
+            // 
+            // menuSetting
+            // 
+            this.menuSetting.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.menuItemDebugEnvironment});
+            this.menuSetting.Name = "menuSetting";
+            this.menuSetting.Text = "設定";
+            // 
+            // menuItemDebugEnvironment
+            // 
+            this.menuItemDebugEnvironment.Name = "menuItemDebugEnvironment";
+            this.menuItemDebugEnvironment.Text = "デバッグ環境";
+            this.menuItemDebugEnvironment.Click += new System.EventHandler(this.menuItemDebugEnvironment_Click);
+            // 
+            // menuWindow
+            // 
+            this.menuWindow.Name = "menuWindow";
+            this.menuWindow.Text = "ウィンドウ";
+            // 
+            // DBMparentForm
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(984, 681);
+            this.Controls.Add(this.menuStrip);
+            this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
+            this.IsMdiContainer = true;
+            this.MainMenuStrip = this.menuStrip;
+            this.Name = "DBMparentForm";
+            this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
+            this.Text = "Debug Monitor";
+            this.Load += new System.EventHandler(this.DBMparentForm_Load);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.DBMparentForm_FormClosing);
+            this.Move += new System.EventHandler(this.DBMparentForm_Move);
+            this.Resize += new System.EventHandler(this.DBMparentForm_Move);
+            this.menuStrip.ResumeLayout(false);
+            this.menuStrip.PerformLayout();
+            this.ResumeLayout(false);
+            this.PerformLayout();
+
+        }
+
+        #endregion
+
+        private System.Windows.Forms.MenuStrip menuStrip;
+        private System.Windows.Forms.ToolStripMenuItem menuFile;
+        private System.Windows.Forms.ToolStripMenuItem menuItemExit;
+        private System.Windows.Forms.ToolStripMenuItem menuBuild;
+        private System.Windows.Forms.ToolStripMenuItem menuItemCompile;
+        private System.Windows.Forms.ToolStripMenuItem menuItemRomModule;
+        private System.Windows.Forms.ToolStripMenuItem menuView;
+        private System.Windows.Forms.ToolStripMenuItem menuItemSourceList;
+        private System.Windows.Forms.ToolStripMenuItem menuItemSourceFileList;
+        private System.Windows.Forms.ToolStripMenuItem menuItemRegister;
+        private System.Windows.Forms.ToolStripMenuItem menuItemLogging;
+        private System.Windows.Forms.ToolStripMenuItem menuMemory;
+        private System.Windows.Forms.ToolStripMenuItem menuItemMemoryWrite;
+        private System.Windows.Forms.ToolStripMenuItem menuItemMemoryCopy;
+        private System.Windows.Forms.ToolStripMenuItem menuBreak;
+        private System.Windows.Forms.ToolStripMenuItem menuItemWatchBreak;
+        private System.Windows.Forms.ToolStripMenuItem menuTrace;
+        private System.Windows.Forms.ToolStripMenuItem menuItemTraceSection;
+        private System.Windows.Forms.ToolStripMenuItem menuItemTraceView;
+        private System.Windows.Forms.ToolStripMenuItem menuItemCoverage;
+        private System.Windows.Forms.ToolStripMenuItem menuSetting;
+        private System.Windows.Forms.ToolStripMenuItem menuItemDebugEnvironment;
+        private System.Windows.Forms.ToolStripMenuItem menuWindow;
+    }
+}

@@ -1,0 +1,44 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+
+// Answers the modal dialogs a form opens while an action runs (Mono's message boxes and file
+// dialogs are forms of its own): each message box's text is recorded and the box is closed; a file
+// dialog gets the file name given (its Save/Open button is pressed) or, with null, is cancelled.
+sealed class Dialogs : IDisposable
+{
+    public readonly List<string> Messages = new List<string>();
+    readonly Timer timer = new Timer { Interval = 300 };
+
+    public Dialogs(string fileName = null)
+    {
+        timer.Tick += (s, e) =>
+        {
+            foreach (Form f in Application.OpenForms.Cast<Form>().ToArray())
+            {
+                var text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                if (text != null)
+                {
+                    Messages.Add((string)text.GetValue(f));
+                    f.Close();
+                }
+                else if (f.GetType().FullName == "System.Windows.Forms.CommonDialog+DialogForm")
+                {
+                    var buttons = f.Controls.OfType<Button>().ToList();
+                    if (fileName == null)
+                    {
+                        buttons.First(b => b.Text == "Cancel").PerformClick();
+                        continue;
+                    }
+                    f.Controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = fileName;
+                    buttons.First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
+                }
+            }
+        };
+        timer.Start();
+    }
+
+    public void Dispose() { timer.Dispose(); }
+}
