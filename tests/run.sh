@@ -9,7 +9,11 @@ gcc -shared -fPIC -o bin/libptyserial.so stubs/ptyserial/ptyserial.c -ldl
 # which holds the programs and their data folders as the application folder does.
 cp ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/* bin/tests/
 export MONO_IOMAP=all
-if [ -z "${DISPLAY:-}" ]; then
-  exec xvfb-run -a -s "-screen 0 1280x1024x24" env LD_PRELOAD="$PWD/bin/libptyserial.so" mono bin/tests/xunit.console.exe bin/tests/Tests.dll -parallel none "$@"
-fi
-exec env LD_PRELOAD="$PWD/bin/libptyserial.so" mono bin/tests/xunit.console.exe bin/tests/Tests.dll -parallel none "$@"
+run=(env LD_PRELOAD="$PWD/bin/libptyserial.so" mono bin/tests/xunit.console.exe bin/tests/Tests.dll -parallel none "$@")
+[ -n "${DISPLAY:-}" ] || run=(xvfb-run -a -s "-screen 0 1280x1024x24" "${run[@]}")
+status=0
+"${run[@]}" | tee bin/tests/last.log || status=$?
+# The closing line in the plain form: "N passed, N failed".
+sed -n 's/.*Total: \([0-9]*\), Errors: \([0-9]*\), Failed: \([0-9]*\).*/\1 \2 \3/p' bin/tests/last.log |
+  awk '{ print "tests: " $1 - $2 - $3 " passed, " $2 + $3 " failed" }'
+exit $status
