@@ -32,6 +32,8 @@ public class BitFieldExchangeTests : IDisposable
     string[] Convert(string name, string text, string also = null)
     {
         File.WriteAllText(Path.Combine(dir, "src", "inc", name), text);
+        // The dialog opens in the source folder, as a user would browse to it.
+        Field<OpenFileDialog>("openFileDialog").InitialDirectory = Path.Combine(dir, "src", "inc");
         using (new Dialogs(Path.Combine(dir, "src", "inc", name))) Click("sourceButton_Click");
         if (also != null) Field<ComboBox>("sourceComboBox").Items.Add(Path.Combine(dir, "src", "inc", also));
         Field<ComboBox>("destinationComboBox").Text = dir + "/out/";
@@ -67,6 +69,7 @@ public class BitFieldExchangeTests : IDisposable
         Directory.CreateDirectory(Path.Combine(dir, "out", "inc"));
         File.WriteAllText(Path.Combine(dir, "out", "inc", "a.h"), "old\n");
         File.WriteAllText(Path.Combine(dir, "src", "inc", "a.h"), "x : 1;\n}\n");
+        Field<OpenFileDialog>("openFileDialog").InitialDirectory = Path.Combine(dir, "src", "inc");
         using (new Dialogs(Path.Combine(dir, "src", "inc", "a.h"))) Click("sourceButton_Click");
         Field<ComboBox>("destinationComboBox").Text = dir + "/out/";
         using (var dialogs = new Dialogs()) { Click("convStartButton_Click"); Assert.Single(dialogs.Messages); }

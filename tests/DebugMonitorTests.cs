@@ -196,15 +196,15 @@ public class DebugMonitorTests : IDisposable
                     if (item.Key == "menuItemExit") continue;
                     try
                     {
-                        CloseBoxes(() => item.Value.PerformClick());
-                        Application.DoEvents();
+                        // Forms' timers may open a box after the click too, so the events run inside.
+                        CloseBoxes(() => { item.Value.PerformClick(); Application.DoEvents(); });
                     }
                     catch (Exception e)
                     {
                         errors.Add(item.Key + ": " + e);
                     }
                 }
-                form.Close();
+                CloseBoxes(form.Close);
             }
         }
         finally

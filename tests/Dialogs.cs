@@ -11,6 +11,7 @@ sealed class Dialogs : IDisposable
 {
     public readonly List<string> Messages = new List<string>();
     readonly Timer timer = new Timer { Interval = 300 };
+    readonly HashSet<Form> seen = new HashSet<Form>();
 
     public Dialogs(string fileName = null)
     {
@@ -26,6 +27,9 @@ sealed class Dialogs : IDisposable
                 }
                 else if (f.GetType().FullName == "System.Windows.Forms.CommonDialog+DialogForm")
                 {
+                    // Answered on the next tick: pressing a button while Mono's file view still
+                    // makes its thumbnails deadlocks the dialog.
+                    if (seen.Add(f)) continue;
                     var buttons = f.Controls.OfType<Button>().ToList();
                     if (fileName == null)
                     {

@@ -9,7 +9,8 @@ gcc -shared -fPIC -o bin/libptyserial.so stubs/ptyserial/ptyserial.c -ldl
 # which holds the programs and their data folders as the application folder does.
 cp ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/* bin/tests/
 export MONO_IOMAP=all
-run=(env LD_PRELOAD="$PWD/bin/libptyserial.so" mono bin/tests/xunit.console.exe bin/tests/Tests.dll -parallel none "$@")
+# A hang fails the run after 40 minutes instead of holding CI.
+run=(timeout 2400 env LD_PRELOAD="$PWD/bin/libptyserial.so" mono bin/tests/xunit.console.exe bin/tests/Tests.dll -parallel none "$@")
 [ -n "${DISPLAY:-}" ] || run=(xvfb-run -a -s "-screen 0 1280x1024x24" "${run[@]}")
 status=0
 "${run[@]}" | tee bin/tests/last.log || status=$?

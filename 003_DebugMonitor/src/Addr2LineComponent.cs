@@ -22,6 +22,7 @@ namespace DebugMonitor
 		public const string	stExeOpstion1		= " -e ";
 		public const string	stExeOpstion2		= " -f ";
 		public const string	stnmExeName_imm	= "rx-elf-nm.exe";
+		public const string	stAddr2LineExeName_imm	= "rx-elf-addr2line.exe";
 		public const string	stExeOpstion		= " -a ";
 		public const string	stSectionText_imm	= "__text_.nm";
 		public const string	stSectionData_imm	= "__bss_data_.nm";
@@ -461,6 +462,118 @@ namespace DebugMonitor
 					}
 				}
 				rdUserArea.Close();
+				//テキストアドレスとソース行の関連付け
+				addr2lineProcss();
+		}
+
+		/// <summary>
+		/// addr2line Option外部プロセス呼び出し。テキストシンボル {__text_.nm} のアドレスとソース行を関連付け
+		/// 結果作成ファイル {__usertext_.a2l}{__usertext_.cnt}
+		/// 1行: アドレス,種別(C関数ラベル Ct・他 t),アドレス,関数ラベル,ソースパス,行,c/a,マクロ番号(C行 99)
+		/// </summary>
+		private void addr2lineProcss()
+		{
+			string[] stElement;
+			string[] stLineArray;
+			string[] stLocation;
+			string stFileName	= "";
+			string stAddress	= "";
+			string stSource		= "";
+			string stType		= "";
+			string stRecord		= "";
+			string stData		= "";
+			int iIndex			= 0;
+			int iSource			= 0;
+			ArrayList sourceList = DBMparentForm.MakeSourceFile();
+
+			//アドレス変換対象のテキストシンボル
+			StreamWriter wrtText = new StreamWriter(DBMparentForm.stDebugPath + stSectionText_imm, false, System.Text.Encoding.Default);
+			for(iIndex=0;iIndex<textArrayData.Count;iIndex++)
+			{
+				wrtText.WriteLine(textArrayData[iIndex].ToString());
+				stAddress = stAddress + " " + textArrayData[iIndex].ToString().Split(',')[0];
+			}
+			wrtText.Close();
+
+			texta2lArrayData = new ArrayList();
+			if(textArrayData.Count != 0)
+			{
+				//nmと同じツール名規則
+				stElement = DBMparentForm.stToolInfoArry[6].ToString().Split('-');
+				if (stElement[1] == "elf")
+				{
+					stFileName = DBMparentForm.stToolInfoArry[4].ToString() + Addr2LineComponent.stAddr2LineExeName_imm;
+				}
+				else
+				{
+					stFileName = DBMparentForm.stToolInfoArry[4].ToString() + DBMparentForm.stToolInfoArry[6].ToString() + Addr2LineComponent.stAddr2LineExeName_imm;
+				}
+				processInfo.FileName = stFileName;
+				processInfo.CreateNoWindow = true;
+				processInfo.UseShellExecute = false;
+				processInfo.RedirectStandardOutput = true;
+				processInfo.Arguments = Addr2LineComponent.stExeOpstion1 + "\"" + DBMparentForm.stTargetPath + DBMparentForm.stTargetFileName + "\"" + Addr2LineComponent.stExeOpstion2 + stAddress;
+				Process Proc = Process.Start(processInfo);
+				stData = Proc.StandardOutput.ReadToEnd();
+				Proc.WaitForExit();
+				//アドレス毎に 関数名・ファイル名:行 の２行
+				stLineArray = stData.Replace("\r", "").Split('\n');
+				for(iIndex=0;iIndex<textArrayData.Count && iIndex*2+1<stLineArray.Length;iIndex++)
+				{
+					stElement = textArrayData[iIndex].ToString().Split(',');
+					stLocation = stLineArray[iIndex*2+1].Split(':');
+					if(stLocation.Length < 2 || stLocation[stLocation.Length-1] == "0")
+					{
+						continue;
+					}
+					//ファイル名からプロジェクトのソースを探す
+					stSource = stLocation[0].Replace('/', '\\');
+					stSource = stSource.Substring(stSource.LastIndexOf('\\') + 1).ToLower();
+					for(iSource=0;iSource<sourceList.Count;iSource++)
+					{
+						stFileName = sourceList[iSource].ToString();
+						if(stFileName.Substring(stFileName.LastIndexOf('\\') + 1).ToLower() == stSource)
+						{
+							break;
+						}
+					}
+					if(iSource == sourceList.Count)
+					{
+						continue;
+					}
+					stType = stFileName.Substring(stFileName.LastIndexOf('.') + 1).ToLower();
+					if(stType == DBMparentForm.stCExtension)
+					{
+						//C関数の先頭ラベル、C行(マクロ番号99)
+						if(stElement[2] == "_" + stLineArray[iIndex*2])
+						{
+							stRecord = stElement[0] + ",Ct," + stElement[0] + "," + stElement[2] + "," + stFileName + "," + stLocation[stLocation.Length-1] + ",c,0";
+						}
+						else
+						{
+							stRecord = stElement[0] + ",t," + stElement[0] + ",_" + stLineArray[iIndex*2] + "," + stFileName + "," + stLocation[stLocation.Length-1] + ",c,99";
+						}
+					}
+					else
+					{
+						stRecord = stElement[0] + ",t," + stElement[0] + "," + stElement[2] + "," + stFileName + "," + stLocation[stLocation.Length-1] + ",a,0";
+					}
+					if(!texta2lArrayData.Contains(stRecord))
+					{
+						texta2lArrayData.Add(stRecord);
+					}
+				}
+			}
+			texta2lArrayData.Sort();
+			StreamWriter wrtA2L = new StreamWriter(DBMparentForm.stDebugPath + "__usertext_.a2l", false, System.Text.Encoding.Default);
+			for(iIndex=0;iIndex<texta2lArrayData.Count;iIndex++)
+			{
+				wrtA2L.WriteLine(texta2lArrayData[iIndex].ToString());
+			}
+			wrtA2L.Close();
+			wrtA2L = new StreamWriter(DBMparentForm.stDebugPath + "__usertext_.cnt", false, System.Text.Encoding.Default);
+			wrtA2L.Write(texta2lArrayData.Count);
+			wrtA2L.Close();
 		}
 
 		/// <summary>
@@ -573,8 +686,8 @@ namespace DebugMonitor
 		{
 			// Tests use a copy cleaned by the parent form, which must be open under the name
 			// "DBMparentForm"; the stored line is always the original. Lines beginning with
-			// "#ifdef" count up and lines beginning with "#endif" count down. An #endif is removed
-			// whenever the count is below zero after it.
+			// "#ifdef" count up and lines beginning with "#endif" count down. An #endif that brings
+			// the count below zero has no #ifdef; it is removed and the count starts again at zero.
 			string[] stElement;
 			string aString;
 			int iBraceCount1 = 0;
@@ -605,6 +718,7 @@ namespace DebugMonitor
 							if (iBraceCount1 < 0)//ifdefがなくてendifがある場合、
 							{
 								new_ConditionSentenceArray.RemoveAt(new_ConditionSentenceArray.Count - 1);
+								iBraceCount1 = 0;
 							}
 						}
 					}
@@ -745,13 +859,18 @@ namespace DebugMonitor
 					}
 					else
 					{
-						stSourceFile = new StreamReader(stElement[3], System.Text.Encoding.Default);
 						unLine		= int.Parse(stElement[5]);
-						for (unSourceIndex = 0; unSourceIndex < unLine; unSourceIndex++)
+						argArrInfo	= "";
+						//定義行が見つからなかったラベル(行 0)はソースを読まない
+						if (unLine != 0)
 						{
-							argArrInfo = stSourceFile.ReadLine();
+							stSourceFile = new StreamReader(stElement[3], System.Text.Encoding.Default);
+							for (unSourceIndex = 0; unSourceIndex < unLine; unSourceIndex++)
+							{
+								argArrInfo = stSourceFile.ReadLine();
+							}
+							stSourceFile.Close();
 						}
-						stSourceFile.Close();
 						argArrange = GetElement(argArrInfo);
 					}
 					stdata = bssLabelInfoArray[unArrayMax].ToString();
@@ -1196,8 +1315,8 @@ namespace DebugMonitor
 						if (!ssFindFlag)
 						{
 							// No definition was found, so the line and type number fields are both
-							// "0".
-							stLingSpecial = "0,0";
+							// "0" and the type name is empty.
+							stLingSpecial = "0,0,";
 							stLingSpecial = bssLabelInfoArray[bss_label_index] + "," + stLingSpecial;
 							bssLabelInfoArray[bss_label_index] = stLingSpecial;
 						}
@@ -3390,8 +3509,7 @@ namespace DebugMonitor
 		{
 			// Returns the stored value, or "" when defineArray has no such key (the Hashtable
 			// gives null and ToString throws). A value starting with an ASCII digit (bytes 48 to
-			// 57) loses one trailing non-digit character, so "16U" becomes "16" and "16UL" becomes
-			// "16U".
+			// 57) loses its integer suffix (U, L), so "16U" and "16UL" become "16"; "0x1F" stays.
 			byte[] chkAry;
 			int iChk		= 0;
 			string stRet	= argDef;
@@ -3404,11 +3522,8 @@ namespace DebugMonitor
 					iChk = 0;
 					if( chkAry[ iChk ] >=48 && chkAry[ iChk ] < 58)
 					{//先頭文字が数字
-						iChk = chkAry.Length-1;
-						if( chkAry[ iChk ] > 57)
-						{//末成候補
-							stRet = stRet.Substring(0,stRet.Length-1);
-						}
+						//末成候補
+						stRet = stRet.TrimEnd('U', 'u', 'L', 'l');
 					}
 				}
 				catch

@@ -142,8 +142,8 @@ namespace DebugMonitor {
 
 			//出力結果をチェック//
 			fi = new FileInfo( DBMparentForm.stTargetPath  + DBMparentForm.stTargetFileName );
-			// Success means only that the target output file exists after make.
-			bResult = fi.Exists;
+			// Success means that make ended with exit code 0 and the target output file exists.
+			bResult = fi.Exists && (DBMparentForm.iCompilStatus == 1);
 			return bResult;
 		}
 		#endregion
@@ -258,7 +258,8 @@ namespace DebugMonitor {
 			string strFilePath = "";
 			bool bBreak = false;
 
-			strFilePath = DBMparentForm.stTargetPath + @"config\" + DBMparentForm.stMpuModelType + ".lds";
+			//プロジェクトのリンカスクリプト(ツリーの config 項目。RX の一部の品名は品名と違うファイル名)//
+			strFilePath = DBMparentForm.sourceTreeDirArray[0] + DBMparentForm.sourceTreeData[0,0];
 
 			sr = new StreamReader(strFilePath, System.Text.Encoding.Default);
 			while( sr.Peek() > -1) {
@@ -329,7 +330,7 @@ namespace DebugMonitor {
 			ArrayList moduleArray = new ArrayList();
 
 			// The status goes 3 on load, 2 while compiling, and 1 once make completes. It stays at
-			// 2 if the output file is missing.
+			// 2 if make fails or the output file is missing.
 			DBMparentForm.iCompilStatus = 2;
 
 			//make可能かをチェック//
@@ -390,6 +391,9 @@ namespace DebugMonitor {
 							//依存先ファイル情報を保存する//
 							SaveDependenceRelatedInfo();
 							DBMparentForm.iCompilStatus = 1;		//make処理完了
+							((LoggingForm)Application.OpenForms["LoggingForm"]).LogView("コンパイル終了\r\n");
+						} else {
+							((LoggingForm)Application.OpenForms["LoggingForm"]).LogView("コンパイルエラー\r\n");
 						}
 					}else {
 						//プログラムに変更がありません。
@@ -424,6 +428,10 @@ namespace DebugMonitor {
 			string strSourceData = "";
 			string strLastWriteTime = "";
 
+			//日付の記録が無い(未だビルドしていない)時は全ソースを更新されたものとする//
+			if( DBMparentForm.RecordSourceDateArray.Count == 0 ) {
+				DBMparentForm.SourceUpdatArray.AddRange(DBMparentForm.RecordSourceNameArray);
+			}
 			for(int i=0; i<DBMparentForm.RecordSourceDateArray.Count; i++ ) {
 				strSplit = DBMparentForm.RecordSourceDateArray[i].ToString().Split(',');
 				//ソースファイルの名前と日付//
@@ -689,7 +697,7 @@ namespace DebugMonitor {
 				Process proc = new Process();
 				proc = Process.Start( psInfo );
 				proc.WaitForExit();
-				if(proc.ExitCode == 1){
+				if(proc.ExitCode == 0){
 					DBMparentForm.iCompilStatus = 1;		//make処理完了
 				}
 

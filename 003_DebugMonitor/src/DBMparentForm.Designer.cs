@@ -32,9 +32,14 @@ namespace DebugMonitor
             this.menuStrip = new System.Windows.Forms.MenuStrip();
             this.menuFile = new System.Windows.Forms.ToolStripMenuItem();
             this.menuItemExit = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuItemNewProject = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuItemEmbedProject = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuItemOpenProject = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuFileSeparator = new System.Windows.Forms.ToolStripSeparator();
             this.menuBuild = new System.Windows.Forms.ToolStripMenuItem();
             this.menuItemCompile = new System.Windows.Forms.ToolStripMenuItem();
             this.menuItemRomModule = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuItemInformation = new System.Windows.Forms.ToolStripMenuItem();
             this.menuView = new System.Windows.Forms.ToolStripMenuItem();
             this.menuItemSourceList = new System.Windows.Forms.ToolStripMenuItem();
             this.menuItemSourceFileList = new System.Windows.Forms.ToolStripMenuItem();
@@ -43,6 +48,7 @@ namespace DebugMonitor
             this.menuMemory = new System.Windows.Forms.ToolStripMenuItem();
             this.menuItemMemoryWrite = new System.Windows.Forms.ToolStripMenuItem();
             this.menuItemMemoryCopy = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuItemMemoryDump = new System.Windows.Forms.ToolStripMenuItem();
             this.menuBreak = new System.Windows.Forms.ToolStripMenuItem();
             this.menuItemWatchBreak = new System.Windows.Forms.ToolStripMenuItem();
             this.menuTrace = new System.Windows.Forms.ToolStripMenuItem();
@@ -51,6 +57,12 @@ namespace DebugMonitor
             this.menuItemCoverage = new System.Windows.Forms.ToolStripMenuItem();
             this.menuSetting = new System.Windows.Forms.ToolStripMenuItem();
             this.menuItemDebugEnvironment = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuDebug = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuItemDownload = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuItemRun = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuItemStop = new System.Windows.Forms.ToolStripMenuItem();
+            this.components = new System.ComponentModel.Container();
+            this.serialTimer = new System.Windows.Forms.Timer(this.components);
             this.menuWindow = new System.Windows.Forms.ToolStripMenuItem();
             this.menuStrip.SuspendLayout();
             this.SuspendLayout();
@@ -60,6 +72,7 @@ namespace DebugMonitor
             this.menuStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.menuFile,
             this.menuBuild,
+            this.menuDebug,
             this.menuView,
             this.menuMemory,
             this.menuBreak,
@@ -76,9 +89,36 @@ namespace DebugMonitor
             // menuFile
             // 
             this.menuFile.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.menuItemNewProject,
+            this.menuItemEmbedProject,
+            this.menuItemOpenProject,
+            this.menuFileSeparator,
             this.menuItemExit});
             this.menuFile.Name = "menuFile";
             this.menuFile.Text = "ファイル";
+            this.menuFile.DropDownOpening += new System.EventHandler(this.menuFile_DropDownOpening);
+            // 
+            // menuItemNewProject
+            // 
+            this.menuItemNewProject.Name = "menuItemNewProject";
+            this.menuItemNewProject.Text = "新規プロジェクト";
+            this.menuItemNewProject.Click += new System.EventHandler(this.menuItemNewProject_Click);
+            // 
+            // menuItemEmbedProject
+            // 
+            this.menuItemEmbedProject.Enabled = false;
+            this.menuItemEmbedProject.Name = "menuItemEmbedProject";
+            this.menuItemEmbedProject.Text = "組込み関数プロジェクト作成";
+            this.menuItemEmbedProject.Click += new System.EventHandler(this.menuItemEmbedProject_Click);
+            // 
+            // menuItemOpenProject
+            // 
+            this.menuItemOpenProject.Name = "menuItemOpenProject";
+            this.menuItemOpenProject.Text = "プロジェクトを開く";
+            // 
+            // menuFileSeparator
+            // 
+            this.menuFileSeparator.Name = "menuFileSeparator";
             // 
             // menuItemExit
             // 
@@ -90,7 +130,8 @@ namespace DebugMonitor
             // 
             this.menuBuild.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.menuItemCompile,
-            this.menuItemRomModule});
+            this.menuItemRomModule,
+            this.menuItemInformation});
             this.menuBuild.Name = "menuBuild";
             this.menuBuild.Text = "ビルド";
             // 
@@ -106,6 +147,12 @@ namespace DebugMonitor
             this.menuItemRomModule.Name = "menuItemRomModule";
             this.menuItemRomModule.Text = "ROMモジュール指定";
             this.menuItemRomModule.Click += new System.EventHandler(this.menuItemRomModule_Click);
+            // 
+            // menuItemInformation
+            // 
+            this.menuItemInformation.Name = "menuItemInformation";
+            this.menuItemInformation.Text = "情報収集（アッセンブルリスト生成）";
+            this.menuItemInformation.Click += new System.EventHandler(this.menuItemInformation_Click);
             // 
             // menuView
             // 
@@ -145,7 +192,8 @@ namespace DebugMonitor
             // 
             this.menuMemory.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.menuItemMemoryWrite,
-            this.menuItemMemoryCopy});
+            this.menuItemMemoryCopy,
+            this.menuItemMemoryDump});
             this.menuMemory.Name = "menuMemory";
             this.menuMemory.Text = "メモリ";
             // 
@@ -160,6 +208,12 @@ namespace DebugMonitor
             this.menuItemMemoryCopy.Name = "menuItemMemoryCopy";
             this.menuItemMemoryCopy.Text = "ブロックコピー/移動";
             this.menuItemMemoryCopy.Click += new System.EventHandler(this.menuItemMemoryCopy_Click);
+            // 
+            // menuItemMemoryDump
+            // 
+            this.menuItemMemoryDump.Name = "menuItemMemoryDump";
+            this.menuItemMemoryDump.Text = "メモリーダンプ";
+            this.menuItemMemoryDump.Click += new System.EventHandler(this.menuItemMemoryDump_Click);
             // 
             // menuBreak
             // 
@@ -214,6 +268,39 @@ namespace DebugMonitor
             this.menuItemDebugEnvironment.Text = "デバッグ環境";
             this.menuItemDebugEnvironment.Click += new System.EventHandler(this.menuItemDebugEnvironment_Click);
             // 
+            // menuDebug
+            // 
+            this.menuDebug.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.menuItemDownload,
+            this.menuItemRun,
+            this.menuItemStop});
+            this.menuDebug.Name = "menuDebug";
+            this.menuDebug.Text = "デバッグ";
+            // 
+            // menuItemDownload
+            // 
+            this.menuItemDownload.Name = "menuItemDownload";
+            this.menuItemDownload.Text = "ダウンロード";
+            this.menuItemDownload.Click += new System.EventHandler(this.menuItemDownload_Click);
+            // 
+            // menuItemRun
+            // 
+            this.menuItemRun.Name = "menuItemRun";
+            this.menuItemRun.Text = "実行";
+            this.menuItemRun.Click += new System.EventHandler(this.menuItemRun_Click);
+            // 
+            // menuItemStop
+            // 
+            this.menuItemStop.Name = "menuItemStop";
+            this.menuItemStop.Text = "停止";
+            this.menuItemStop.Click += new System.EventHandler(this.menuItemStop_Click);
+            // 
+            // serialTimer
+            // 
+            this.serialTimer.Enabled = true;
+            this.serialTimer.Interval = 10;
+            this.serialTimer.Tick += new System.EventHandler(this.serialTimer_Tick);
+            // 
             // menuWindow
             // 
             this.menuWindow.Name = "menuWindow";
@@ -247,9 +334,14 @@ namespace DebugMonitor
         private System.Windows.Forms.MenuStrip menuStrip;
         private System.Windows.Forms.ToolStripMenuItem menuFile;
         private System.Windows.Forms.ToolStripMenuItem menuItemExit;
+        private System.Windows.Forms.ToolStripMenuItem menuItemNewProject;
+        private System.Windows.Forms.ToolStripMenuItem menuItemEmbedProject;
+        private System.Windows.Forms.ToolStripMenuItem menuItemOpenProject;
+        private System.Windows.Forms.ToolStripSeparator menuFileSeparator;
         private System.Windows.Forms.ToolStripMenuItem menuBuild;
         private System.Windows.Forms.ToolStripMenuItem menuItemCompile;
         private System.Windows.Forms.ToolStripMenuItem menuItemRomModule;
+        private System.Windows.Forms.ToolStripMenuItem menuItemInformation;
         private System.Windows.Forms.ToolStripMenuItem menuView;
         private System.Windows.Forms.ToolStripMenuItem menuItemSourceList;
         private System.Windows.Forms.ToolStripMenuItem menuItemSourceFileList;
@@ -258,6 +350,7 @@ namespace DebugMonitor
         private System.Windows.Forms.ToolStripMenuItem menuMemory;
         private System.Windows.Forms.ToolStripMenuItem menuItemMemoryWrite;
         private System.Windows.Forms.ToolStripMenuItem menuItemMemoryCopy;
+        private System.Windows.Forms.ToolStripMenuItem menuItemMemoryDump;
         private System.Windows.Forms.ToolStripMenuItem menuBreak;
         private System.Windows.Forms.ToolStripMenuItem menuItemWatchBreak;
         private System.Windows.Forms.ToolStripMenuItem menuTrace;
@@ -267,5 +360,10 @@ namespace DebugMonitor
         private System.Windows.Forms.ToolStripMenuItem menuSetting;
         private System.Windows.Forms.ToolStripMenuItem menuItemDebugEnvironment;
         private System.Windows.Forms.ToolStripMenuItem menuWindow;
+        private System.Windows.Forms.ToolStripMenuItem menuDebug;
+        private System.Windows.Forms.ToolStripMenuItem menuItemDownload;
+        private System.Windows.Forms.ToolStripMenuItem menuItemRun;
+        private System.Windows.Forms.ToolStripMenuItem menuItemStop;
+        private System.Windows.Forms.Timer serialTimer;
     }
 }

@@ -1,6 +1,8 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.IO;
+using System.IO.Ports;
 using System.Runtime.InteropServices;
 
 namespace DebugMonitor
@@ -29,10 +31,10 @@ namespace DebugMonitor
         public const int TransmitHeadLength_imm = 18;
 
         /// <summary>
-        /// コマンド文字とコマンド番号の対応（mr 5, mw 6, wr 11, 0x17 エラー, cs 24, im 27, sp 28, tw 30）
+        /// コマンド文字とコマンド番号の対応（mr 5, mw 6, wr 11, 0x17 エラー, cs 24, im 27, sp 28, tw 30。go 8 実行・st 9 停止の応答は停止報告）
         /// </summary>
         private static readonly string[] stCommandTable_imm = {
-            "rr,1", "rw,2", "mr,5", "mw,6", "mp,7", "wr,11", "br,12", "bs,13", "bd,14", "bc,15",
+            "rr,1", "rw,2", "mr,5", "mw,6", "mp,7", "go,8", "st,9", "wr,11", "br,12", "bs,13", "bd,14", "bc,15",
             "wb,16", "cs,24", "im,27", "sp,28", "tw,30",
         };
 
@@ -141,6 +143,129 @@ namespace DebugMonitor
         }
         #endregion
 
+        #region シリアルポート
+        private const string stSerialFile_imm = "__Serial_.debug";
+        /// <summary>
+        /// 受信したフレームを受け手が取るまで待つタイマー回数（取る受け手がいない応答もある）
+        /// </summary>
+        private const int iReceiveHoldCount_imm = 20;
+        private static SerialPort serialPort = new SerialPort();
+        private static byte[] ReceiveBuffer = new byte[0];
+        private static int iReceiveHold = 0;
+
+        /// <summary>
+        /// 開いているプロジェクトの __Debug_\__Serial_.debug（ポート、ボーレート、データビット、ストップビット、パリティ）で
+        /// ポートを開く（DBMDownload と同じ読み方）。開けないとき false
+        /// </summary>
+        public static bool SerialPortOpen()
+        {
+            if (serialPort.IsOpen)
+            {
+                return true;
+            }
+            try
+            {
+                string[] line = File.ReadAllLines(stDebugPath + stSerialFile_imm, System.Text.Encoding.Default);
+                serialPort.PortName = line[0].Trim();
+                serialPort.BaudRate = int.Parse(line[1]);
+                serialPort.DataBits = int.Parse(line[2]);
+                serialPort.StopBits = (line[3].Trim() == "2") ? StopBits.Two : StopBits.One;
+                serialPort.Parity = (line[4].Trim() == "Odd") ? Parity.Odd : (line[4].Trim() == "Even") ? Parity.Even : Parity.None;
+                serialPort.Handshake = Handshake.None;
+                serialPort.Open();
+                serialPort.DiscardInBuffer();
+                serialPort.DiscardOutBuffer();
+                ReceiveBuffer = new byte[0];
+                return true;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
+
+        public static void SerialPortClose()
+        {
+            if (serialPort.IsOpen)
+            {
+                serialPort.Close();
+            }
+        }
+
+        /// <summary>
+        /// 送信待ちのフレームを順に送る
+        /// </summary>
+        public static void SerialTransmit()
+        {
+            lock (TransmitQueue)
+            {
+                while (TransmitQueue.Count != 0)
+                {
+                    byte[] frame = TransmitQueue.Dequeue();
+                    serialPort.Write(frame, 0, frame.Length);
+                }
+            }
+        }
+
+        /// <summary>
+        /// 受信したバイトをためて、そろった 1 フレーム（18 バイト＋データ長）を SerialReceiveHeadr に入れ、
+        /// その番号を iReceiveCommandNo に出す（アドレスとデータ長はホストの並び）。前のフレームが取られていなければ待つ。
+        /// Mono では DataReceived が起きないのでタイマーから呼ぶ。フレームを出したとき true
+        /// </summary>
+        public static bool SerialReceive(ref SerialDataHeadrStrct headr)
+        {
+            int count = serialPort.BytesToRead;
+            if (count > 0)
+            {
+                byte[] data = new byte[ReceiveBuffer.Length + count];
+                ReceiveBuffer.CopyTo(data, 0);
+                count = serialPort.Read(data, ReceiveBuffer.Length, count);
+                Array.Resize(ref data, ReceiveBuffer.Length + count);
+                ReceiveBuffer = data;
+            }
+            if (ReceiveBuffer.Length < TransmitHeadLength_imm
+                || (iReceiveCommandNo != -1 && ++iReceiveHold < iReceiveHoldCount_imm))
+            {
+                return false;
+            }
+            byte[] length = new byte[2];
+            Array.Copy(ReceiveBuffer, 16, length, 0, 2);
+            int frameLength = TransmitHeadLength_imm + BitConverter.ToUInt16(ConvertEndian(length), 0);
+            if (ReceiveBuffer.Length < frameLength)
+            {
+                return false;
+            }
+            headr = NewSerialDataHeadr();
+            Array.Copy(ReceiveBuffer, 0, headr.btCommand, 0, 2);
+            headr.btCommandNo = ReceiveBuffer[2];
+            headr.btAddressType = ReceiveBuffer[3];
+            Array.Copy(ReceiveBuffer, 4, headr.btAddress, 0, 8);
+            headr.btAddress = ConvertEndian(headr.btAddress);
+            Array.Copy(ReceiveBuffer, 12, headr.btLength, 0, 2);
+            Array.Copy(ReceiveBuffer, 14, headr.btDataType, 0, 2);
+            headr.btDataLength = ConvertEndian(length);
+            headr.btVariableData = new byte[frameLength - TransmitHeadLength_imm];
+            Array.Copy(ReceiveBuffer, TransmitHeadLength_imm, headr.btVariableData, 0, headr.btVariableData.Length);
+            ReceiveBuffer = ShiftBuffer(ReceiveBuffer, frameLength);
+
+            SerialReceiveHeadr = headr;
+            if (headr.btCommandNo == AnalyzeReceiveCommand("mw"))
+            {
+                bmemoryWriteFlag = false;
+            }
+            iReceiveHold = 0;
+            iReceiveCommandNo = headr.btCommandNo;
+            return true;
+        }
+
+        private static byte[] ShiftBuffer(byte[] data, int length)
+        {
+            byte[] rest = new byte[data.Length - length];
+            Array.Copy(data, length, rest, 0, rest.Length);
+            return rest;
+        }
+        #endregion
+
         #region レジスタ
         /// <summary>
         /// RX の PSW の各フラグ
@@ -168,8 +293,24 @@ namespace DebugMonitor
         public static bool bRegusterRefreshReq = false;
         public static int iInputType = 0;
 
-        [DllImport("user32.dll")]
-        public static extern bool MessageBeep(int uType);
+        [DllImport("user32.dll", EntryPoint = "MessageBeep")]
+        private static extern bool MessageBeepUser32(int uType);
+
+        /// <summary>
+        /// 警告音を鳴らす（user32 の無い環境では System.Media の警告音）
+        /// </summary>
+        public static bool MessageBeep(int uType)
+        {
+            try
+            {
+                return MessageBeepUser32(uType);
+            }
+            catch (Exception ex) when (ex is EntryPointNotFoundException || ex is DllNotFoundException)
+            {
+                System.Media.SystemSounds.Exclamation.Play();
+                return true;
+            }
+        }
 
         public static void SaveRegisterNmaeInfo(ArrayList registerArray)
         {

@@ -19,6 +19,7 @@ namespace DebugMonitor
         public DBMparentForm()
         {
             InitializeComponent();
+            GetToolInfo();
         }
 
         private void DBMparentForm_Load(object sender, EventArgs e)
@@ -51,6 +52,7 @@ namespace DebugMonitor
             // 子フォームのタイマーに終了を知らせる
             bFormClosedRequestFlag = true;
             SaveDbugInfo();
+            SerialPortClose();
         }
 
         private void DBMparentForm_Move(object sender, EventArgs e)
@@ -97,6 +99,9 @@ namespace DebugMonitor
 
         private void menuItemCompile_Click(object sender, EventArgs e)
         {
+            // ビルドは今のプロジェクトツリーで行う（CompilerForm が C のリストを .lis に写す）
+            sourceTreeDirArray = ToTreeDirData();
+            sourceTreeData = ToTreeFileData();
             using (CompilerForm form = new CompilerForm())
             {
                 form.ShowDialog(this);
@@ -105,6 +110,8 @@ namespace DebugMonitor
 
         private void menuItemRomModule_Click(object sender, EventArgs e)
         {
+            // 一覧にする C・アセンブラの拡張子
+            GetSourceExtension();
             using (RomModuleSpecifyForm form = new RomModuleSpecifyForm())
             {
                 form.ShowDialog(this);
@@ -128,6 +135,10 @@ namespace DebugMonitor
 
         private void menuItemRegister_Click(object sender, EventArgs e)
         {
+            if (Application.OpenForms["RegisterForm"] == null)
+            {
+                ReadRegisterFile();
+            }
             ShowChild(new RegisterForm());
             // RX は PSW 表示も開く（RegisterForm.Load の後）
             if (MCUno[0] == RX && Application.OpenForms["PswForm"] == null)

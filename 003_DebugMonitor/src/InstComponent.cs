@@ -613,12 +613,13 @@ namespace DebugMonitor
                                 strBuffer = Regex.Split(readLine, check);
                                 stCurrentAddress = strBuffer[1].Trim(); //先頭にスペースが入っているかも知れない
                                 // Expects "0x<address> 0x<size> <path>". The path's separator '/'
-                                // is changed to '\' and the path lowercased.
+                                // is changed to '\'; its case is kept (file names are case-sensitive
+                                // on some systems).
                                 strBuffer = strBuffer[2].Split(' ');
                                 stmbolModuleName = strBuffer[strBuffer.Length - 1].Replace("/", "\\");//mapファイル情報は神階層ディレクトリ区切りが/なので
                                 stmbolModuleName = DBMparentForm.stTargetPath + stmbolModuleName;
                                 strBuffer = stmbolModuleName.Split('.');
-                                stmbolModuleName = strBuffer[0].ToLower();
+                                stmbolModuleName = strBuffer[0];
                                 // Pairs map entries with source files by position. This holds only
                                 // if the map lists modules in the same order as the source tree.
                                 strBuffer = treeFileArray[iPointer].ToString().Split('.');
@@ -933,6 +934,10 @@ namespace DebugMonitor
                     // (per chip) so that opcodes carrying a register field in the first byte still
                     // find their group.
                     iIndex = GetSpecialMcode(iChVal);
+                    if (iIndex > -1)
+                    {
+                        iChVal = IASM_Mcode[iIndex];    //グループの全行を試す
+                    }
                 }
                 if (iIndex > -1)
                 {
@@ -1235,14 +1240,11 @@ namespace DebugMonitor
                         buffer = Regex.Split(readBuffer, sectWord);
                         if (buffer.Length == 2)
                         {
-                            // The result of Replace is discarded, so tabs stay in the string and
-                            // only Trim takes effect.
-                            buffer[1].Replace('\t', ' ');
+                            buffer[1] = buffer[1].Replace('\t', ' ');
                             buffer[1] = buffer[1].Trim();
                             buffer = Regex.Split(buffer[1], incWord);
-                            // A line consisting only of ".section .debug_" ends the listing for
-                            // this module.
-                            if (((buffer.Length == 2) && (buffer[0] == "") && (buffer[1] == "")))
+                            // A ".section .debug_..." line ends the listing for this module.
+                            if (((buffer.Length == 2) && (buffer[0] == "")))
                             {
                                 break;
                             }
@@ -2784,7 +2786,7 @@ namespace DebugMonitor
                 setBuffer = DBMparentForm.DecimalToHex(set, iBuff).ToUpper();
                 strbuffer = names[index].ToString().Split(',');
 
-                names[index] = strbuffer[0] + "," + strbuffer[1] + "," + strbuffer[2] + "," + setBuffer;
+                names[index] = strbuffer[0] + "," + strbuffer[1] + "," + strbuffer[2] + "," + setBuffer + "," + strbuffer[3];
             }
             else
             {
@@ -2828,7 +2830,7 @@ namespace DebugMonitor
 
                 setBuffer = DBMparentForm.DecimalToHex(get, iBuff).ToUpper();
                 strbuffer = names[iModIndex].ToString().Split(',');
-                names[iModIndex] = strbuffer[0] + "," + strbuffer[1] + "," + strbuffer[2] + "," + setBuffer;
+                names[iModIndex] = strbuffer[0] + "," + strbuffer[1] + "," + strbuffer[2] + "," + setBuffer + "," + strbuffer[3];
             }
             return names;
         }
@@ -2857,15 +2859,19 @@ namespace DebugMonitor
                 if (dInfo.Exists)
                 {
                     StreamReader str = new StreamReader(strOffsetDirectory + "offset.o", System.Text.Encoding.Default);
-                    // Loops until a "_main:" line is seen. If no such line exists, ReadLine
-                    // returns null and the comparison never matches.
-                    while (count == 0)
+                    // Loops until a "_main:" line is seen; without one nothing is written.
+                    while ((count == 0) && (readLine != null))
                     {
                         readLine = str.ReadLine();
                         if (readLine == "_main:")
                         {
                             count = 1;
                         }
+                    }
+                    if (readLine == null)
+                    {
+                        str.Close();
+                        return;
                     }
                     count = 0;
                     for (count = 0; count < BaseMember.Count; count++)

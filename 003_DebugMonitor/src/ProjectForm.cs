@@ -265,9 +265,10 @@ namespace DebugMonitor
 						}
 						else
 						{
-							// Declining the overwrite skips only the project file. The template
-							// copies below still run.
+							// Declining the overwrite leaves the project untouched; the dialog
+							// stays open for another name.
 							OverWriteFlag			= false;
+							return;
 						}
 						NewFlag		= false;
 					}
@@ -432,13 +433,35 @@ namespace DebugMonitor
 						CopyEmbedFunction(stOutputProjectName, targetDirectry, NewFlag, OverWriteFlag);
 					}
 					
-					streamWriter	= new StreamWriter(targetDirectry + "ASMLibrarySection.inc", false, System.Text.Encoding.Default);
+					streamWriter	= new StreamWriter(targetDirectry + "ASMLibrarySection.inc", false, DBMparentForm.SourceTextEncoding);
 					streamWriter.WriteLine(".section P, \"ax\"");
 					streamWriter.Close();
 					
-					streamWriter	= new StreamWriter(targetDirectry + "RomLibrarySection.h", false, System.Text.Encoding.Default);
+					streamWriter	= new StreamWriter(targetDirectry + "RomLibrarySection.h", false, DBMparentForm.SourceTextEncoding);
 					streamWriter.WriteLine("#define\t_RomLibrarySection\t\t(0)");
 					streamWriter.Close();
+
+					// The family's make files go to the project folder; its makefile builds the
+					// project's own output file.
+					foreach(string makeFile in new string[] { "compil.make", "wMake.bat", "makefile" })
+					{
+						if(File.Exists(DBMparentForm.strTargetInfoPath + makeFile))
+						{
+							File.Copy(DBMparentForm.strTargetInfoPath + makeFile, targetDirectry + makeFile, true);
+						}
+					}
+					if(File.Exists(targetDirectry + "makefile"))
+					{
+						string[] makeLines = File.ReadAllLines(targetDirectry + "makefile");
+						for(i=0;i<makeLines.Length;i++)
+						{
+							if(makeLines[i].StartsWith("TARGET = "))
+							{
+								makeLines[i] = "TARGET = " + DBMparentForm.stTargetFileName;
+							}
+						}
+						File.WriteAllLines(targetDirectry + "makefile", makeLines);
+					}
 
 					this.Close();
 				}
@@ -565,10 +588,10 @@ namespace DebugMonitor
 					DBMparentForm.MakeDebugDirectory(targetDirectry + "config\\");
 
 					StreamReader streamReader	= new System.IO.StreamReader(stSourcePath, System.Text.Encoding.Default);
-					StreamWriter streamWriter	= new System.IO.StreamWriter(targetDirectry + "config\\" + DBMparentForm.stdistMCUTypeFile + ".lds", false, System.Text.Encoding.Default);
+					StreamWriter streamWriter	= new System.IO.StreamWriter(targetDirectry + "config\\" + DBMparentForm.stdistMCUTypeFile + ".lds", false, DBMparentForm.SourceTextEncoding);
 					stTextBuff					= streamReader.ReadToEnd();
-					// The copy is made as text in the default encoding, and WriteLine adds a final
-					// newline.
+					// The copy is made as text in the default encoding (without a byte order
+					// mark), and WriteLine adds a final newline.
 					streamWriter.WriteLine(stTextBuff);
 
 					streamReader.Close();
@@ -606,7 +629,7 @@ namespace DebugMonitor
 				stTargetPath				= targetDirectry + stDir + stFile;
 
 				StreamReader streamReader	= new System.IO.StreamReader(stSourcePath, System.Text.Encoding.Default);
-				StreamWriter streamWriter	= new System.IO.StreamWriter(stTargetPath, false, System.Text.Encoding.Default);
+				StreamWriter streamWriter	= new System.IO.StreamWriter(stTargetPath, false, DBMparentForm.SourceTextEncoding);
 				stTextBuff					= streamReader.ReadToEnd();
 				streamWriter.WriteLine(stTextBuff);
 
@@ -824,7 +847,7 @@ namespace DebugMonitor
 				
 				streamWriter.WriteLine(iTreeFileIndex);
 				streamWriter.WriteLine(DBMparentForm.stEmbedFunctionDir + "config\\");
-				streamWriter.WriteLine("RX.lds");
+				streamWriter.WriteLine(DBMparentForm.stdistMCUTypeFile + ".lds");
 
 				iTreeFileIndex++;
 				streamWriter.WriteLine(iTreeFileIndex);

@@ -166,6 +166,7 @@ namespace DebugMonitor
 				{
 					iTimeOutCount = 0;
 					iRetry = 0;
+					error_flag = false;
 					// A write is followed by a full reread, so the list shows the values the
 					// target now reports.
 					JobNo = 0;
@@ -286,7 +287,12 @@ namespace DebugMonitor
 
 		private void textBoxValue_Leave(object sender, EventArgs e)
 		{
-			RegisterAfterLabelEdit();
+			// Enter (already committed) and Escape clear iRegIndex before hiding the box, which
+			// raises Leave; only a leave while the edit is open commits.
+			if (iRegIndex != -1)
+			{
+				RegisterAfterLabelEdit();
+			}
 			iRegIndex = -1;
 			textBoxValue.Visible = false;
 		}
@@ -534,7 +540,8 @@ namespace DebugMonitor
 		/// <summary>
 		/// Counts ticks while waiting for a reply. After 25 ticks it moves JobNo back one state so
 		/// that state sends again, at most twice. After that it drops to idle (-1) and sets
-		/// error_flag. While error_flag is set, a later exhausted wait leaves JobNo unchanged.
+		/// error_flag. While error_flag is set, a later exhausted wait leaves JobNo unchanged; a
+		/// new read request (IsRegusterRefreshReq) clears the flag and the counts.
 		/// </summary>
 		private void IsTimeOut()
 		{
@@ -591,6 +598,9 @@ namespace DebugMonitor
 		{
 			if (DBMparentForm.bRegusterRefreshReq)
 			{
+				iTimeOutCount = 0;
+				iRetry = 0;
+				error_flag = false;
 				timerReg.Interval = 1;
 				JobNo = 0;
 			}

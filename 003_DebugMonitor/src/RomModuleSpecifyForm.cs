@@ -427,7 +427,7 @@ namespace DebugMonitor
 			/// <summary>
 			/// A type of 0 handles the bss labels from GetVariableLabelInfo, and a type of 1
 			/// handles the const labels from GetConstDataLabelInfo. A label is removed from the
-			/// front only after a line for it has been rewritten.
+			/// front after a line for it has been rewritten, or when no line for it can be.
 			/// </summary>
 			private void EditVariableLabeSection(int type, ref ArrayList ListArray)
 			{
@@ -450,7 +450,7 @@ namespace DebugMonitor
 						strArrayList = Regex.Split(strLine, "/\\*");
 						if (strArrayList.Length != 1)
 						{
-							strComment = "/\\*" + strArrayList[1];
+							strComment = "/*" + strArrayList[1];
 						}
 						else
 						{
@@ -520,6 +520,11 @@ namespace DebugMonitor
 								}
 							}
 						}
+					}
+					//書き換え出来る行が無いラベル
+					if (i == ListArray.Count)
+					{
+						a2lVariableLabeArray.RemoveAt(0);
 					}
 				}
 			}

@@ -182,9 +182,10 @@ namespace DebugMonitor
 
 		/// <summary>
 		/// Field 3 is the member's byte size and field 6 is its bit width, or -1 when the row is
-		/// not a bit member. The first pass sums each run of bit rows, and the second pass appends
-		/// each bit row's start position within its run. For widths 3 and 5 the start positions are
-		/// 0 and 3.
+		/// not a bit member. The first pass finds the unused bits of each run of bit rows, and the
+		/// second pass appends each bit row's start position (from bit 0) within its run: for
+		/// widths 3 and 5 in 2 bytes, 0 and 3 on a little-endian target, 13 and 8 on a big-endian
+		/// one (members from the top bit down).
 		/// </summary>
 		private  void SetBiPointStartPoint(ref ArrayList strStructArray){
 			string[]	strArray;
@@ -238,12 +239,12 @@ namespace DebugMonitor
 			do{
 				strArray=strStructArray[i].ToString().Split(',');
 				if(strArray[6]!="-1"){
-					DummyArray.RemoveAt(0);
+					j=StartPoint.Count;
 
 					iDummy=0;
 					do{
-						strBuf=strStructArray[i].ToString();
-						strStructArray[i]=strBuf+","+iDummy.ToString();
+						//行番号,それまでのビット幅の和
+						StartPoint.Add(i.ToString()+","+iDummy.ToString());
 						iDummy+=short.Parse(strArray[6]);
 						i++;
 						
@@ -255,6 +256,19 @@ namespace DebugMonitor
 						}
 						strArray=strStructArray[i].ToString().Split(',');
 					}while(strArray[6]!="-1");
+
+					//開始ビット位置（最下位ビットから）。ビッグエンディアンは上位ビットから割り付けるので、
+					//未使用ビットと後のメンバの上に置く。例: 1バイトに幅3,1なら5,4
+					for(;j<StartPoint.Count;j++){
+						strArray=StartPoint[j].ToString().Split(',');
+						iKariRawMember=short.Parse(strArray[1]);
+						if(DBMparentForm.stDataEndianType=="BIG"){
+							strBuf=strStructArray[short.Parse(strArray[0])].ToString();
+							iKariRawMember=short.Parse(DummyArray[0].ToString())+iDummy-iKariRawMember-short.Parse(strBuf.Split(',')[6]);
+						}
+						StartPoint[j]=strArray[0]+","+iKariRawMember.ToString();
+					}
+					DummyArray.RemoveAt(0);
 				}
 
 				// Rows that are not bit members get ",-1" in the start-position column, so every
@@ -1672,6 +1686,11 @@ namespace DebugMonitor
 			try{
 				System.Diagnostics.ProcessStartInfo p = new System.Diagnostics.ProcessStartInfo();
 				p.FileName = strOffsetDirectory+"wMake.bat";
+				//書き出したバッチに実行属性は無いので、Unixではシェルに渡す
+				if(Environment.OSVersion.Platform==PlatformID.Unix){
+					p.Arguments = "\""+p.FileName.Replace('\\','/')+"\"";
+					p.FileName = "/bin/sh";
+				}
 				p.WindowStyle = System.Diagnostics.ProcessWindowStyle.Hidden;
 
 				System.Diagnostics.Process hProcess = new System.Diagnostics.Process();

@@ -91,7 +91,7 @@ namespace DebugMonitor
         {
             if (bOverAddress == false)
             {
-                byteType = 8;
+                byteType = 2;
                 CheckDataSize();
             }
         }
@@ -109,7 +109,7 @@ namespace DebugMonitor
         {
             if (bOverAddress == false)
             {
-                byteType = 2;
+                byteType = 8;
                 CheckDataSize();
             }
         }
@@ -222,8 +222,9 @@ namespace DebugMonitor
 
                 // 終了アドレスがアドレスの最大値を超えていないか
 
-                if (DBMparentForm.IsAddress(endAddressTextBox.Text) != -1)
+                if (DBMparentForm.IsAddress(lendAddress.ToString("X")) != -1)
                 {
+                    endAddressTextBox.Text = lendAddress.ToString("X").ToLower();
                     // The field shows items, not bytes: 12 bytes with byteType 4 shows 3.
                     lfDataLength = lfDataLength / byteType;
                     LengthTextBox.Text = lfDataLength.ToString("D");
@@ -340,8 +341,9 @@ namespace DebugMonitor
                     endAddress = BitConverter.GetBytes(lendAddress);
 
                     // 終了アドレスがアドレスの最大値を超えていないか
-                    if (DBMparentForm.IsAddress(endAddressTextBox.Text) != -1)
+                    if (DBMparentForm.IsAddress(lendAddress.ToString("X")) != -1)
                     {
+                        endAddressTextBox.Text = lendAddress.ToString("X").ToLower();
                         lfDataLength = lfDataLength / byteType;
                         LengthTextBox.Text = lfDataLength.ToString("D");
                     }

@@ -414,9 +414,9 @@ namespace DebugMonitor
                 {
                     iMode = byMoveMode_imm;        //0x01
                 }
-                // This check runs in copy mode too, so the send only happens when the fill box,
-                // hidden or not, holds hex 0 to ff.
-                if (EmbedTextConv(EmbedTextBox.Text, ref EmbedBayt))
+                // The fill byte (hex 0 to ff) is checked in move mode only; the box is hidden in
+                // copy mode.
+                if (copyRadioButton.Checked || EmbedTextConv(EmbedTextBox.Text, ref EmbedBayt))
                 {
                     // Destination comes before source in the payload, and each address is
                     // zero-padded to 8 characters.
@@ -450,7 +450,8 @@ namespace DebugMonitor
 
         private void sourceStartAddressTextBox_TextChanged(object sender, EventArgs e)
         {
-            DBMparentForm.CheckHexKeyData(sourceStartAddressTextBox.Text);
+            sourceStartAddressTextBox.Text = DBMparentForm.CheckHexKeyData(sourceStartAddressTextBox.Text);
+            sourceStartAddressTextBox.SelectionStart = sourceStartAddressTextBox.Text.Length;
         }
 
         private void sourceStartAddressTextBox_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
@@ -490,7 +491,8 @@ namespace DebugMonitor
 
         private void sourceEndAddressTextBox_TextChanged(object sender, EventArgs e)
         {
-            DBMparentForm.CheckHexKeyData(sourceEndAddressTextBox.Text);
+            sourceEndAddressTextBox.Text = DBMparentForm.CheckHexKeyData(sourceEndAddressTextBox.Text);
+            sourceEndAddressTextBox.SelectionStart = sourceEndAddressTextBox.Text.Length;
         }
 
         private void sourceEndAddressTextBox_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
@@ -540,7 +542,8 @@ namespace DebugMonitor
 
         private void distStartAddressTextBox_TextChanged(object sender, EventArgs e)
         {
-            DBMparentForm.CheckHexKeyData(distStartAddressTextBox.Text);
+            distStartAddressTextBox.Text = DBMparentForm.CheckHexKeyData(distStartAddressTextBox.Text);
+            distStartAddressTextBox.SelectionStart = distStartAddressTextBox.Text.Length;
         }
 
         private void distStartAddressTextBox_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
@@ -680,7 +683,7 @@ namespace DebugMonitor
                 }
                 else
                 {
-                    lLength = lendAddress - lstartAddress + 1;
+                    lLength = DBMparentForm.IsAddress(strEndAddress) - lStart + 1;
                     if (lLength <= 0)
                     {
                         strEndHex = strStartHex;

@@ -217,6 +217,7 @@ namespace DebugMonitor
             this.stringLengthTextBox.Name = "stringLengthTextBox";
             this.stringLengthTextBox.Size = new System.Drawing.Size(70, 19);
             this.stringLengthTextBox.TabIndex = 28;
+            this.stringLengthTextBox.PreviewKeyDown += new System.Windows.Forms.PreviewKeyDownEventHandler(this.writeLength_PreviewKeyDown);
             // 
             // byteLabel
             // 

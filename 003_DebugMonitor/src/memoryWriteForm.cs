@@ -172,6 +172,12 @@ namespace DebugMonitor
                     // handler wait for the next acknowledgement.
                     if (!DBMparentForm.bmemoryWriteFlag)
                     {
+                        // The mw reply is taken through the flag; its number is cleared as well so
+                        // that it does not hold back the next reply.
+                        if (DBMparentForm.GetReceiveCommand() == DBMparentForm.AnalyzeReceiveCommand("mw"))
+                        {
+                            DBMparentForm.ClearReceiveCommand();
+                        }
                         if (iMoveCount != 0)
                         {
                             SendRemainData();
@@ -304,9 +310,9 @@ namespace DebugMonitor
             bool bHexPrefix = false;
             try
             {
-                // Convert.ToUIntNN with base 16 accepts a leading "0x", so both branches read
-                // numbers as hex. BitConverter then gives host byte order. On the usual
-                // little-endian Windows machine, "1234" becomes 0x1234 and then the bytes 34 12.
+                // A leading "0x" makes the number hex; otherwise it is read in the view's radix
+                // (decimal or hex), the form the read box shows. BitConverter then gives host byte
+                // order. On the usual little-endian Windows machine, 0x1234 becomes the bytes 34 12.
                 if (writeDataTextBox.Text.StartsWith("0x", StringComparison.Ordinal))
                 {
                     bHexPrefix = true;
@@ -339,6 +345,7 @@ namespace DebugMonitor
                 else
                 {
                     stDataSource = writeDataTextBox.Text;
+                    int iRadix = (viewType == (int)ViewType.Hex) ? 16 : 10;
                     switch (iDataType)
                     {
                         // Text in string mode is space-separated hex bytes, the same form the hex
@@ -354,15 +361,15 @@ namespace DebugMonitor
                                 bIsCorrect = false;
                             break;
                         case (int)DataType.uShort:
-                            iBuf = Convert.ToUInt16(stDataSource, 16);
+                            iBuf = Convert.ToUInt16(stDataSource, iRadix);
                             memDataByteArray = BitConverter.GetBytes(iBuf);
                             break;
                         case (int)DataType.Long:
-                            iData = Convert.ToUInt32(stDataSource, 16);
+                            iData = Convert.ToUInt32(stDataSource, iRadix);
                             memDataByteArray = BitConverter.GetBytes(iData);
                             break;
                         case (int)DataType.Dlong:
-                            ilong = Convert.ToUInt64(stDataSource, 16);
+                            ilong = Convert.ToUInt64(stDataSource, iRadix);
                             memDataByteArray = BitConverter.GetBytes(ilong);
                             break;
                     }

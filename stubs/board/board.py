@@ -12,8 +12,18 @@ Multi-byte fields are in the target's byte order (--endian, the project's BIG/LI
 A reply repeats the request's first 16 header bytes, then its own payload count and payload.
 
 Commands are looked up in COMMANDS (letters -> number, handler); a handler gets the board,
-the decoded header and the payload and returns the reply payload. Memory is a byte dict that
-`mw` writes; it is saved as a hex dump to --dump after each write and on SIGUSR1/SIGTERM.
+the decoded header and the payload and returns the reply payload, or None when the reply comes
+later (`go`). A frame whose letters or number are not in the table is answered with number 0x17
+and no payload. Memory is a byte dict (unwritten bytes read 0); it is saved as a hex dump to
+--dump after each write and on SIGUSR1/SIGTERM.
+
+The board keeps an H8 register file (ER0-ER7, PC, CCR) and a breakpoint table. It cannot execute
+H8 code: `go` sets PC to the header address and moves it to the next enabled breakpoint after it
+in address order; the `go` reply is then the break report (address field = PC, payload = the
+37-byte register image: ER0-ER7 and PC as 4-byte big-endian words, then CCR). With no enabled
+breakpoint after PC the board stays running until `st`, whose reply is the same report for the
+PC it had. `rr` returns the register file in the order of the H8 register list (ER0-ER7, E0-E7,
+R0-R7, R0H-R7H, R0L-R7L, PC, CCR, SP), each in target order.
 """
 import argparse
 import os
@@ -32,8 +42,15 @@ class Board:
         self.order = '>' if endian == 'big' else '<'
         self.dump = dump
         self.memory = {}          # address -> byte
-        self.registers = {}       # name -> value
+        self.registers = {}       # name -> value (cs, sp, im)
         self.connect = b''        # last cs payload (CPU number, model, embed function, ...)
+        self.er = [0] * 8         # ER0-ER7
+        self.pc = 0
+        self.ccr = 0x80           # I bit set, as after reset
+        self.breaks = {}          # address -> {'enable', 'hit', 'occurrence'}
+        self.traces = {}          # traced address -> byte length (at most 3)
+        self.watch_breaks = []    # watch-break conditions (at most 3)
+        self.running = False
 
     def header(self, raw):
         address, data_length = struct.unpack(self.order + 'QH', raw[4:14])
@@ -43,6 +60,28 @@ class Board:
 
     def reply(self, raw, payload):
         return raw[0:16] + struct.pack(self.order + 'H', len(payload)) + payload
+
+    def read(self, address, length):
+        return bytes(self.memory.get(address + i, 0) for i in range(length))
+
+    def write(self, address, data):
+        for i, b in enumerate(data):
+            self.memory[(address + i) & 0xFFFFFFFF] = b
+        self.save()
+
+    def image(self):
+        """The 37-byte H8 register image of a break report: ER0-ER7, PC (big-endian), CCR."""
+        return struct.pack('>9I', *(self.er + [self.pc])) + bytes([self.ccr])
+
+    def report(self, raw, number):
+        """A break report: the request's header with this number, address = PC, register image."""
+        head = raw[0:2] + bytes([number]) + raw[3:4] + struct.pack(self.order + 'Q', self.pc) + raw[12:16]
+        return self.reply(head, self.image())
+
+    def next_break(self):
+        """The lowest enabled breakpoint address after PC, or None."""
+        after = [a for a, b in self.breaks.items() if b['enable'] and a > self.pc]
+        return min(after) if after else None
 
     def save(self):
         """Writes the memory as lines 'AAAAAAAA: hh hh ...', 16 consecutive bytes at most."""
@@ -72,17 +111,133 @@ def cmd_connect(board, head, payload):
 
 
 def cmd_stack(board, head, payload):
-    """sp: sets the stack pointer to the header address."""
+    """sp: sets the stack pointer (ER7) to the header address."""
     board.registers['sp'] = head['address']
+    board.er[7] = head['address'] & 0xFFFFFFFF
     return b''
 
 
 def cmd_memory_write(board, head, payload):
     """mw: stores the payload at the header address."""
-    for i, b in enumerate(payload):
-        board.memory[head['address'] + i] = b
-    board.save()
+    board.write(head['address'], payload)
     return b''
+
+
+def cmd_memory_read(board, head, payload):
+    """mr, wr: the header's data length in bytes of memory at the header address."""
+    return board.read(head['address'], head['length'])
+
+
+def cmd_memory_copy(board, head, payload):
+    """mp: copies `length` bytes from the low address half (source) to the high half
+    (destination); data type 1 (move) fills the source with header byte 3 first."""
+    destination, source = head['address'] >> 32, head['address'] & 0xFFFFFFFF
+    data = board.read(source, head['length'])
+    if head['type'] == 1:
+        board.write(source, bytes([head['alen']]) * head['length'])
+    board.write(destination, data)
+    return b''
+
+
+H8_REGISTERS = (['ER%d' % i for i in range(8)] + ['E%d' % i for i in range(8)] + ['R%d' % i for i in range(8)]
+                + ['R%dH' % i for i in range(8)] + ['R%dL' % i for i in range(8)] + ['PC', 'CCR', 'SP'])
+
+
+def cmd_register_read(board, head, payload):
+    """rr: every register of the H8 register list, each in its size and the target order."""
+    out = b''
+    for i, name in enumerate(H8_REGISTERS):
+        er = board.er[i % 8]
+        value, size = {0: (er, 4), 1: (er >> 16, 2), 2: (er & 0xFFFF, 2), 3: ((er >> 8) & 0xFF, 1),
+                       4: (er & 0xFF, 1)}.get(i // 8, (0, 0))
+        if name == 'PC':
+            value, size = board.pc, 4
+        elif name == 'CCR':
+            value, size = board.ccr, 1
+        elif name == 'SP':
+            value, size = board.er[7], 4
+        out += value.to_bytes(size, 'big' if board.order == '>' else 'little')
+    return out
+
+
+def cmd_register_write(board, head, payload):
+    """rw: ER0-ER7 and PC as 4-byte words, then CCR (1 byte), in the target order."""
+    if len(payload) < 37:
+        raise ValueError('rw payload %d bytes' % len(payload))
+    words = struct.unpack(board.order + '9I', payload[:36])
+    board.er, board.pc, board.ccr = list(words[:8]), words[8], payload[36]
+    return b''
+
+
+def cmd_break_record(board, head, payload):
+    """br: records an enabled breakpoint at the header address."""
+    board.breaks.setdefault(head['address'], {'enable': True, 'hit': 0, 'occurrence': 0})
+    return b''
+
+
+def cmd_break_state(board, head, payload):
+    """bs: hit count (u16), occurrence count (u16) and enable (1/0) of the address's breakpoint,
+    created when unknown."""
+    hit, occurrence = struct.unpack(board.order + 'HH', payload[0:4])
+    board.breaks[head['address']] = {'enable': payload[4] == 1, 'hit': hit, 'occurrence': occurrence}
+    return b''
+
+
+def cmd_break_delete(board, head, payload):
+    """bd: removes the address's breakpoint."""
+    board.breaks.pop(head['address'], None)
+    return b''
+
+
+def cmd_break_clear(board, head, payload):
+    """bc: removes every breakpoint."""
+    board.breaks.clear()
+    return b''
+
+
+def cmd_watch_break(board, head, payload):
+    """wb: mode 1 keeps a condition (address, size, operator, enable, value; at most 3), mode 0
+    removes condition number payload[3]. The board cannot evaluate them (it runs no code)."""
+    if payload[0] == 0:
+        if payload[3] < len(board.watch_breaks):
+            del board.watch_breaks[payload[3]]
+    elif len(board.watch_breaks) < 3:
+        board.watch_breaks.append((head['address'], head['length'], payload[1], payload[2], payload[6:]))
+    return b''
+
+
+def cmd_trace_watch(board, head, payload):
+    """tw: payload 1 traces `length` bytes at the address (at most 3 addresses), 0 stops it."""
+    if payload[0:1] == b'\x01':
+        if head['address'] in board.traces or len(board.traces) < 3:
+            board.traces[head['address']] = head['length']
+    else:
+        board.traces.pop(head['address'], None)
+    return b''
+
+
+def cmd_go(board, head, payload):
+    """go: runs from the header address (all F = from the current PC); payload run mode and
+    internal interrupt mode. Stops at the next enabled breakpoint after PC with a break report;
+    without one it keeps running (no reply) until st."""
+    if head['address'] != 0xFFFFFFFFFFFFFFFF:
+        board.pc = head['address'] & 0xFFFFFFFF
+    address = board.next_break()
+    if address is None:
+        board.running = True
+        return None
+    board.pc = address
+    board.running = False
+    return REPORT
+
+
+def cmd_stop(board, head, payload):
+    """st: stops the run; the reply is the break report for the PC the board has."""
+    board.running = False
+    return REPORT
+
+
+REPORT = object()     # a handler's answer: reply with the break report
 
 
 def cmd_interrupt_machine_size(board, head, payload):
@@ -93,11 +248,25 @@ def cmd_interrupt_machine_size(board, head, payload):
 
 
 COMMANDS = {
+    'rr': (1, cmd_register_read),
+    'rw': (2, cmd_register_write),
+    'mr': (5, cmd_memory_read),
     'mw': (6, cmd_memory_write),
+    'mp': (7, cmd_memory_copy),
+    'go': (8, cmd_go),
+    'st': (9, cmd_stop),
+    'wr': (11, cmd_memory_read),
+    'br': (12, cmd_break_record),
+    'bs': (13, cmd_break_state),
+    'bd': (14, cmd_break_delete),
+    'bc': (15, cmd_break_clear),
+    'wb': (16, cmd_watch_break),
     'cs': (24, cmd_connect),
     'im': (27, cmd_interrupt_machine_size),
     'sp': (28, cmd_stack),
+    'tw': (30, cmd_trace_watch),
 }
+ERROR = 0x17
 
 
 def serve(board, fd):
@@ -118,14 +287,22 @@ def serve(board, fd):
                 break
             raw, payload, buffer = buffer[:HEADER_LENGTH], buffer[HEADER_LENGTH:size], buffer[size:]
             entry = COMMANDS.get(head['cmd'])
+            answer = b''
             if entry is None or entry[0] != head['no']:
                 sys.stderr.write('board: unknown %s/%d\n' % (head['cmd'], head['no']))
-                answer = b''
+                raw = raw[0:2] + bytes([ERROR]) + raw[3:]
             else:
-                answer = entry[1](board, head, payload)
+                try:
+                    answer = entry[1](board, head, payload)
+                except (ValueError, IndexError, struct.error) as e:
+                    sys.stderr.write('board: %s: %s\n' % (head['cmd'], e))
+                    raw = raw[0:2] + bytes([ERROR]) + raw[3:]
             sys.stderr.write('board: %s/%d address %X count %d\n'
                              % (head['cmd'], head['no'], head['address'], head['count']))
-            os.write(fd, board.reply(raw, answer))
+            if answer is REPORT:
+                os.write(fd, board.report(raw, raw[2]))
+            elif answer is not None:
+                os.write(fd, board.reply(raw, answer))
 
 
 def main():

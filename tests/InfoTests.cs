@@ -1,0 +1,190 @@
+using System;
+using System.Collections;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using DebugMonitor;
+using Xunit;
+
+// 003 DebugMonitor, information collection: a template project (H8/3048) with a global struct
+// holding a bit-field is built through CompilerForm (h8300-hms tools through stubs/h8tools), then
+// the main window's 情報収集 menu decodes the image with the MCU tables of H8/DAT, annotates the
+// listings, merges the break table, loads the text and label tables and writes the struct
+// member table.
+public class InfoTests : IDisposable
+{
+    static readonly string tools = Path.GetFullPath(Path.Combine(Application.StartupPath, "..", "..", "stubs", "h8tools")) + "/";
+    readonly string dir = Path.Combine(Path.GetTempPath(), "h8info" + Guid.NewGuid().ToString("N").Substring(0, 8)) + "/";
+    readonly ArrayList toolInfo = DBMparentForm.stToolInfoArry, registers = DBMparentForm.RegisterNmaeArray, sfr = DBMparentForm.GetSFR();
+    readonly byte[] mcu = DBMparentForm.MCUno;
+    readonly string appDir = DBMparentForm.stDBCurrentDirectory;
+    readonly DBMparentForm parent = new DBMparentForm();
+
+    public InfoTests()
+    {
+        // the template folder copied as ProjectForm copies it for H8/3048
+        string template = Path.Combine(Application.StartupPath, "H8") + "/";
+        string[][] files = {
+            new[] { "config", "3048.lds", "3048.lds" }, new[] { "asm", "crt0.s", "crt0.s" },
+            new[] { "RomLibrary", "RomLibrary.h", "RomLibrary.h" }, new[] { "main", "main.c", "main.c" }, new[] { "main", "type_def.h", "type_def.h" },
+            new[] { "main", "3048.h", "iodefine.h" }, new[] { "Interrupt", "3048.c", "Interrupt.c" },
+            new[] { "Interrupt", "3048.h", "Interrupt.h" } };
+        int[] group = { 0, 1, 2, 3, 3, 3, 4, 4 };
+        Directory.CreateDirectory(dir + "__Debug_");
+        string tree = "";
+        for (int i = 0; i < files.Length; i++)
+        {
+            Directory.CreateDirectory(dir + files[i][0]);
+            File.Copy(template + files[i][0] + "/" + files[i][1], dir + files[i][0] + "/" + files[i][2]);
+            tree += group[i] + "\n" + dir + files[i][0] + "\\\n" + files[i][2] + "\n";
+        }
+        File.WriteAllText(dir + "__Debug_/__Soucetree_.debug", tree);
+        foreach (string name in new[] { "makefile", "compil.make", "wMake.bat" })
+        {
+            File.Copy(template + name, dir + name);
+        }
+        File.WriteAllText(dir + "RomLibrarySection.h", "#define\t_RomLibrarySection\t\t(0)\n");
+        File.WriteAllText(dir + "ASMLibrarySection.inc", ".section P, \"ax\"\n");
+        // a global struct with a bit-field
+        File.AppendAllText(dir + "main/main.c", "typedef struct {\n\tUINT8 mode;\n\tstruct {\n\t\tUINT8 level : 3;\n\t\tUINT8 flag : 1;\n\t} bit;\n\tUINT32 total;\n} STATE;\nSTATE state;\n");
+
+        DBMparentForm.stDBCurrentDirectory = Application.StartupPath + "/";
+        DBMparentForm.stTargetPath = dir;
+        DBMparentForm.stTargetFileName = "Project1.exe";
+        DBMparentForm.stDebugPath = dir + "__Debug_\\";
+        DBMparentForm.stMpuTypeInfo = "H8/3048,4,BIG,H8Register.dat,H8Instruction.dat,H8Mnemonic.dat,H8ByteSize.dat,H8Operation.dat,H8SFR.dat";
+        DBMparentForm.stMpuModelType = "3048";
+        DBMparentForm.stDataEndianType = "BIG";
+        DBMparentForm.MCUno = new byte[] { DBMparentForm.H8S, 0 };
+        DBMparentForm.stToolInfoArry = new ArrayList { dir, "editor", "", "", tools, "", "h8300-hms-" };
+        DBMparentForm.RecordSourceDateArray = new ArrayList();
+        string path = Environment.GetEnvironmentVariable("PATH");
+        if (!path.Contains(tools)) Environment.SetEnvironmentVariable("PATH", tools + ":" + path);
+        parent.Show();
+    }
+
+    public void Dispose()
+    {
+        parent.Close();
+        parent.Dispose();
+        DBMparentForm.stToolInfoArry = toolInfo;
+        DBMparentForm.RegisterNmaeArray = registers;
+        DBMparentForm.SaveSFR(sfr);
+        DBMparentForm.MCUno = mcu;
+        DBMparentForm.stDBCurrentDirectory = appDir;
+        DBMparentForm.stTargetPath = DBMparentForm.stDebugPath = DBMparentForm.stMpuTypeInfo = DBMparentForm.stDataEndianType = "";
+        DBMparentForm.bFormClosedRequestFlag = false;
+        try { Directory.Delete(dir, true); } catch { }
+    }
+
+    static void Click(Form form, string handler)
+    {
+        form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { form, EventArgs.Empty });
+    }
+
+    static string Log()
+    {
+        var log = Application.OpenForms["LoggingForm"];
+        return ((TextBox)typeof(LoggingForm).GetField("textBoxExeLog", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(log)).Text;
+    }
+
+    /// Debug build through the build window, then 情報収集 from the main window's menu.
+    Dialogs BuildAndCollect()
+    {
+        var dialogs = new Dialogs();
+        DBMparentForm.sourceTreeDirArray = DBMparentForm.ToTreeDirData();
+        DBMparentForm.sourceTreeData = DBMparentForm.ToTreeFileData();
+        var form = new CompilerForm();
+        form.Show();
+        Click(form, "buttonBuild_Click");
+        Click(parent, "menuItemInformation_Click");
+        dialogs.Dispose();
+        return dialogs;
+    }
+
+    [Fact]
+    public void InformationCollection_AnnotatesListings_LoadsTables_WritesStructMembers()
+    {
+        Assert.Empty(BuildAndCollect().Messages);
+        Assert.Contains("情報収集終了", Log());
+
+        // the source view's listing: address, machine code and line columns on each instruction
+        string[] listing = File.ReadAllLines(dir + "main/main.lstobj");
+        Assert.Equal("; Debug Moniter Assembly List", listing[0].TrimStart('\uFEFF'));
+        string countUp = DBMparentForm.strctTextA2L.First(t => t.stFunc == "_count_up").stAddrerss.ToUpper();
+        Assert.Contains(listing, l => l.StartsWith(countUp + " 01006DF6") && l.EndsWith("\tmov.l\ter6,@-er7"));
+        Assert.Contains(listing, l => l.Contains(" 5E" + countUp.Substring(2) + " ") && l.EndsWith("\tjsr\t@_count_up"));
+        Assert.Equal("; Debug Moniter Assembly List", File.ReadAllLines(dir + "Interrupt/Interrupt.lstobj")[0].TrimStart('\uFEFF'));
+
+        // the merged break table: the C lines (from the build) and the assembler lines of crt0.s
+        Assert.False(File.Exists(dir + "__Debug_/__AsmBreakMerge_.a2l"));
+        Assert.Contains(DBMparentForm.strctTextA2L, t => t.stSourceType == "a" && t.stModule.EndsWith("crt0.lstobj") && t.stFunc == "clear_bss");
+        Assert.Contains(DBMparentForm.strctTextA2L, t => t.stSourceType == "c" && t.stModule.EndsWith("main\\main.c") && t.stFunc == "_main");
+
+        // the label table and the struct member table (offset, bit width, bit start from bit 0)
+        var state = DBMparentForm.strctLabelA2L.Single(l => l.stLabel == "_state");
+        Assert.Equal(10, state.iDataType);
+        Assert.Equal("[1]", state.stArrangement);
+        Assert.Equal(new[] {
+            "state.mode,1,10,1,1,0,-1,-1", "state.bit.level,1,10,1,1,1,3,5",
+            "state.bit.flag,1,10,1,1,1,1,4", "state.total,6,10,4,4,4,-1,-1" },
+            File.ReadAllLines(dir + "__Debug_/state.struni.txt").Select(l => l.TrimStart('\uFEFF')));
+
+        // the MCU's registers and SFRs from the files the MCU record names
+        Assert.Equal(43, DBMparentForm.RegisterNmaeArray.Count);
+        Assert.Equal("40,PC,4,00000000,00000000", DBMparentForm.RegisterNmaeArray[40]);
+        Assert.Contains("00FFFFCA,1,P5DR,Port 5 data", DBMparentForm.GetSFR().Cast<string>());
+    }
+
+    [Fact]
+    public void Decoding_FirstByteMaskedToItsGroup_TriesEveryRowOfTheGroup()
+    {
+        // bcc (44: not the group's first row), mov.w @aa:24,r2 (6B: a later row of the 6x group), rts
+        var inst = new InstComponent();
+        inst.GetMCUInstructionInfo(Application.StartupPath + "/H8/DAT/H8Instruction.dat");
+        inst.MakeISAM();
+        DBMparentForm.MnemonicByteArray = new byte[] { 0x44, 0x08, 0x6B, 0x22, 0x00, 0xFF, 0xF9, 0x30, 0x54, 0x70 };
+        DBMparentForm.arrayMnemonicAddrInfo = new ArrayList();
+        DBMparentForm.ulTextStepAddress = 0x1000;
+        DBMparentForm.ulTextEndAddress = 0x100A;
+        MethodInfo decode = typeof(InstComponent).GetMethod("MnemonicAnalysis", BindingFlags.NonPublic | BindingFlags.Instance);
+        using (var dialogs = new Dialogs())
+        {
+            while ((int)decode.Invoke(inst, null) >= 0) { }
+            Assert.Empty(dialogs.Messages);
+        }
+        // "row,address,offset" per instruction
+        Assert.Equal(new[] { "4096,0", "4098,2", "4104,8" },
+            DBMparentForm.arrayMnemonicAddrInfo.Cast<string>().Select(e => e.Substring(e.IndexOf(',') + 1)));
+    }
+
+    [Fact]
+    public void MemberOffsets_ReadFromOffsetObject_NothingWrittenWithoutMain()
+    {
+        string offset = dir + "__Debug_/offset/";
+        Directory.CreateDirectory(offset);
+        var members = new ArrayList { "state.mode,1,10,1,1", "state.total,6,10,4,4" };
+        File.WriteAllText(offset + "offset.o", "_main:\n\tmov.l\t#_state,er2\n\tmov.l\ter2,@(-4,er6)\n\tmov.l\t#_state+4,er2\n");
+        new InstComponent().MakeOffsetValue(offset, members);
+        Assert.Equal(new[] { "state.mode,1,10,1,1,0", "state.total,6,10,4,4,4" }, File.ReadAllLines(dir + "__Debug_/state.struni"));
+
+        // the compile stopped before main: the read ends at the end of the file
+        File.Delete(dir + "__Debug_/state.struni");
+        File.WriteAllText(offset + "offset.o", "\t.file\t\"offset.c\"\n");
+        Assert.True(Task.Run(() => new InstComponent().MakeOffsetValue(offset, members)).Wait(10000));
+        Assert.False(File.Exists(dir + "__Debug_/state.struni"));
+    }
+
+    [Fact]
+    public void RegisterEdit_KeepsTheFiveFieldEntry()
+    {
+        new InstComponent().GetRegisterInfo(Application.StartupPath + "/H8/DAT/H8Register.dat");
+        // CCR, then E1 (the upper half of ER1): value and previous value, as RegisterForm reads them
+        ArrayList names = new InstComponent().H8_RemakeRegisterValue(41, DBMparentForm.RegisterNmaeArray, "84");
+        Assert.Equal("41,CCR,1,84,00", names[41]);
+        names = new InstComponent().H8_RemakeRegisterValue(9, names, "1234");
+        Assert.Equal("1,ER1,4,12340000,00000000", names[1]);
+    }
+}
