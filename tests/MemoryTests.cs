@@ -441,6 +441,7 @@ public class MemoryTests : IDisposable
     public void Register_ReadsAgainAfterATimedOutRead()
     {
         LoadH8Registers();
+        Sent();   // frames left in the shared queue by earlier tests
         using (new Dialogs())
         using (var form = new RegisterForm())
         {

@@ -59,9 +59,11 @@ public class SerialTests : IDisposable
     // The main window with the sample project open (H8/3048, big-endian).
     void OpenMainWindow(string endian = "BIG")
     {
-        // The break and cursor state starts as in a new process (earlier tests share the statics).
+        // Break, cursor, queue and mailbox start as in a new process (earlier tests share the statics).
         DBMparentForm.iBreakSourceLine = -1;
         DBMparentForm.bCursorMoveStatus = false;
+        DBMparentForm.TransmitQueue.Clear();
+        DBMparentForm.ClearReceiveCommand();
         form = new DBMparentForm();
         form.Show();
         Application.DoEvents();
