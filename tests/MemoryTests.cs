@@ -441,7 +441,8 @@ public class MemoryTests : IDisposable
     public void Register_ReadsAgainAfterATimedOutRead()
     {
         LoadH8Registers();
-        Sent();   // frames left in the shared queue by earlier tests
+        Sent();   // frames and a refresh request left in the shared statics by earlier tests
+        DBMparentForm.bRegusterRefreshReq = false;
         using (new Dialogs())
         using (var form = new RegisterForm())
         {
