@@ -182,6 +182,8 @@ public class DebugMonitorTests : IDisposable
     [Fact]
     public void EveryMenuEntry_OpensItsForm()
     {
+        // No project open, as at a new start (earlier tests leave theirs in the statics).
+        DBMparentForm.NewProjectClear();
         var errors = new List<string>();
         System.Threading.ThreadExceptionEventHandler onError = (s, e) => errors.Add(e.Exception.ToString());
         Application.ThreadException += onError;
