@@ -5,14 +5,18 @@
 # Stand-ins: a socat pseudo-terminal pair is the serial line (/tmp/dbm/prog, as the project's
 # __Debug_/__Serial_.debug names it), stubs/board/board.py is the board, and
 # stubs/ptyserial/libptyserial.so (preloaded) lets Mono's SerialPort open the pty.
-# With --no-board neither socat nor the board is started (the program's own messages).
+# With --no-board neither socat nor the board is started (the program's own messages); with --rx
+# the board answers with RX registers.
 # After the window closes the board's memory is shown and socat and the board are stopped.
 set -euo pipefail
 cd "$(dirname "$0")/.."
 root=$PWD
 work=/tmp/dbm
 board=yes
+board_options="--endian big"
 [ "${1:-}" = "--no-board" ] && board=no
+# --rx: the board keeps an RX register file (little endian), for an RX project made in the program.
+[ "${1:-}" = "--rx" ] && board_options="--endian little --mcu rx"
 dotnet build 002_DBMDownload/DBMDownload.csproj -nologo -v q >/dev/null
 dotnet build 003_DebugMonitor/DebugMonitor.csproj -nologo -v q >/dev/null
 gcc -shared -fPIC -o bin/libptyserial.so stubs/ptyserial/ptyserial.c -ldl
@@ -33,7 +37,7 @@ if [ $board = yes ]; then
   socat pty,raw,echo=0,ignoreeof,link="$work/prog" pty,raw,echo=0,link="$work/board" &
   socat_pid=$!
   for i in $(seq 50); do [ -e "$work/board" ] && [ -e "$work/prog" ] && break; sleep 0.1; done
-  python3 stubs/board/board.py --port "$work/board" --dump "$work/dm-memory.txt" --endian big &
+  python3 stubs/board/board.py --port "$work/board" --dump "$work/dm-memory.txt" $board_options &
   board_pid=$!
 fi
 

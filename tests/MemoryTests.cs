@@ -83,11 +83,11 @@ public class MemoryTests : IDisposable
 
     // ---- the jobs, from the main window's menu, against the stand-in board over a socat pty pair ----
 
-    void StartBoard()
+    void StartBoard(string options = "--endian big")
     {
         Start("socat", "pty,raw,echo=0,link=" + dir + "/prog pty,raw,echo=0,link=" + dir + "/board");
         for (int i = 0; i < 50 && !File.Exists(dir + "/board"); i++) Thread.Sleep(100);
-        Start("python3", Root + "/stubs/board/board.py --port " + dir + "/board --dump " + dir + "/memory.txt --endian big");
+        Start("python3", Root + "/stubs/board/board.py --port " + dir + "/board --dump " + dir + "/memory.txt " + options);
         for (int i = 0; i < 50 && !File.Exists(dir + "/memory.txt"); i++) Thread.Sleep(100);
     }
 
@@ -183,27 +183,21 @@ public class MemoryTests : IDisposable
     [Fact]
     public void Job_PswFlagToggleWritesPsw()
     {
+        StartBoard("--endian little --mcu rx");
         using (new Dialogs())
         using (var main = OpenMain("RX/RX62N,4,LITTLE,RXRegister.dat,RXInstruction.dat,RXMnemonic.dat,RXByteSize.dat,RXOperation.dat"))
         {
-            Field<Timer>(main, "serialTimer").Enabled = false;   // no port: the frames stay queued
             Menu(main, "menuItemRegister");
             var form = (RegisterForm)Application.OpenForms["RegisterForm"];
             var psw = (PswForm)Application.OpenForms["PswForm"];
-            Until(() => Sent().Any(f => f[0] == 'r' && f[1] == 'r'));
-            var reply = DBMparentForm.GetReceiveStrctData();
-            reply.btVariableData = new byte[100];
-            reply.btVariableData[80 + 2] = 0x01;
-            DBMparentForm.SerialReceiveHeadr = reply;
-            DBMparentForm.iReceiveCommandNo = DBMparentForm.AnalyzeReceiveCommand("rr");
+            var list = Field<ListView>(form, "listViewRegister");
+            // The board's PSW after reset: the I flag.
             Until(() => Field<TextBox>(psw, "IFlagTextBox").Text == "1");
-            Assert.Equal("00010000", Field<ListView>(form, "listViewRegister").Items[20].SubItems[1].Text);
+            Assert.Equal("00010000", list.Items[20].SubItems[1].Text);
 
+            // Toggling C writes the PSW; the re-read shows what the board now holds.
             Call(psw, "CtextBox_DoubleClick", null, EventArgs.Empty);
-            byte[] frame = null;
-            Until(() => (frame = Sent().FirstOrDefault(f => f[0] == 'r' && f[1] == 'w')) != null);
-            Assert.Equal(18 + 100, frame.Length);
-            Assert.Equal(new byte[] { 0x01, 0x00, 0x01, 0x00 }, frame.Skip(18 + 80).Take(4));
+            Until(() => list.Items[20].SubItems[1].Text == "00010001");
             main.Close();
         }
     }

@@ -38,8 +38,11 @@ HEADER_LENGTH = 18
 
 
 class Board:
-    def __init__(self, endian, dump):
+    def __init__(self, endian, dump, mcu='h8'):
         self.order = '>' if endian == 'big' else '<'
+        self.mcu = mcu
+        self.rx = [0] * 25        # RX: R0-R15, ISP, USP, INTB, PC, PSW (row 20), BPC, BPSW, FINTV, FPSW
+        self.rx[20] = 0x00010000  # PSW with the I flag set
         self.dump = dump
         self.memory = {}          # address -> byte
         self.registers = {}       # name -> value (cs, sp, im)
@@ -144,7 +147,10 @@ H8_REGISTERS = (['ER%d' % i for i in range(8)] + ['E%d' % i for i in range(8)] +
 
 
 def cmd_register_read(board, head, payload):
-    """rr: every register of the H8 register list, each in its size and the target order."""
+    """rr: every register of the H8 register list, each in its size and the target order
+    (RX: the 25 four-byte registers)."""
+    if board.mcu == 'rx':
+        return struct.pack(board.order + '25I', *board.rx)
     out = b''
     for i, name in enumerate(H8_REGISTERS):
         er = board.er[i % 8]
@@ -161,7 +167,11 @@ def cmd_register_read(board, head, payload):
 
 
 def cmd_register_write(board, head, payload):
-    """rw: ER0-ER7 and PC as 4-byte words, then CCR (1 byte), in the target order."""
+    """rw: ER0-ER7 and PC as 4-byte words, then CCR (1 byte), in the target order
+    (RX: the 25 four-byte registers)."""
+    if board.mcu == 'rx':
+        board.rx = list(struct.unpack(board.order + '25I', payload[:100]))
+        return b''
     if len(payload) < 37:
         raise ValueError('rw payload %d bytes' % len(payload))
     words = struct.unpack(board.order + '9I', payload[:36])
@@ -310,9 +320,10 @@ def main():
     parser.add_argument('--port', required=True, help='pseudo-terminal end to open')
     parser.add_argument('--dump', help='file the memory hex dump is written to')
     parser.add_argument('--endian', choices=['big', 'little'], default='big')
+    parser.add_argument('--mcu', choices=['h8', 'rx'], default='h8', help='register file the board keeps')
     args = parser.parse_args()
 
-    board = Board(args.endian, args.dump)
+    board = Board(args.endian, args.dump, args.mcu)
     board.save()
     signal.signal(signal.SIGUSR1, lambda *a: board.save())
     signal.signal(signal.SIGTERM, lambda *a: (board.save(), sys.exit(0)))
