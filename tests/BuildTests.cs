@@ -19,8 +19,27 @@ public class BuildTests : IDisposable
 
     public BuildTests()
     {
-        // the template folder copied as ProjectForm copies it for H8/3048 (main\3048.h becomes
-        // iodefine.h, Interrupt\3048.c/.h become Interrupt.c/.h), with the project's make files
+        MakeTemplateProject(dir);
+        // the editor of the tool settings records the file it is asked to show
+        File.WriteAllText(dir + "editor", "#!/bin/sh\necho \"$1\" > " + dir + "shown\n");
+        System.Diagnostics.Process.Start("chmod", "+x " + dir + "editor").WaitForExit();
+
+        DBMparentForm.stTargetPath = dir;
+        DBMparentForm.stTargetFileName = "Project1.exe";
+        DBMparentForm.stDebugPath = dir + "__Debug_\\";
+        DBMparentForm.stMpuModelType = "3048";
+        DBMparentForm.stToolInfoArry = new ArrayList { dir, "editor", "", "", tools, "", "h8300-hms-" };
+        DBMparentForm.RecordSourceDateArray = new ArrayList();
+        // make finds the compiler stand-in on PATH
+        string path = Environment.GetEnvironmentVariable("PATH");
+        if (!path.Contains(tools)) Environment.SetEnvironmentVariable("PATH", tools + ":" + path);
+        parent.Show();
+    }
+
+    /// The template folder copied as ProjectForm copies it for H8/3048 (main\3048.h becomes
+    /// iodefine.h, Interrupt\3048.c/.h become Interrupt.c/.h), with the project's make files.
+    internal static void MakeTemplateProject(string dir)
+    {
         string template = Path.Combine(Application.StartupPath, "H8") + "/";
         string[][] files = {
             new[] { "config", "3048.lds", "3048.lds" }, new[] { "asm", "crt0.s", "crt0.s" },
@@ -44,20 +63,6 @@ public class BuildTests : IDisposable
         }
         File.WriteAllText(dir + "RomLibrarySection.h", "#define\t_RomLibrarySection\t\t(0)\n");
         File.WriteAllText(dir + "ASMLibrarySection.inc", ".section P, \"ax\"\n");
-        // the editor of the tool settings records the file it is asked to show
-        File.WriteAllText(dir + "editor", "#!/bin/sh\necho \"$1\" > " + dir + "shown\n");
-        System.Diagnostics.Process.Start("chmod", "+x " + dir + "editor").WaitForExit();
-
-        DBMparentForm.stTargetPath = dir;
-        DBMparentForm.stTargetFileName = "Project1.exe";
-        DBMparentForm.stDebugPath = dir + "__Debug_\\";
-        DBMparentForm.stMpuModelType = "3048";
-        DBMparentForm.stToolInfoArry = new ArrayList { dir, "editor", "", "", tools, "", "h8300-hms-" };
-        DBMparentForm.RecordSourceDateArray = new ArrayList();
-        // make finds the compiler stand-in on PATH
-        string path = Environment.GetEnvironmentVariable("PATH");
-        if (!path.Contains(tools)) Environment.SetEnvironmentVariable("PATH", tools + ":" + path);
-        parent.Show();
     }
 
     public void Dispose()

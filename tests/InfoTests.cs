@@ -24,29 +24,7 @@ public class InfoTests : IDisposable
 
     public InfoTests()
     {
-        // the template folder copied as ProjectForm copies it for H8/3048
-        string template = Path.Combine(Application.StartupPath, "H8") + "/";
-        string[][] files = {
-            new[] { "config", "3048.lds", "3048.lds" }, new[] { "asm", "crt0.s", "crt0.s" },
-            new[] { "RomLibrary", "RomLibrary.h", "RomLibrary.h" }, new[] { "main", "main.c", "main.c" }, new[] { "main", "type_def.h", "type_def.h" },
-            new[] { "main", "3048.h", "iodefine.h" }, new[] { "Interrupt", "3048.c", "Interrupt.c" },
-            new[] { "Interrupt", "3048.h", "Interrupt.h" } };
-        int[] group = { 0, 1, 2, 3, 3, 3, 4, 4 };
-        Directory.CreateDirectory(dir + "__Debug_");
-        string tree = "";
-        for (int i = 0; i < files.Length; i++)
-        {
-            Directory.CreateDirectory(dir + files[i][0]);
-            File.Copy(template + files[i][0] + "/" + files[i][1], dir + files[i][0] + "/" + files[i][2]);
-            tree += group[i] + "\n" + dir + files[i][0] + "\\\n" + files[i][2] + "\n";
-        }
-        File.WriteAllText(dir + "__Debug_/__Soucetree_.debug", tree);
-        foreach (string name in new[] { "makefile", "compil.make", "wMake.bat" })
-        {
-            File.Copy(template + name, dir + name);
-        }
-        File.WriteAllText(dir + "RomLibrarySection.h", "#define\t_RomLibrarySection\t\t(0)\n");
-        File.WriteAllText(dir + "ASMLibrarySection.inc", ".section P, \"ax\"\n");
+        BuildTests.MakeTemplateProject(dir);
         // a global struct with a bit-field
         File.AppendAllText(dir + "main/main.c", "typedef struct {\n\tUINT8 mode;\n\tstruct {\n\t\tUINT8 level : 3;\n\t\tUINT8 flag : 1;\n\t} bit;\n\tUINT32 total;\n} STATE;\nSTATE state;\n");
 
