@@ -97,15 +97,16 @@ public class DebugMonitorTests : IDisposable
     }
 
     [Fact]
-    public void Make64to32x2_Address_HighHalfFirst()
+    public void Make64to32x2_Address_TargetAddressFirst()
     {
+        // The address as the receiver stores it (host order): 0xFF000001_00001234.
         string h = "", l = "";
         uint hv = 0, lv = 0;
-        DBMparentForm.Make64to32x2_Address(new byte[] { 0, 0, 0x12, 0x34, 0xFF, 0, 0, 1 }, ref h, ref hv, ref l, ref lv);
-        Assert.Equal("00001234", h);
-        Assert.Equal(0x1234u, hv);
-        Assert.Equal("FF000001", l);
-        Assert.Equal(0xFF000001u, lv);
+        DBMparentForm.Make64to32x2_Address(new byte[] { 0x34, 0x12, 0, 0, 1, 0, 0, 0xFF }, ref l, ref lv, ref h, ref hv);
+        Assert.Equal("00001234", l);
+        Assert.Equal(0x1234u, lv);
+        Assert.Equal("FF000001", h);
+        Assert.Equal(0xFF000001u, hv);
     }
 
     // ---- address checks ----

@@ -10,6 +10,8 @@ using System.Windows.Forms;
 sealed class Dialogs : IDisposable
 {
     public readonly List<string> Messages = new List<string>();
+    // The button a message box is answered with ("Yes"); null closes it.
+    public string Answer;
     readonly Timer timer = new Timer { Interval = 300 };
     readonly HashSet<Form> seen = new HashSet<Form>();
 
@@ -23,7 +25,8 @@ sealed class Dialogs : IDisposable
                 if (text != null)
                 {
                     Messages.Add((string)text.GetValue(f));
-                    f.Close();
+                    var answer = f.Controls.OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == Answer);
+                    if (answer != null) answer.PerformClick(); else f.Close();
                 }
                 else if (f.GetType().FullName == "System.Windows.Forms.CommonDialog+DialogForm")
                 {

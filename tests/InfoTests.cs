@@ -165,4 +165,12 @@ public class InfoTests : IDisposable
         names = new InstComponent().H8_RemakeRegisterValue(9, names, "1234");
         Assert.Equal("1,ER1,4,12340000,00000000", names[1]);
     }
+
+    [Fact]
+    public void LinkerScript_OfTemplate_SkipsOriginReferences()
+    {
+        // the download reads the template's script, whose "_stack = ORIGIN(userstack);" is no MEMORY line
+        DBMparentForm.GetLinkerScriptAddres();
+        Assert.Equal("FFFFFFFF", DBMparentForm.ROM_Array_info[0, 1]);
+    }
 }

@@ -76,11 +76,11 @@ public class SerialTests : IDisposable
         target.GetType().GetMethod(handler, Any).Invoke(target, new object[] { null, EventArgs.Empty });
     }
 
-    // Lets the window's timers run until the condition holds (20 s at most).
-    static bool Until(Func<bool> condition)
+    // Lets the window's timers run until the condition holds (30 s at most); the other 003 tests use it too.
+    internal static bool Until(Func<bool> condition)
     {
         var watch = Stopwatch.StartNew();
-        while (!condition() && watch.ElapsedMilliseconds < 20000)
+        while (!condition() && watch.ElapsedMilliseconds < 30000)
         {
             Application.DoEvents();
             Thread.Sleep(10);

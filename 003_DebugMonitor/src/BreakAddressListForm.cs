@@ -229,7 +229,7 @@ namespace DebugMonitor {
 				// OpenForms returns null when the source view is closed, and the catch absorbs the
 				// failed call.
 				try {
-				SourceListTabForm SLTfm = (SourceListTabForm)System.Windows.Forms.Application.OpenForms["SourceListTabForm"];
+				SourceListForm SLTfm = (SourceListForm)System.Windows.Forms.Application.OpenForms["SourceListForm"];
 				SLTfm.BreakChangeRequest();
 				}
 				catch {}
@@ -249,7 +249,7 @@ namespace DebugMonitor {
 					DBMparentForm.strBreakListChangeInfo = 1.ToString() + "," + DBMparentForm.strBreakListAddress.ToUpper() + "," + DBMparentForm.strBreakListFileName.ToLower() + "," + "Delete";
 					DBMparentForm.breakListChangeStatusBALF = 1;
 					try {
-						SourceListTabForm SLTfm = (SourceListTabForm)System.Windows.Forms.Application.OpenForms["SourceListTabForm"];
+						SourceListForm SLTfm = (SourceListForm)System.Windows.Forms.Application.OpenForms["SourceListForm"];
 						SLTfm.BreakChangeRequest();
 					}
 					catch {	}
@@ -278,6 +278,9 @@ namespace DebugMonitor {
 
 			breakPropertyForm bPropForm = new breakPropertyForm();
 			bPropForm.ShowDialog();
+			// 変えた回数・状態をターゲットへ送り直し、一覧に出す
+			DBMparentForm.BreakDataTransmit(DBMparentForm.BreakPropertyIndex, "bs");
+			DispBreakAddressItem();
 		}
 
 		//******************************************
@@ -290,7 +293,7 @@ namespace DebugMonitor {
 			DBMparentForm.bBreakSourceMoveReq = true;
 
 			try {
-				SourceListTabForm SLTfm = (SourceListTabForm)System.Windows.Forms.Application.OpenForms["SourceListTabForm"];
+				SourceListForm SLTfm = (SourceListForm)System.Windows.Forms.Application.OpenForms["SourceListForm"];
 				SLTfm.CursorDisplayProcess(false, DBMparentForm.moveListCursorAddress);
 			}
 			catch { }
@@ -303,11 +306,12 @@ namespace DebugMonitor {
 				if (e.KeyData == Keys.Delete) {
 
 					DelaetBreak();
+					DBMparentForm.iBreakPointCount--;
 					DBMparentForm.strBreakListChangeInfo = 2.ToString() + "," + DBMparentForm.strBreakListAddress.ToUpper() + "," + DBMparentForm.strBreakListFileName.ToLower() + "," + "Delete";
 					DBMparentForm.breakListChangeStatusBALF = 1;
 
 					try {
-						SourceListTabForm SLTfm = (SourceListTabForm)System.Windows.Forms.Application.OpenForms["SourceListTabForm"];
+						SourceListForm SLTfm = (SourceListForm)System.Windows.Forms.Application.OpenForms["SourceListForm"];
 						SLTfm.BreakChangeRequest();
 					}
 					catch { }
@@ -541,8 +545,11 @@ namespace DebugMonitor {
 
 			// This reads the row at iBreakListIndex, so it must run while that row still exists.
 			// Callers rely on it running before the row is removed or the list cleared.
-			DBMparentForm.strBreakListAddress = breakAddresslistView.Items[DBMparentForm.iBreakListIndex].SubItems[1].Text.ToUpper();
-			DBMparentForm.strBreakListFileName = breakAddresslistView.Items[DBMparentForm.iBreakListIndex].SubItems[2].Text.ToLower();
+			// 全削除では選んだ行が無いこともある（空の一覧、最後の行を消した後の位置）。
+			if (DBMparentForm.iBreakListIndex < breakAddresslistView.Items.Count) {
+				DBMparentForm.strBreakListAddress = breakAddresslistView.Items[DBMparentForm.iBreakListIndex].SubItems[1].Text.ToUpper();
+				DBMparentForm.strBreakListFileName = breakAddresslistView.Items[DBMparentForm.iBreakListIndex].SubItems[2].Text.ToLower();
+			}
 		}
 
 		//******************************************
@@ -569,7 +576,7 @@ namespace DebugMonitor {
 			DBMparentForm.breakListChangeStatusBALF = 1;
 
 			try {
-				SourceListTabForm SLTfm = (SourceListTabForm)System.Windows.Forms.Application.OpenForms["SourceListTabForm"];
+				SourceListForm SLTfm = (SourceListForm)System.Windows.Forms.Application.OpenForms["SourceListForm"];
 				SLTfm.BreakChangeRequest();
 			}
 			catch { }
@@ -675,7 +682,7 @@ namespace DebugMonitor {
 				DBMparentForm.breakListChangeStatusBALF = 2;
 
 				try {
-					SourceListTabForm SLTfm = (SourceListTabForm)System.Windows.Forms.Application.OpenForms["SourceListTabForm"];
+					SourceListForm SLTfm = (SourceListForm)System.Windows.Forms.Application.OpenForms["SourceListForm"];
 					SLTfm.BreakChangeRequest();
 				}
 				catch { }

@@ -463,8 +463,9 @@ namespace DebugMonitor
             sourceOpenFileDialog.Filter = "ソースリスト|*.c;*.cpp;*.s;*.asm|全てのファイル|*.*";
             sourceOpenFileDialog.FileName = "";
             // If the dialog is cancelled, cSourceName stays empty, so Save does nothing until a
-            // file is chosen.
+            // file is chosen, and redisplay does nothing either.
             cSourceName = "";
+            bViewFlag = false;
 
             if (sourceOpenFileDialog.ShowDialog() == DialogResult.OK)
             {
@@ -501,6 +502,15 @@ namespace DebugMonitor
         private void sourceOpenFileDialog_FileOk(object sender, CancelEventArgs e)
         {
             cSourceName = sourceOpenFileDialog.FileName.ToLower();
+            // 行情報のモジュール名と同じ区切りにする（Mono のダイアログは / で返す）
+            foreach (DBMparentForm.TextA2LStrct text in DBMparentForm.strctTextA2L)
+            {
+                if (text.stModule.Replace('\\', '/').ToLower() == cSourceName.Replace('\\', '/'))
+                {
+                    cSourceName = text.stModule.ToLower();
+                    break;
+                }
+            }
         }
 
         //コンテキストメニュー「閉じる」
@@ -717,9 +727,6 @@ namespace DebugMonitor
                 }
             }
 
-            moduleAddress.Sort();
-
-           
            if (br != null)
             {
                 br.Close();
@@ -729,17 +736,14 @@ namespace DebugMonitor
                 fs.Close();
             }
 
-            ArrayList result = new ArrayList();
-            string save = "";
+            // CoverageListView needs the lines ascending, one entry per line.
+            SortedList lines = new SortedList();
             for (i = 0; i < moduleAddress.Count; i++)
             {
                 token = moduleAddress[i].ToString().Split(',');
-                if (save != token[0])
-                {
-                    result.Add(token[1]);
-                    save = token[0];
-                }
+                lines[int.Parse(token[1])] = token[0];
             }
+            ArrayList result = new ArrayList(lines.Keys);
 
             //情報の表示
             if (result.Count != 0)

@@ -290,7 +290,8 @@ namespace DebugMonitor
         private static string GetOrigin(string line)
         {
             int index = line.IndexOf("ORIGIN");
-            if (index == -1) return null;
+            // ORIGIN(name) の参照（"_stack = ORIGIN(userstack);"）は MEMORY 行ではない
+            if (index == -1 || !line.Substring(index).Contains("=")) return null;
             string value = line.Substring(index).Split('=')[1].Split(',')[0].Trim();
             if (value.StartsWith("0x", StringComparison.OrdinalIgnoreCase)) value = value.Substring(2);
             return AddStringForeZero(value.ToUpper(), 8);
@@ -698,7 +699,7 @@ namespace DebugMonitor
         }
 
         /// <summary>
-        /// ソース行（1 から）のブレークを左ボタンで記録・有効/無効、右ボタンで削除する。
+        /// ソース行（1 から）のブレークを左ボタンで記録・削除、右ボタンで有効/無効にする。
         /// 戻り値 "状態,ラベル,アドレス"（0 無効, 1 有効, 2 記録, 3 削除, -1 満杯）
         /// </summary>
         public static string SetBreakLinePoint(string viewName, int line, string button)
@@ -721,10 +722,11 @@ namespace DebugMonitor
             {
                 if (strctPorgBreak[i].stAddrerss == code.stAddrerss)
                 {
-                    if (button == "RIGHT")
+                    if (button == "LEFT")
                     {
                         for (int j = i; j < strctPorgBreak.Length - 1; j++) strctPorgBreak[j] = strctPorgBreak[j + 1];
                         strctPorgBreak[strctPorgBreak.Length - 1] = new BreakStrct();
+                        iBreakPointCount--;
                         return "3," + code.stLabel + "," + code.stAddrerss;
                     }
                     strctPorgBreak[i].bStat = !strctPorgBreak[i].bStat;
@@ -742,6 +744,7 @@ namespace DebugMonitor
             strctPorgBreak[free].iLineNo = line;
             strctPorgBreak[free].bStat = true;
             strctPorgBreak[free].stSourceType = code.stSourceType;
+            iBreakPointCount++;
             return "2," + code.stLabel + "," + code.stAddrerss;
         }
 

@@ -44,6 +44,7 @@ namespace DebugMonitor
             this.menuItemSourceList = new System.Windows.Forms.ToolStripMenuItem();
             this.menuItemSourceFileList = new System.Windows.Forms.ToolStripMenuItem();
             this.menuItemRegister = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuItemWatch = new System.Windows.Forms.ToolStripMenuItem();
             this.menuItemLogging = new System.Windows.Forms.ToolStripMenuItem();
             this.menuMemory = new System.Windows.Forms.ToolStripMenuItem();
             this.menuItemMemoryWrite = new System.Windows.Forms.ToolStripMenuItem();
@@ -51,6 +52,7 @@ namespace DebugMonitor
             this.menuItemMemoryDump = new System.Windows.Forms.ToolStripMenuItem();
             this.menuBreak = new System.Windows.Forms.ToolStripMenuItem();
             this.menuItemWatchBreak = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuItemBreakList = new System.Windows.Forms.ToolStripMenuItem();
             this.menuTrace = new System.Windows.Forms.ToolStripMenuItem();
             this.menuItemTraceSection = new System.Windows.Forms.ToolStripMenuItem();
             this.menuItemTraceView = new System.Windows.Forms.ToolStripMenuItem();
@@ -160,6 +162,7 @@ namespace DebugMonitor
             this.menuItemSourceList,
             this.menuItemSourceFileList,
             this.menuItemRegister,
+            this.menuItemWatch,
             this.menuItemLogging});
             this.menuView.Name = "menuView";
             this.menuView.Text = "表示";
@@ -181,6 +184,12 @@ namespace DebugMonitor
             this.menuItemRegister.Name = "menuItemRegister";
             this.menuItemRegister.Text = "レジスタ";
             this.menuItemRegister.Click += new System.EventHandler(this.menuItemRegister_Click);
+            // 
+            // menuItemWatch
+            // 
+            this.menuItemWatch.Name = "menuItemWatch";
+            this.menuItemWatch.Text = "変数ウォッチ";
+            this.menuItemWatch.Click += new System.EventHandler(this.menuItemWatch_Click);
             // 
             // menuItemLogging
             // 
@@ -218,9 +227,16 @@ namespace DebugMonitor
             // menuBreak
             // 
             this.menuBreak.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.menuItemBreakList,
             this.menuItemWatchBreak});
             this.menuBreak.Name = "menuBreak";
             this.menuBreak.Text = "ブレーク";
+            // 
+            // menuItemBreakList
+            // 
+            this.menuItemBreakList.Name = "menuItemBreakList";
+            this.menuItemBreakList.Text = "ブレークポイント一覧";
+            this.menuItemBreakList.Click += new System.EventHandler(this.menuItemBreakList_Click);
             // 
             // menuItemWatchBreak
             // 
@@ -346,6 +362,7 @@ namespace DebugMonitor
         private System.Windows.Forms.ToolStripMenuItem menuItemSourceList;
         private System.Windows.Forms.ToolStripMenuItem menuItemSourceFileList;
         private System.Windows.Forms.ToolStripMenuItem menuItemRegister;
+        private System.Windows.Forms.ToolStripMenuItem menuItemWatch;
         private System.Windows.Forms.ToolStripMenuItem menuItemLogging;
         private System.Windows.Forms.ToolStripMenuItem menuMemory;
         private System.Windows.Forms.ToolStripMenuItem menuItemMemoryWrite;
@@ -353,6 +370,7 @@ namespace DebugMonitor
         private System.Windows.Forms.ToolStripMenuItem menuItemMemoryDump;
         private System.Windows.Forms.ToolStripMenuItem menuBreak;
         private System.Windows.Forms.ToolStripMenuItem menuItemWatchBreak;
+        private System.Windows.Forms.ToolStripMenuItem menuItemBreakList;
         private System.Windows.Forms.ToolStripMenuItem menuTrace;
         private System.Windows.Forms.ToolStripMenuItem menuItemTraceSection;
         private System.Windows.Forms.ToolStripMenuItem menuItemTraceView;

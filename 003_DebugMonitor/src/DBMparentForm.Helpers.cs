@@ -121,15 +121,15 @@ namespace DebugMonitor
         }
 
         /// <summary>
-        /// 8 バイトのアドレスを上位 4 バイト（1 組目）と下位 4 バイト（2 組目）に分ける
+        /// 8 バイトのアドレス（受信フレームと同じホストの並び）を下位 32 ビット（1 組目: ターゲットのアドレス）と
+        /// 上位 32 ビット（2 組目）に分ける
         /// </summary>
-        public static void Make64to32x2_Address(byte[] address, ref string hexHigh, ref uint high, ref string hexLow, ref uint low)
+        public static void Make64to32x2_Address(byte[] address, ref string hexLow, ref uint low, ref string hexHigh, ref uint high)
         {
-            string hex = BitConverter.ToString(address, 0, 8).Replace("-", string.Empty);
-            hexHigh = hex.Substring(0, 8);
-            hexLow = hex.Substring(8, 8);
-            high = Convert.ToUInt32(hexHigh, 16);
-            low = Convert.ToUInt32(hexLow, 16);
+            low = BitConverter.ToUInt32(address, 0);
+            high = BitConverter.ToUInt32(address, 4);
+            hexLow = low.ToString("X8");
+            hexHigh = high.ToString("X8");
         }
 
         /// <summary>

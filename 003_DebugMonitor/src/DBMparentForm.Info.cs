@@ -22,6 +22,7 @@ namespace DebugMonitor
             GetLabelA2L();
             new Addr2LineComponent().BssLabelConstDecision();
             new StructUnionComponent().MakeStructUnionFile();
+            MakeDetailFile();
 
             InstComponent inst = new InstComponent();
             inst.GetRegisterInfo(strTargetInfoPath + @"DAT\" + mpuInfo[3]);

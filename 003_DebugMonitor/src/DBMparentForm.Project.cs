@@ -138,6 +138,7 @@ namespace DebugMonitor
             strctTextA2L = new TextA2LStrct[0];
             iTextA2LCount = 0;
             strctPorgBreak = new BreakStrct[strctPorgBreak.Length];
+            iBreakPointCount = 0;
         }
 
         /// <summary>

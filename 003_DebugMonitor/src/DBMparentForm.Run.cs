@@ -172,6 +172,11 @@ namespace DebugMonitor
                 }
             }
             string address = (stContinuAddress == "") ? "FFFFFFFFFFFFFFFF" : stContinuAddress;
+            // インタープリター実行でトレース区間があれば 1 ステップずつ実行する（DBMparentForm.Trace.cs）
+            if (TraceRunStart(address))
+            {
+                return;
+            }
             byte[] head = MakeTransHead("go", address, 0, 0, 2);
             byte[] frame = new byte[head.Length + 2];
             head.CopyTo(frame, 0);
@@ -238,6 +243,7 @@ namespace DebugMonitor
             }
             bCompelStopRun = false;
             bRegusterRefreshReq = true;
+            bWatchRefreshReq = true;
             // 停止のブザー（デバッグ環境の設定）
             if (iBeep == 1)
             {
@@ -309,6 +315,11 @@ namespace DebugMonitor
             {
                 iReceiveCommandNo = -1;
                 BreakReport(headr);
+            }
+            else if (headr.btCommandNo == AnalyzeReceiveCommand("ss"))
+            {
+                iReceiveCommandNo = -1;
+                TraceStep(headr);
             }
             StopTimeOut();
         }

@@ -31,10 +31,11 @@ namespace DebugMonitor
         public const int TransmitHeadLength_imm = 18;
 
         /// <summary>
-        /// コマンド文字とコマンド番号の対応（mr 5, mw 6, wr 11, 0x17 エラー, cs 24, im 27, sp 28, tw 30。go 8 実行・st 9 停止の応答は停止報告）
+        /// コマンド文字とコマンド番号の対応（mr 5, mw 6, wr 11, 0x17 エラー, cs 24, im 27, sp 28, tw 30。go 8 実行・st 9 停止の応答は停止報告、
+        /// ss 3 はインタープリター実行の 1 ステップ）
         /// </summary>
         private static readonly string[] stCommandTable_imm = {
-            "rr,1", "rw,2", "mr,5", "mw,6", "mp,7", "go,8", "st,9", "wr,11", "br,12", "bs,13", "bd,14", "bc,15",
+            "rr,1", "rw,2", "ss,3", "mr,5", "mw,6", "mp,7", "go,8", "st,9", "wr,11", "br,12", "bs,13", "bd,14", "bc,15",
             "wb,16", "cs,24", "im,27", "sp,28", "tw,30",
         };
 
@@ -252,6 +253,15 @@ namespace DebugMonitor
             if (headr.btCommandNo == AnalyzeReceiveCommand("mw"))
             {
                 bmemoryWriteFlag = false;
+            }
+            // ウォッチのトレース・ウォッチブレークの送信の応答
+            if (headr.btCommandNo == AnalyzeReceiveCommand("tw"))
+            {
+                TraceWatchRecStat = false;
+            }
+            if (headr.btCommandNo == AnalyzeReceiveCommand("wb"))
+            {
+                WatchBreakRecStat = false;
             }
             iReceiveHold = 0;
             iReceiveCommandNo = headr.btCommandNo;

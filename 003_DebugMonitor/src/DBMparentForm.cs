@@ -127,10 +127,14 @@ namespace DebugMonitor
 
         private void menuItemSourceFileList_Click(object sender, EventArgs e)
         {
+            // 一覧はプロジェクトのソース（拡張子で並べる）
+            GetSourceExtension();
+            RecordSourceNameArray = MakeSourceFile();
             using (SourceFileList form = new SourceFileList())
             {
                 form.ShowDialog(this);
             }
+            OpenSelectedSources();
         }
 
         private void menuItemRegister_Click(object sender, EventArgs e)

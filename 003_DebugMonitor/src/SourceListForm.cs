@@ -297,6 +297,11 @@ namespace DebugMonitor
 		private void SourceListForm_Load(object sender, System.EventArgs e)
 		{
 // 変数初期化処理
+			// コンストラクタで受けた親の終了要求（JobNo = 1000）は、ファイルを開かずに次のタイマーで閉じる
+			if(JobNo == 1000)
+			{
+				return;
+			}
 			JobNo = -1;                             // ジョブ番号初期化
 			CursorMoveWaitCount = 0;                // カウンタ初期化
 			SourceAsmExtension = DBMparentForm.GetSourceAsmExtension();  // アッセンブラ拡張子
@@ -370,6 +375,12 @@ namespace DebugMonitor
 		{
 			// Lowercased to match the lowercase titles and names compared elsewhere.
 			fileName = sourceOpenFileDialog.FileName.ToLower();
+			// プロジェクトフォルダの下はソースツリー・行情報と同じ \ 区切り（Mono のダイアログは / で返す）
+			string stTarget = stTargetPath.ToLower().Replace('\\', '/');
+			if(stTarget != "" && fileName.StartsWith(stTarget))
+			{
+				fileName = stTargetPath.ToLower() + fileName.Substring(stTarget.Length).Replace('/', '\\');
+			}
 		}
 /// <summary>
 /// ソース表示用テキストファイルを開く処理
@@ -563,6 +574,7 @@ namespace DebugMonitor
 					return;
 // フォーム終了
 				case 1000:
+					JobNo = -1;
 					Close();
 					Dispose();
 					return;
@@ -823,6 +835,12 @@ namespace DebugMonitor
 					DBMparentForm.SetBreakAddressChange(stBreak);
 // ブレークポイント状態の書き換えフラグ要求
 					DBMparentForm.SetBreakFormChange(true);
+// ブレークポイント一覧の表示更新
+					BreakAddressListForm BALfm = (BreakAddressListForm)Application.OpenForms["BreakAddressListForm"];
+					if(BALfm != null)
+					{
+						BALfm.DispBreakAddressItem();
+					}
 // ヘッダーデータの転送
 					switch (stBreakPointType)
 					{
@@ -833,9 +851,9 @@ namespace DebugMonitor
 							DBMparentForm.SetTransmitRequest(transData);
 							break;
 						default:
-							// Only the first 32 table entries are searched, and the first one
+							// The whole table (64 entries) is searched, and the first one
 							// whose address matches is sent.
-							for(iHeaderCount=0; iHeaderCount < 32; iHeaderCount++)
+							for(iHeaderCount=0; iHeaderCount < DBMparentForm.strctPorgBreak.Length; iHeaderCount++)
 							{
 								if(DBMparentForm.strctPorgBreak[iHeaderCount].stAddrerss.CompareTo(request[2]) == 0)
 								{
@@ -1201,6 +1219,93 @@ namespace DebugMonitor
 			}
 		}
 /// <summary>
+/// ブレークポイント一覧からの変更要求：開いている全てのソース表示の印をブレーク表に合わせる
+/// </summary>
+		public void BreakChangeRequest()
+		{
+			foreach(Form form in Application.OpenForms)
+			{
+				if(form is SourceListForm)
+				{
+					((SourceListForm)form).BreakMarkRemake();
+				}
+			}
+			DBMparentForm.breakListChangeStatusBALF = -1;
+		}
+/// <summary>
+/// 表に無くなったブレーク行の印を消し、残りの印（●○）を描き直す
+/// </summary>
+		private void BreakMarkRemake()
+		{
+			int indexView = SourceListBox.SelectedIndex;
+			int iMarkLength = stCursorLine_imm.Length + stBreakSpace_imm.Length;
+			for(int iLine = 0; iLine < SourceListBox.Items.Count; iLine++)
+			{
+				string stLine = SourceListBox.Items[iLine].ToString();
+				if(stLine.Substring(stCursorLine_imm.Length, stBreakSpace_imm.Length) == stBreakSpace_imm)
+				{
+					continue;
+				}
+				bool bRecord = false;
+				foreach(DBMparentForm.BreakStrct entry in DBMparentForm.strctPorgBreak)
+				{
+					if(entry.stModule != null && entry.stModule.ToLower() == Text && entry.iLineNo == iLine + 1)
+					{
+						bRecord = true;
+					}
+				}
+				if(!bRecord)
+				{
+					SourceListBox.Items[iLine] = stLine.Substring(0, stCursorLine_imm.Length) + stBreakSpace_imm + stLine.Substring(iMarkLength);
+				}
+			}
+			SourceListBox.SelectedIndex = indexView;
+			SetSourceBreakEnable();
+		}
+/// <summary>
+/// ブレークポイント一覧のソースコード表示：アドレスのブレーク行を選ぶ（bCursorMark では ⇒ も付ける）。
+/// その行のソースが開いていなければ開く
+/// </summary>
+		public void CursorDisplayProcess(bool bCursorMark, string address)
+		{
+			foreach(DBMparentForm.BreakStrct entry in DBMparentForm.strctPorgBreak)
+			{
+				if(entry.stAddrerss == null || entry.stAddrerss != address.ToLower() || entry.iLineNo == 0)
+				{
+					continue;
+				}
+				string viewName = entry.stModule.ToLower();
+				SourceListForm view = null;
+				foreach(Form form in Application.OpenForms)
+				{
+					if(form is SourceListForm && form.Text == viewName)
+					{
+						view = (SourceListForm)form;
+					}
+				}
+				if(view == null)
+				{
+					// ファイルダイアログを出さずに開く
+					DBMparentForm.bCursorMoveStatus = true;
+					view = new SourceListForm();
+					view.MdiParent = MdiParent;
+					view.Show();
+					view.SourceView(viewName);
+					DBMparentForm.SetBreakFormChange(true);
+				}
+				int iLine = entry.iLineNo - 1;
+				if(bCursorMark)
+				{
+					string stLine = view.SourceListBox.Items[iLine].ToString();
+					view.SourceListBox.Items[iLine] = stCursorLine_imm + stLine.Substring(stCursorLine_imm.Length);
+				}
+				view.SourceListBox.SelectedIndex = iLine;
+				view.Activate();
+				break;
+			}
+			DBMparentForm.bBreakSourceMoveReq = false;
+		}
+/// <summary>
 /// 前回含んでいたカーソルの削除
 /// </summary>
 		private void DeleteCursorMark()
@@ -1257,8 +1362,8 @@ namespace DebugMonitor
 					DBMparentForm.iBefBreakLineInfo.RemoveAt(iCursorDeleteCount);
 				}
 			}
-			// Set on every call, whether or not a mark was found.
-			DBMparentForm.bCursorMoveStatus = true;
+			// カーソル移動の終わり（タイマーの case 1 と同じ）。次に開くソース表示はファイルを尋ねる。
+			DBMparentForm.bCursorMoveStatus = false;
 		}
 	}
 }

@@ -72,10 +72,15 @@ namespace DebugMonitor
         //トレース区間区間解除
         private void toolStripButtonDel_Click(object sender, EventArgs e)
         {
-            // -1 in both indices with status 0 means no trace section is set.
+            // -1 in both indices with status 0 means no trace section is set. The working points
+            // are released too, so the next open shows none.
             DBMparentForm.iTraceOnOffStatus = 0;
             DBMparentForm.iTraceONInfo = -1;
             DBMparentForm.iTraceOFFInfo = -1;
+            DBMparentForm.TraceOnOffInfo[0] = -1;
+            DBMparentForm.TraceOnOffInfo[1] = -1;
+            DBMparentForm.OnOffModule[0] = "ON";
+            DBMparentForm.OnOffModule[1] = "OFF";
             Close();
         }
         private void openFileDialog_FileOk(object sender, CancelEventArgs e)
@@ -83,6 +88,15 @@ namespace DebugMonitor
             // The path is lower-cased so it compares equal to the lower-cased module names. A
             // cancelled dialog does not raise FileOk, so fileName stays empty.
             this.fileName = this.openFileDialog.FileName.ToLower();
+            // 行情報のモジュール名と同じ区切りにする（Mono のダイアログは / で返す）
+            foreach (DBMparentForm.TextA2LStrct text in DBMparentForm.strctTextA2L)
+            {
+                if (text.stModule.Replace('\\', '/').ToLower() == fileName.Replace('\\', '/'))
+                {
+                    fileName = text.stModule.ToLower();
+                    break;
+                }
+            }
         }
 
         // マウスイベント（リストビュー）

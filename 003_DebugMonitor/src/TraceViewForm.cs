@@ -48,7 +48,7 @@ namespace DebugMonitor
             switch (DBMparentForm.MCUno[0])
             {
                 case DBMparentForm.MCU_TYPE_9:
-                    regInfo = RegComponent.GetRegisterData(SerialReceiveHeadr.btVariableData);
+                    // H8 registers are decoded per record in MainTraceView.
                     break;
                 case DBMparentForm.MCU_TYPE_11:
                     // One slot per register plus a final slot holding the sum of all register
@@ -238,10 +238,13 @@ namespace DebugMonitor
                 Array.Copy(traceHeadData, 18, SerialReceiveHeadr.btVariableData, 0, iMessageLength);
 
                 TextInfo = GetSourceInfo(ref sourceIndex);
-                if (sourceIndex != -1)
+                if (sourceIndex > -1)
                 {
                     switch (DBMparentForm.MCUno[0])
                     {
+                        case DBMparentForm.MCU_TYPE_9:
+                            regInfo = RegComponent.GetRegisterData(SerialReceiveHeadr.btVariableData);
+                            break;
                         case DBMparentForm.MCU_TYPE_11:
                             DBMparentForm.SaveBuffer2Registr(SerialReceiveHeadr.btVariableData);
                             DBMparentForm.MakeRXRegister(ref strMessage);
@@ -926,7 +929,7 @@ namespace DebugMonitor
                     {
                         strBuffer += "Module";
                     }
-                    strBuffer += "\t\tLine\t\tTrace History\n\r";
+                    strBuffer += "\t\tLine\t\tTrace History\r\n";
                     file.Write(strBuffer);
                     file.Write("#\r\n");
 

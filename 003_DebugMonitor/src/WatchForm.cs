@@ -115,6 +115,8 @@ namespace DebugMonitor
 
         private bool bCheckStat;
 
+        private bool bCheckRevert;
+
         /// <summary>
         /// The index is the view type code 0 to 3, in the same order as SetViewTypeCheckOn.
         /// </summary>
@@ -1240,14 +1242,21 @@ namespace DebugMonitor
                 VariableWatchTraceSend(text, id);
                 registraFlag = false;
             }
-            else if (!e.Item.Checked)
+            else if (!bCheckRevert)
             {
-                // While the target runs, any check change is reverted.
-                e.Item.Checked = true;
-            }
-            else
-            {
-                e.Item.Checked = false;
+                // While the target runs, any check change is reverted. The revert raises
+                // ItemChecked again, which bCheckRevert lets pass.
+                bCheckRevert = true;
+                if (!e.Item.Checked)
+                {
+                    e.Item.Checked = true;
+                }
+                else
+                {
+                    e.Item.Checked = false;
+                }
+
+                bCheckRevert = false;
             }
         }
 
@@ -1468,6 +1477,13 @@ namespace DebugMonitor
         private void InsertWatchItem(int index)
         {
             byte[] array = null;
+            // A name typed into the combo that is not a symbol of the program has no entry.
+            if (index < 0)
+            {
+                MessageBox.Show("変数 " + toolStripComboBox変数.Text + " は有りません。", "Debug Monitor", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                return;
+            }
+
             if (iWaticRecCount < 64)
             {
                 registraFlag = true;
@@ -1584,7 +1600,7 @@ namespace DebugMonitor
                     {
                         ','
                     });
-                    int.Parse(array[1]);
+                    num = int.Parse(array[9]);
                     arrayList.Add((object)" ");
                     arrayList.Add((object)DragDropLabelArray[0].ToString());
                 }
@@ -1862,6 +1878,9 @@ namespace DebugMonitor
             DBMparentForm.viewLabelArray.Add((object)(text + "," + strAddressItem + "," + A2Lindex + "," + iNowViewType + "," + strVlaue + "," + strMark + "," + text + ",," + strAddressItem + "," + strDataTypeItem + "," + strByteLengthItem + " ,-1,-1,0"));
             DBMparentForm.BaselValueArray.Add((object)strLabelTempValue);
             WatchDataView(text, strMark, text2, bCheckStat);
+            // Mono raises no ItemChecked for an added row, so the flag set by InsertWatchItem is
+            // cleared here, as LabelDetailView does after its rows.
+            registraFlag = false;
             AutoResize();
         }
 
@@ -2749,6 +2768,14 @@ namespace DebugMonitor
             int num3 = 0;
             int num4 = 1;
             num = GetReceiveWatchData(ref revAddress);
+            // A dropped member's address is no symbol's: its row carries the symbol index and is
+            // redrawn as a plain row.
+            bool bDropMember = num == -1;
+            if (bDropMember)
+            {
+                num = short.Parse(Temp_viewLabelArray[0].ToString().Split(',')[2]);
+            }
+
             iDataType = DBMparentForm.strctLabelA2L[num].iDataType;
             array = Temp_viewLabelArray[0].ToString().Split(new char[1] { ',' });
             focusLabelIndex = short.Parse(array[3]);
@@ -2782,6 +2809,11 @@ namespace DebugMonitor
                 {
                     num4 = 0;
                 }
+            }
+
+            if (bDropMember)
+            {
+                num4 = 1;
             }
 
             switch (num4)

@@ -1555,7 +1555,7 @@ namespace DebugMonitor
 			strbrek_temp = ブレークデータTextBox.Text;
 
 			DBMparentForm.WatchBreakTransmitHeaderData(Enable_imm/*More*/,
-			ref strbrek_temp/*A*/, iCompInputType, BaseMember[SelectNodeindex].ToString() /*C*/,
+			ref strbrek_temp/*A*/, Int16.Parse(strarry[9])/*B*/, BaseMember[SelectNodeindex].ToString() /*C*/,
 			iEnableStat, 0/*D*/, iCompInputType/*E*/);
 			ブレークデータTextBox.Text = strbrek_temp;
 			iCheckTemp = Int16.Parse(strarry[9]);

@@ -22,7 +22,9 @@ H8 code: `go` sets PC to the header address and moves it to the next enabled bre
 in address order; the `go` reply is then the break report (address field = PC, payload = the
 37-byte register image: ER0-ER7 and PC as 4-byte big-endian words, then CCR). With no enabled
 breakpoint after PC the board stays running until `st`, whose reply is the same report for the
-PC it had. `rr` returns the register file in the order of the H8 register list (ER0-ER7, E0-E7,
+PC it had. In the interpreter run the PC program steps the board with `ss` (address = the next
+instruction it decoded); each reply is a trace record: the register image, then the values of the
+traced addresses (`tw`). `rr` returns the register file in the order of the H8 register list (ER0-ER7, E0-E7,
 R0-R7, R0H-R7H, R0L-R7L, PC, CCR, SP), each in target order.
 """
 import argparse
@@ -76,10 +78,11 @@ class Board:
         """The 37-byte H8 register image of a break report: ER0-ER7, PC (big-endian), CCR."""
         return struct.pack('>9I', *(self.er + [self.pc])) + bytes([self.ccr])
 
-    def report(self, raw, number):
-        """A break report: the request's header with this number, address = PC, register image."""
+    def report(self, raw, number, payload=None):
+        """A break report: the request's header with this number, address = PC, register image
+        (or the payload given: a step's trace record)."""
         head = raw[0:2] + bytes([number]) + raw[3:4] + struct.pack(self.order + 'Q', self.pc) + raw[12:16]
-        return self.reply(head, self.image())
+        return self.reply(head, self.image() if payload is None else payload)
 
     def next_break(self):
         """The lowest enabled breakpoint address after PC, or None."""
@@ -241,6 +244,26 @@ def cmd_go(board, head, payload):
     return REPORT
 
 
+def cmd_step(board, head, payload):
+    """ss: one step of the interpreter run (the PC program names the next instruction of the
+    decoded program; all F = stay at the current PC). The reply is a trace record: address field =
+    PC, payload = the 37-byte register image (RX: the rr register file), then for each traced address (tw, in the order
+    traced) the address (4 bytes, 8 when the header's address length is 8; as traced, a member's
+    top bit set) and its `length` bytes of memory, then 4 unused bytes."""
+    if head['address'] != 0xFFFFFFFFFFFFFFFF:
+        board.pc = head['address'] & 0xFFFFFFFF
+    size = 8 if head['alen'] == 8 else 4
+    payload = board.image()
+    if board.mcu == 'rx':     # RX: the register file as rr sends it, PC in row 19
+        board.rx[19] = board.pc
+        payload = struct.pack(board.order + '25I', *board.rx)
+    for address, length in board.traces.items():
+        mask = (1 << (size * 8 - 1)) - 1
+        payload += address.to_bytes(size, 'big' if board.order == '>' else 'little')
+        payload += board.read(address & mask, length)
+    return STEP, payload + bytes(4)
+
+
 def cmd_stop(board, head, payload):
     """st: stops the run; the reply is the break report for the PC the board has."""
     board.running = False
@@ -248,6 +271,7 @@ def cmd_stop(board, head, payload):
 
 
 REPORT = object()     # a handler's answer: reply with the break report
+STEP = object()       # (STEP, payload): reply with address field = PC and this payload
 
 
 def cmd_interrupt_machine_size(board, head, payload):
@@ -260,6 +284,7 @@ def cmd_interrupt_machine_size(board, head, payload):
 COMMANDS = {
     'rr': (1, cmd_register_read),
     'rw': (2, cmd_register_write),
+    'ss': (3, cmd_step),
     'mr': (5, cmd_memory_read),
     'mw': (6, cmd_memory_write),
     'mp': (7, cmd_memory_copy),
@@ -309,8 +334,14 @@ def serve(board, fd):
                     raw = raw[0:2] + bytes([ERROR]) + raw[3:]
             sys.stderr.write('board: %s/%d address %X count %d\n'
                              % (head['cmd'], head['no'], head['address'], head['count']))
+            if head['cmd'] in ('br', 'bs', 'bd', 'bc'):
+                sys.stderr.write('board: breaks %s\n' % ' '.join('%X:%s/%d/%d' % (
+                    address, 'on' if b['enable'] else 'off', b['hit'], b['occurrence'])
+                    for address, b in sorted(board.breaks.items())))
             if answer is REPORT:
                 os.write(fd, board.report(raw, raw[2]))
+            elif isinstance(answer, tuple) and answer[0] is STEP:
+                os.write(fd, board.report(raw, raw[2], answer[1]))
             elif answer is not None:
                 os.write(fd, board.reply(raw, answer))
 

@@ -1,0 +1,291 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using DebugMonitor;
+using Xunit;
+
+// 003 DebugMonitor: the source view's breakpoints, the breakpoint list (with its property dialog)
+// and the source file list, against the stand-in board (its log shows the breakpoint table after
+// each br/bs/bd/bc), on the sample program stubs/dmsample or a built template project.
+public class SourceTests : IDisposable
+{
+    const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Instance;
+    static readonly string Root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", ".."));
+    readonly string dir = Path.Combine(Path.GetTempPath(), "dmsource" + Guid.NewGuid().ToString("N").Substring(0, 8));
+    readonly List<Process> started = new List<Process>();
+    readonly System.Collections.ArrayList toolInfo = DBMparentForm.stToolInfoArry;
+    DBMparentForm form;
+
+    public SourceTests()
+    {
+        Directory.CreateDirectory(Path.Combine(dir, "__Debug_"));
+        foreach (var name in new[] { "main.c", "main.mot", "__Debug_/__usertext_.a2l" })
+            File.WriteAllText(Path.Combine(dir, name), File.ReadAllText(Path.Combine(Root, "stubs/dmsample", name)).Replace("/tmp/dbm/dmsample/", dir + "/"));
+        File.WriteAllText(Path.Combine(dir, "__Debug_", "__Serial_.debug"), dir + "/prog\n38400\n8\n1\nNone\n");
+        File.WriteAllText(Path.Combine(dir, "main.proj"), "Debug Monitor\n" + dir + "/\nmain.abs\nH8/3048,4,BIG,H8Register.dat,H8Instruction.dat,H8Mnemonic.dat,H8ByteSize.dat,H8Operation.dat\n");
+        Start("socat", "pty,raw,echo=0,ignoreeof,link=" + dir + "/prog pty,raw,echo=0,link=" + dir + "/board");
+        for (int i = 0; i < 50 && !File.Exists(dir + "/board"); i++) Thread.Sleep(100);
+        Start("bash", "-c \"exec python3 " + Root + "/stubs/board/board.py --port " + dir + "/board 2>" + dir + "/board.log\"");
+        // Break table, cursor, queue and mailbox start as in a new process (the statics are shared).
+        DBMparentForm.iBreakSourceLine = -1;
+        DBMparentForm.bCursorMoveStatus = false;
+        DBMparentForm.breakListChangeStatusBALF = -1;
+        DBMparentForm.iBreakListIndex = 0;
+        DBMparentForm.TransmitQueue.Clear();
+        DBMparentForm.ClearReceiveCommand();
+        form = new DBMparentForm();
+        form.Show();
+        Application.DoEvents();
+        DBMparentForm.ReadProjectFile(dir + "/main.proj");
+        DBMparentForm.GetTextA2L();
+    }
+
+    public void Dispose()
+    {
+        form.Close();
+        form.Dispose();
+        foreach (var p in started) { try { p.Kill(); p.WaitForExit(); } catch { } }
+        DBMparentForm.NewProjectClear();
+        DBMparentForm.stToolInfoArry = toolInfo;
+        DBMparentForm.iReceiveCommandNo = -1;
+        DBMparentForm.bFormClosedRequestFlag = false;
+        DBMparentForm.ViewSourceArry.Clear();
+        try { Directory.Delete(dir, true); } catch { }
+    }
+
+    void Start(string file, string args)
+    {
+        started.Add(Process.Start(new ProcessStartInfo(file, args) { UseShellExecute = false }));
+    }
+
+    static void Invoke(object target, string handler, EventArgs e = null)
+    {
+        target.GetType().GetMethod(handler, Any).Invoke(target, new object[] { null, e ?? EventArgs.Empty });
+    }
+
+    // The board's table after its last break command ("1040:on/0/0 ..."), once it reads `expected`.
+    string BoardBreaks(string expected)
+    {
+        Func<string> last = () => File.ReadAllLines(dir + "/board.log").Where(l => l.StartsWith("board: breaks")).Select(l => l.Substring(13).Trim()).LastOrDefault();
+        SerialTests.Until(() => last() == expected);
+        return last();
+    }
+
+    SourceListForm OpenSource(string file)
+    {
+        using (new Dialogs(file))
+        {
+            Invoke(form, "menuItemSourceList_Click");
+        }
+        return form.MdiChildren.OfType<SourceListForm>().LastOrDefault();
+    }
+
+    // Selects the 1-based line and runs the view's ブレーク menu entry (設定・解除 or 有効・無効).
+    static string Break(SourceListForm view, int line, string menu)
+    {
+        view.SourceListBox.SelectedIndex = line - 1;
+        Invoke(view, menu);
+        return view.SourceListBox.Items[line - 1].ToString().Substring(0, 2);
+    }
+
+    const string SetClear = "設定解除ToolStripMenuItem_Click", Toggle = "有効無効ToolStripMenuItem_Click";
+
+    // ---- jobs ----
+
+    [Fact]
+    public void SourceView_SetDisableClear_BoardTableFollows()
+    {
+        var view = OpenSource(dir + "/main.c");
+        Assert.Equal("　●", Break(view, 13, SetClear));
+        Assert.Equal("1040:on/0/0", BoardBreaks("1040:on/0/0"));
+        Assert.Equal("　○", Break(view, 13, Toggle));
+        Assert.Equal("1040:off/0/0", BoardBreaks("1040:off/0/0"));
+        Assert.Equal("　　", Break(view, 13, SetClear));
+        Assert.Equal("", BoardBreaks(""));
+        Assert.Equal(0, DBMparentForm.iBreakPointCount);
+    }
+
+    // A template project built and collected: a C line's breakpoint is the first instruction after
+    // the line's nop; the listing (opened through the dialog) takes breakpoints on its own rows.
+    [Fact]
+    public void CSourceAndListing_OfBuiltProject_BreakAtLineStart()
+    {
+        string project = dir + "/p/";
+        BuildTests.MakeTemplateProject(project);
+        File.Copy(dir + "/__Debug_/__Serial_.debug", project + "__Debug_/__Serial_.debug");
+        DBMparentForm.stTargetPath = project;
+        DBMparentForm.stTargetFileName = "Project1.exe";
+        DBMparentForm.stDebugPath = project + "__Debug_\\";
+        DBMparentForm.stMpuTypeInfo = "H8/3048,4,BIG,H8Register.dat,H8Instruction.dat,H8Mnemonic.dat,H8ByteSize.dat,H8Operation.dat,H8SFR.dat";
+        DBMparentForm.stMpuModelType = "3048";
+        string tools = Root + "/stubs/h8tools/";
+        DBMparentForm.stToolInfoArry = new System.Collections.ArrayList { project, "editor", "", "", tools, "", "h8300-hms-" };
+        if (!Environment.GetEnvironmentVariable("PATH").Contains(tools)) Environment.SetEnvironmentVariable("PATH", tools + ":" + Environment.GetEnvironmentVariable("PATH"));
+        DBMparentForm.sourceTreeDirArray = DBMparentForm.ToTreeDirData();
+        DBMparentForm.sourceTreeData = DBMparentForm.ToTreeFileData();
+        using (new Dialogs())
+        {
+            var compiler = new CompilerForm();
+            compiler.Show();
+            Invoke(compiler, "buttonBuild_Click");
+            Invoke(form, "menuItemInformation_Click");
+        }
+        // main.c line 17 "counter = ...": the listing row after ";# 17:" (the nop is above it)
+        string[] listing = File.ReadAllLines(project + "main/main.lstobj");
+        int comment = Array.FindIndex(listing, l => l.Contains(";# 17:"));
+        Assert.EndsWith("\tnop", listing[comment - 1]);
+        string address = listing[comment + 1].Substring(0, 8).ToLower();
+
+        var c = OpenSource(project + "main/main.c");
+        Assert.Equal("　●", Break(c, 17, SetClear));
+        Assert.Equal(address, DBMparentForm.strctPorgBreak[0].stAddrerss);
+        Assert.Equal(address.TrimStart('0').ToUpper() + ":on/0/0", BoardBreaks(address.TrimStart('0').ToUpper() + ":on/0/0"));
+
+        // the listing's next row (the view skips the 2 header lines)
+        var asm = OpenSource(project + "main/main.lstobj");
+        Assert.Equal("　●", Break(asm, comment + 1, SetClear));
+        Assert.Equal(listing[comment + 2].Substring(0, 8).ToLower(), DBMparentForm.strctPorgBreak[1].stAddrerss);
+        Assert.Equal(2, DBMparentForm.iBreakPointCount);
+    }
+
+    [Fact]
+    public void BreakList_ToggleDeleteDeleteAll_PropertiesResent_ShowCode()
+    {
+        var view = OpenSource(dir + "/main.c");
+        Break(view, 6, SetClear);
+        Break(view, 13, SetClear);
+        Invoke(form, "menuItemBreakList_Click");
+        var list = form.MdiChildren.OfType<BreakAddressListForm>().Single();
+        var rows = (ListView)list.GetType().GetField("breakAddresslistView", Any).GetValue(list);
+        Assert.Equal(new[] { "0000100C", "00001040" }, rows.Items.Cast<ListViewItem>().Select(r => r.SubItems[1].Text));
+
+        rows.Items[0].Focused = true;
+        Invoke(list, "toolStripMenuItem有効_無効_Click");
+        Assert.Equal("○", rows.Items[0].Text);
+        Assert.Equal("100C:off/0/0 1040:on/0/0", BoardBreaks("100C:off/0/0 1040:on/0/0"));
+        Assert.Equal("　○", view.SourceListBox.Items[5].ToString().Substring(0, 2));
+
+        // properties: hit count 3, resent as bs
+        rows.Items[1].Focused = true;
+        var timer = new System.Windows.Forms.Timer { Interval = 200 };
+        timer.Tick += (s, e) =>
+        {
+            var dialog = Application.OpenForms.OfType<breakPropertyForm>().FirstOrDefault();
+            if (dialog == null) return;
+            ((NumericUpDown)dialog.GetType().GetField("hitCountNumericUpDown", Any).GetValue(dialog)).Value = 3;
+            ((Button)dialog.GetType().GetField("okButton", Any).GetValue(dialog)).PerformClick();
+        };
+        timer.Start();
+        Invoke(list, "toolStripMenuItemプロパティ設定_Click");
+        timer.Dispose();
+        Assert.Equal("100C:off/0/0 1040:on/3/0", BoardBreaks("100C:off/0/0 1040:on/3/0"));
+        Assert.Equal("3で停止", rows.Items[1].SubItems[4].Text);
+
+        // show code: the line of the row is selected in the source view
+        view.SourceListBox.SelectedIndex = 0;
+        rows.Items[1].Focused = true;
+        Invoke(list, "コード表示ToolStripMenuItem_Click");
+        Assert.Equal(12, view.SourceListBox.SelectedIndex);
+
+        // delete the last row, then all
+        using (var dialogs = new Dialogs { Answer = "Yes" })
+        {
+            rows.Items[1].Focused = true;
+            Invoke(list, "toolStripMenuItem削除_Click");
+            Assert.Equal("100C:off/0/0", BoardBreaks("100C:off/0/0"));
+            Assert.Equal("　　", view.SourceListBox.Items[12].ToString().Substring(0, 2));
+            Invoke(list, "toolStripMenuItem全削除_Click");
+            Assert.Equal("", BoardBreaks(""));
+            Assert.Equal(new[] { "ブレークポイントを削除しますか。", "全てのブレークポイントを削除しますか。" }, dialogs.Messages);
+        }
+        Assert.Empty(rows.Items);
+        Assert.Equal("　　", view.SourceListBox.Items[5].ToString().Substring(0, 2));
+        Assert.Equal(0, DBMparentForm.iBreakPointCount);
+    }
+
+    [Fact]
+    public void SourceFileList_TwoChecked_BothOpen()
+    {
+        BuildTests.MakeTemplateProject(dir + "/p/");
+        File.WriteAllText(dir + "/p/asm/crt0.lstobj", "; Debug Moniter Assembly List\n; Date: -\n    1 _start:\n");
+        DBMparentForm.stDebugPath = dir + "/p/__Debug_\\";
+        var timer = new System.Windows.Forms.Timer { Interval = 200 };
+        timer.Tick += (s, e) =>
+        {
+            var files = Application.OpenForms.OfType<SourceFileList>().FirstOrDefault();
+            if (files == null) return;
+            var items = ((ListView)files.GetType().GetField("sourceListView", Any).GetValue(files)).Items.Cast<ListViewItem>();
+            foreach (var item in items.Where(i => i.Text == "main.c" || i.Text == "crt0.s")) item.Checked = true;
+            Invoke(files, "viewToolStripLabel_Click");
+        };
+        timer.Start();
+        using (var dialogs = new Dialogs())
+        {
+            Invoke(form, "menuItemSourceFileList_Click");
+            Assert.Empty(dialogs.Messages);
+        }
+        timer.Dispose();
+        var views = form.MdiChildren.OfType<SourceListForm>().Select(v => v.Text).OrderBy(t => t).ToArray();
+        // an assembler source opens as its listing (the view lower-cases its file name: Mono maps \
+        // but not case, so both folders are lower case)
+        Assert.Equal(new[] { (dir + "/p/asm\\crt0.lstobj").ToLower(), (dir + "/p/main\\main.c").ToLower() }, views);
+        Assert.All(form.MdiChildren.OfType<SourceListForm>(), v => Assert.NotEmpty(v.SourceListBox.Items));
+    }
+
+    // ---- rules the jobs rest on ----
+
+    // The table holds 64 entries: a breakpoint recorded as the 33rd is sent too.
+    [Fact]
+    public void ThirtyThirdBreakpoint_IsSent()
+    {
+        for (int i = 0; i < 32; i++)
+            DBMparentForm.strctPorgBreak[i] = new DBMparentForm.BreakStrct { stAddrerss = (0x2000 + 2 * i).ToString("x8"), stModule = "other.c", iLineNo = 1, bStat = true };
+        var view = OpenSource(dir + "/main.c");
+        Assert.Equal("　●", Break(view, 13, SetClear));
+        Assert.Equal("1040:on/0/0", BoardBreaks("1040:on/0/0"));
+    }
+
+    // After a view has handled a stop's cursor, a view opened later still asks for its file.
+    [Fact]
+    public void ViewOpenedAfterCursorMark_AsksForFile()
+    {
+        var first = OpenSource(dir + "/main.c");
+        DBMparentForm.iBefBreakLineInfo.Add("i," + dir + "/main.c,13");
+        Assert.True(SerialTests.Until(() => DBMparentForm.iBefBreakLineInfo.Count == 0));
+        Assert.StartsWith("⇒", first.SourceListBox.Items[12].ToString());
+        first.Close();
+        var second = OpenSource(dir + "/main.c");
+        Assert.Equal((dir + "/main.c").ToLower(), second.Text);
+    }
+
+    // A view made while the main window is closing closes itself without asking for a file.
+    [Fact]
+    public void ViewMadeDuringCloseRequest_ClosesWithoutDialog()
+    {
+        DBMparentForm.bFormClosedRequestFlag = true;
+        OpenSource(null);
+        Assert.True(SerialTests.Until(() => !form.MdiChildren.OfType<SourceListForm>().Any()));
+    }
+
+    // The list's Delete key removes the row and its table entry: the list redraws from the count.
+    [Fact]
+    public void BreakList_DeleteKey_CountFollows()
+    {
+        var view = OpenSource(dir + "/main.c");
+        Break(view, 6, SetClear);
+        Break(view, 13, SetClear);
+        Invoke(form, "menuItemBreakList_Click");
+        var list = form.MdiChildren.OfType<BreakAddressListForm>().Single();
+        var rows = (ListView)list.GetType().GetField("breakAddresslistView", Any).GetValue(list);
+        rows.Items[0].Focused = true;
+        Invoke(list, "breakAddresslistView_KeyDown", new KeyEventArgs(Keys.Delete));
+        Assert.Equal("1040:on/0/0", BoardBreaks("1040:on/0/0"));
+        list.DispBreakAddressItem();
+        Assert.Equal(new[] { "00001040" }, rows.Items.Cast<ListViewItem>().Select(r => r.SubItems[1].Text));
+    }
+}
