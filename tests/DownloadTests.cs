@@ -86,19 +86,6 @@ public class DownloadTests : IDisposable
 
     string Result() { return File.ReadAllText(Path.Combine(dir, "__Debug_", "downloadinfo_DOWN_")); }
 
-    Dictionary<long, byte> Memory()
-    {
-        var memory = new Dictionary<long, byte>();
-        foreach (var line in File.ReadAllLines(dir + "/memory.txt"))
-        {
-            var parts = line.Split(':');
-            long address = Convert.ToInt64(parts[0], 16);
-            foreach (var b in parts[1].Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
-                memory[address++] = Convert.ToByte(b, 16);
-        }
-        return memory;
-    }
-
     [Fact]
     public void DownloadWritesMnemonicRecordsToBoardAndEnd()
     {
@@ -106,7 +93,7 @@ public class DownloadTests : IDisposable
         RunForm();
         Assert.Null(box);
         Assert.Equal("end\n", Result());
-        var memory = Memory();
+        var memory = SerialTests.Memory(dir);
         Assert.Equal(7, memory.Count);
         Assert.Equal(new byte[] { 0x7A, 0x07, 0x00, 0xFF }, new[] { memory[0x1000], memory[0x1001], memory[0x1002], memory[0x1003] });
         Assert.Equal(new byte[] { 0xDE, 0xAD, 0xBE }, new[] { memory[0x2000], memory[0x2001], memory[0x2002] });
@@ -124,7 +111,7 @@ public class DownloadTests : IDisposable
         });
         Assert.Null(box);
         Assert.Equal("can\n", Result());
-        Assert.Empty(Memory());
+        Assert.Empty(SerialTests.Memory(dir));
     }
 
     [Fact]

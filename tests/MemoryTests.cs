@@ -85,15 +85,7 @@ public class MemoryTests : IDisposable
 
     void StartBoard(string options = "--endian big")
     {
-        Start("socat", "pty,raw,echo=0,link=" + dir + "/prog pty,raw,echo=0,link=" + dir + "/board");
-        for (int i = 0; i < 50 && !File.Exists(dir + "/board"); i++) Thread.Sleep(100);
-        Start("python3", Root + "/stubs/board/board.py --port " + dir + "/board --dump " + dir + "/memory.txt " + options);
-        for (int i = 0; i < 50 && !File.Exists(dir + "/memory.txt"); i++) Thread.Sleep(100);
-    }
-
-    void Start(string file, string args)
-    {
-        started.Add(Process.Start(new ProcessStartInfo(file, args) { UseShellExecute = false, RedirectStandardError = true }));
+        SerialTests.StartBoard(started, dir, options);
     }
 
     // The main window with an H8 project open (its __Debug_\__Serial_.debug names the pty).
@@ -135,13 +127,7 @@ public class MemoryTests : IDisposable
 
     byte[] Board(long address, int length)
     {
-        var memory = new Dictionary<long, byte>();
-        foreach (var line in File.ReadAllLines(dir + "/memory.txt"))
-        {
-            var parts = line.Split(':');
-            long at = Convert.ToInt64(parts[0], 16);
-            foreach (var b in parts[1].Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)) memory[at++] = Convert.ToByte(b, 16);
-        }
+        var memory = SerialTests.Memory(dir);
         return Enumerable.Range(0, length).Select(i => memory.TryGetValue(address + i, out byte b) ? b : (byte)0).ToArray();
     }
 

@@ -21,7 +21,12 @@ public class SerialTests : IDisposable
 
     public SerialTests()
     {
-        // The sample project, its paths moved to the temp folder.
+        MakeSampleProject(dir);
+    }
+
+    // The sample project stubs/dmsample, its paths moved to the folder; the source view tests use it too.
+    internal static void MakeSampleProject(string dir)
+    {
         Directory.CreateDirectory(Path.Combine(dir, "__Debug_"));
         foreach (var name in new[] { "main.c", "main.mot", "__Debug_/__usertext_.a2l" })
             File.WriteAllText(Path.Combine(dir, name), File.ReadAllText(Path.Combine(Root, "stubs/dmsample", name)).Replace("/tmp/dbm/dmsample/", dir + "/"));
@@ -48,12 +53,14 @@ public class SerialTests : IDisposable
         return p;
     }
 
-    void StartBoard(string endian = "big")
+    // A socat pty pair (folder/prog for the program, folder/board) and the stand-in board on it, its
+    // memory dumped to folder/memory.txt and its log in folder/board.log; the other 003 tests use it too.
+    internal static void StartBoard(List<Process> started, string folder, string options)
     {
-        Start("socat", "pty,raw,echo=0,ignoreeof,link=" + dir + "/prog pty,raw,echo=0,link=" + dir + "/board");
-        for (int i = 0; i < 50 && !File.Exists(dir + "/board"); i++) Thread.Sleep(100);
-        Start("bash", "-c \"exec python3 " + Root + "/stubs/board/board.py --port " + dir + "/board --dump " + dir + "/memory.txt --endian " + endian + " 2>" + dir + "/board.log\"");
-        for (int i = 0; i < 50 && !File.Exists(dir + "/memory.txt"); i++) Thread.Sleep(100);
+        started.Add(Process.Start(new ProcessStartInfo("socat", "pty,raw,echo=0,ignoreeof,link=" + folder + "/prog pty,raw,echo=0,link=" + folder + "/board") { UseShellExecute = false }));
+        for (int i = 0; i < 50 && !File.Exists(folder + "/board"); i++) Thread.Sleep(100);
+        started.Add(Process.Start(new ProcessStartInfo("bash", "-c \"exec python3 " + Root + "/stubs/board/board.py --port " + folder + "/board --dump " + folder + "/memory.txt " + options + " 2>" + folder + "/board.log\"") { UseShellExecute = false }));
+        for (int i = 0; i < 50 && !File.Exists(folder + "/memory.txt"); i++) Thread.Sleep(100);
     }
 
     // The main window with the sample project open (H8/3048, big-endian).
@@ -94,10 +101,11 @@ public class SerialTests : IDisposable
         return ((TextBox)log.GetType().GetField("textBoxExeLog", Any).GetValue(log)).Text;
     }
 
-    Dictionary<long, byte> Memory()
+    // The board's memory from its dump folder/memory.txt; the other board tests read it with this too.
+    internal static Dictionary<long, byte> Memory(string folder)
     {
         var memory = new Dictionary<long, byte>();
-        foreach (var line in File.ReadAllLines(dir + "/memory.txt"))
+        foreach (var line in File.ReadAllLines(folder + "/memory.txt"))
         {
             var parts = line.Split(':');
             long address = Convert.ToInt64(parts[0], 16);
@@ -112,13 +120,13 @@ public class SerialTests : IDisposable
     [Fact]
     public void Download_BoardHoldsProgramBytes_LogShowsEnd()
     {
-        StartBoard();
+        StartBoard(started, dir, "--endian big");
         OpenMainWindow();
         Invoke(form, "menuItemDownload_Click");
         Assert.True(Until(() => DBMparentForm.iDownloadStat >= 2));
         Assert.Equal(2, DBMparentForm.iDownloadStat);
         Assert.Contains("ダウンロード終了", Log());
-        var memory = Memory();
+        var memory = Memory(dir);
         // main.mot: 0x1000-0x1067, "01 00 6D F6 ..." ... "54 70"
         Assert.Equal(0x68, memory.Count);
         Assert.Equal(new byte[] { 0x01, 0x00, 0x6D, 0xF6 }, Enumerable.Range(0x1000, 4).Select(a => memory[a]).ToArray());
@@ -130,7 +138,7 @@ public class SerialTests : IDisposable
     [Fact]
     public void Run_StopsAtBreakpoint_CursorOnLine_RegistersInLog()
     {
-        StartBoard();
+        StartBoard(started, dir, "--endian big");
         OpenMainWindow();
         DBMparentForm.stContinuAddress = "1026";
         DBMparentForm.GetTextA2L();     // as 情報収集 does after a build
@@ -155,7 +163,7 @@ public class SerialTests : IDisposable
     [Fact]
     public void Stop_WhileRunning_ReportsStopAddress()
     {
-        StartBoard();
+        StartBoard(started, dir, "--endian big");
         OpenMainWindow();
         DBMparentForm.stContinuAddress = "1026";
         Invoke(form, "menuItemRun_Click");
@@ -211,7 +219,7 @@ public class SerialTests : IDisposable
     [InlineData("little", "LITTLE")]
     public void Replies_InOrder_OnePerMailbox_HostOrder(string board, string endian)
     {
-        StartBoard(board);
+        StartBoard(started, dir, "--endian " + board);
         OpenMainWindow(endian);
         byte[] write = DBMparentForm.MakeTransHead("mw", "2000", 0, 0, 3);
         DBMparentForm.bmemoryWriteFlag = true;

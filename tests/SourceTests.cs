@@ -23,14 +23,8 @@ public class SourceTests : IDisposable
 
     public SourceTests()
     {
-        Directory.CreateDirectory(Path.Combine(dir, "__Debug_"));
-        foreach (var name in new[] { "main.c", "main.mot", "__Debug_/__usertext_.a2l" })
-            File.WriteAllText(Path.Combine(dir, name), File.ReadAllText(Path.Combine(Root, "stubs/dmsample", name)).Replace("/tmp/dbm/dmsample/", dir + "/"));
-        File.WriteAllText(Path.Combine(dir, "__Debug_", "__Serial_.debug"), dir + "/prog\n38400\n8\n1\nNone\n");
-        File.WriteAllText(Path.Combine(dir, "main.proj"), "Debug Monitor\n" + dir + "/\nmain.abs\nH8/3048,4,BIG,H8Register.dat,H8Instruction.dat,H8Mnemonic.dat,H8ByteSize.dat,H8Operation.dat\n");
-        Start("socat", "pty,raw,echo=0,ignoreeof,link=" + dir + "/prog pty,raw,echo=0,link=" + dir + "/board");
-        for (int i = 0; i < 50 && !File.Exists(dir + "/board"); i++) Thread.Sleep(100);
-        Start("bash", "-c \"exec python3 " + Root + "/stubs/board/board.py --port " + dir + "/board 2>" + dir + "/board.log\"");
+        SerialTests.MakeSampleProject(dir);
+        SerialTests.StartBoard(started, dir, "");
         // Break table, cursor, queue and mailbox start as in a new process (the statics are shared).
         DBMparentForm.iBreakSourceLine = -1;
         DBMparentForm.bCursorMoveStatus = false;
@@ -56,11 +50,6 @@ public class SourceTests : IDisposable
         DBMparentForm.bFormClosedRequestFlag = false;
         DBMparentForm.ViewSourceArry.Clear();
         try { Directory.Delete(dir, true); } catch { }
-    }
-
-    void Start(string file, string args)
-    {
-        started.Add(Process.Start(new ProcessStartInfo(file, args) { UseShellExecute = false }));
     }
 
     static void Invoke(object target, string handler, EventArgs e = null)
@@ -153,15 +142,22 @@ public class SourceTests : IDisposable
         Assert.Equal(2, DBMparentForm.iBreakPointCount);
     }
 
-    [Fact]
-    public void BreakList_ToggleDeleteDeleteAll_PropertiesResent_ShowCode()
+    // main.c with breakpoints on lines 6 and 13, and the breakpoint list opened from the menu.
+    SourceListForm OpenListWithTwoBreaks(out BreakAddressListForm list, out ListView rows)
     {
         var view = OpenSource(dir + "/main.c");
         Break(view, 6, SetClear);
         Break(view, 13, SetClear);
         Invoke(form, "menuItemBreakList_Click");
-        var list = form.MdiChildren.OfType<BreakAddressListForm>().Single();
-        var rows = (ListView)list.GetType().GetField("breakAddresslistView", Any).GetValue(list);
+        list = form.MdiChildren.OfType<BreakAddressListForm>().Single();
+        rows = (ListView)list.GetType().GetField("breakAddresslistView", Any).GetValue(list);
+        return view;
+    }
+
+    [Fact]
+    public void BreakList_ToggleDeleteDeleteAll_PropertiesResent_ShowCode()
+    {
+        var view = OpenListWithTwoBreaks(out var list, out var rows);
         Assert.Equal(new[] { "0000100C", "00001040" }, rows.Items.Cast<ListViewItem>().Select(r => r.SubItems[1].Text));
 
         rows.Items[0].Focused = true;
@@ -276,12 +272,7 @@ public class SourceTests : IDisposable
     [Fact]
     public void BreakList_DeleteKey_CountFollows()
     {
-        var view = OpenSource(dir + "/main.c");
-        Break(view, 6, SetClear);
-        Break(view, 13, SetClear);
-        Invoke(form, "menuItemBreakList_Click");
-        var list = form.MdiChildren.OfType<BreakAddressListForm>().Single();
-        var rows = (ListView)list.GetType().GetField("breakAddresslistView", Any).GetValue(list);
+        OpenListWithTwoBreaks(out var list, out var rows);
         rows.Items[0].Focused = true;
         Invoke(list, "breakAddresslistView_KeyDown", new KeyEventArgs(Keys.Delete));
         Assert.Equal("1040:on/0/0", BoardBreaks("1040:on/0/0"));

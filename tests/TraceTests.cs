@@ -94,14 +94,6 @@ public class TraceTests : IDisposable
         return (T)target.GetType().GetField(name, Any).GetValue(target);
     }
 
-    void StartBoard()
-    {
-        started.Add(Process.Start(new ProcessStartInfo("socat", "pty,raw,echo=0,ignoreeof,link=" + dir + "prog pty,raw,echo=0,link=" + dir + "board") { UseShellExecute = false }));
-        for (int i = 0; i < 50 && !File.Exists(dir + "board"); i++) Thread.Sleep(100);
-        started.Add(Process.Start(new ProcessStartInfo("bash", "-c \"exec python3 " + Root + "/stubs/board/board.py --port " + dir + "board --dump " + dir + "memory.txt 2>" + dir + "board.log\"") { UseShellExecute = false }));
-        for (int i = 0; i < 50 && !File.Exists(dir + "memory.txt"); i++) Thread.Sleep(100);
-    }
-
     // Address of main.c's line (the C line record of the line table).
     static ulong LineAddress(int line)
     {
@@ -132,7 +124,7 @@ public class TraceTests : IDisposable
     // interpreter mode from the program's first instruction until the run ends.
     void TracedRun()
     {
-        StartBoard();
+        SerialTests.StartBoard(started, dir.TrimEnd('/'), "");
         var counter = DBMparentForm.strctLabelA2L.Single(l => l.stLabel == "_counter");
         byte[] head = DBMparentForm.MakeTransHead("mw", counter.stAddrerss, 4, 0, 4);
         DBMparentForm.SetTransmitRequest(head.Concat(new byte[] { 0x12, 0x34, 0x56, 0x78 }).ToArray());

@@ -54,7 +54,6 @@ public class WatchProject : IDisposable
 public class WatchTests : IDisposable, IClassFixture<WatchProject>
 {
     const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Instance;
-    static readonly string Root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", ".."));
     readonly string dir, serial;
     readonly List<Process> started = new List<Process>();
     readonly DBMparentForm main;
@@ -75,7 +74,7 @@ public class WatchTests : IDisposable, IClassFixture<WatchProject>
         DBMparentForm.WatchBreakArryTemp = new ArrayList();
         DBMparentForm.bWatchRefreshReq = DBMparentForm.TraceWatchRecStat = DBMparentForm.WatchBreakRecStat = false;
         DBMparentForm.bTargetRunStatus = DBMparentForm.bFormClosedRequestFlag = false;
-        StartBoard();
+        SerialTests.StartBoard(started, serial, "--endian big");
         main = new DBMparentForm();
         main.Show();
         Application.DoEvents();
@@ -108,26 +107,6 @@ public class WatchTests : IDisposable, IClassFixture<WatchProject>
         try { Directory.Delete(serial, true); } catch { }
     }
 
-    void StartBoard()
-    {
-        Start("socat", "pty,raw,echo=0,ignoreeof,link=" + serial + "/prog pty,raw,echo=0,link=" + serial + "/board");
-        for (int i = 0; i < 50 && !File.Exists(serial + "/board"); i++) Thread.Sleep(100);
-        Start("bash", "-c \"exec python3 " + Root + "/stubs/board/board.py --port " + serial + "/board --dump " + serial + "/memory.txt --endian big 2>" + serial + "/board.log\"");
-        for (int i = 0; i < 50 && !File.Exists(serial + "/memory.txt"); i++) Thread.Sleep(100);
-    }
-
-    void Start(string file, string args)
-    {
-        started.Add(Process.Start(new ProcessStartInfo(file, args) { UseShellExecute = false }));
-    }
-
-    static void Until(Func<bool> done)
-    {
-        var watch = Stopwatch.StartNew();
-        while (!done() && watch.ElapsedMilliseconds < 20000) { Application.DoEvents(); Thread.Sleep(10); }
-        Assert.True(done());
-    }
-
     static T Field<T>(object target, string name) { return (T)target.GetType().GetField(name, Any).GetValue(target); }
 
     static void Call(object target, string method, params object[] args) { target.GetType().GetMethod(method, Any).Invoke(target, args); }
@@ -143,7 +122,7 @@ public class WatchTests : IDisposable, IClassFixture<WatchProject>
     {
         ((ToolStripMenuItem)Field<object>(main, "menuItemWatch")).PerformClick();
         var form = Application.OpenForms.OfType<WatchForm>().Single();
-        Until(() => Field<int>(form, "JobNo") == -1);
+        Assert.True(SerialTests.Until(() => Field<int>(form, "JobNo") == -1));
         return form;
     }
 
@@ -154,7 +133,7 @@ public class WatchTests : IDisposable, IClassFixture<WatchProject>
         int rows = list.Items.Count;
         Field<ToolStripComboBox>(form, "toolStripComboBox変数").Text = name;
         Click(form, "toolStripButton追加_Click");
-        Until(() => list.Items.Count > rows && Field<int>(form, "JobNo") == -1);
+        Assert.True(SerialTests.Until(() => list.Items.Count > rows && Field<int>(form, "JobNo") == -1));
         return list;
     }
 
@@ -181,12 +160,7 @@ public class WatchTests : IDisposable, IClassFixture<WatchProject>
 
     byte[] Memory(string hexAddress, int length)
     {
-        var memory = new Dictionary<long, byte>();
-        foreach (var line in File.ReadAllLines(serial + "/memory.txt"))
-        {
-            long address = Convert.ToInt64(line.Split(':')[0], 16);
-            foreach (var b in line.Split(':')[1].Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)) memory[address++] = Convert.ToByte(b, 16);
-        }
+        var memory = SerialTests.Memory(serial);
         long start = Convert.ToInt64(hexAddress, 16);
         return Enumerable.Range(0, length).Select(i => memory.ContainsKey(start + i) ? memory[start + i] : (byte)0).ToArray();
     }
@@ -216,12 +190,12 @@ public class WatchTests : IDisposable, IClassFixture<WatchProject>
         Assert.Equal("0", Row(list, "speed").SubItems[3].Text);
         Edit(form, "300");
         Assert.Equal("300", Row(list, "speed").SubItems[3].Text);
-        Until(() => Memory(Label("speed"), 4).SequenceEqual(new byte[] { 0, 0, 0x01, 0x2C }));
+        Assert.True(SerialTests.Until(() => Memory(Label("speed"), 4).SequenceEqual(new byte[] { 0, 0, 0x01, 0x2C })));
 
         // remove, then add again
         Focus(list, "speed");
         Click(form, "toolStripButton削除_Click");
-        Until(() => Field<int>(form, "JobNo") == -1);
+        Assert.True(SerialTests.Until(() => Field<int>(form, "JobNo") == -1));
         Assert.DoesNotContain(list.Items.Cast<ListViewItem>(), i => i.SubItems[2].Text == "speed");
         Add(form, "speed");
         Assert.Single(list.Items.Cast<ListViewItem>(), i => i.SubItems[2].Text == "speed");
@@ -229,17 +203,17 @@ public class WatchTests : IDisposable, IClassFixture<WatchProject>
         // the memory changes behind the watch; a break stop re-reads every watch
         byte[] head = DBMparentForm.MakeTransHead("mw", Label("state") , 1, 1, 1);
         DBMparentForm.SetTransmitRequest(head.Concat(new byte[] { 0x5A }).ToArray());
-        Until(() => Memory(Label("state"), 1)[0] == 0x5A);
+        Assert.True(SerialTests.Until(() => Memory(Label("state"), 1)[0] == 0x5A));
         DBMparentForm.strctPorgBreak[0] = new DBMparentForm.BreakStrct { stAddrerss = "2000", bStat = true };
         DBMparentForm.stContinuAddress = "1000";
         Click(main, "menuItemRun_Click");
-        Until(() => !DBMparentForm.bTargetRunStatus && !DBMparentForm.bWatchRefreshReq);
+        Assert.True(SerialTests.Until(() => !DBMparentForm.bTargetRunStatus && !DBMparentForm.bWatchRefreshReq));
         Assert.Equal("0x5A", Row(list, "state.mode").SubItems[3].Text);
 
         // a name the program does not have
         Field<ToolStripComboBox>(form, "toolStripComboBox変数").Text = "nothing";
         Click(form, "toolStripButton追加_Click");
-        Until(() => dialogs.Messages.Count != 0);
+        Assert.True(SerialTests.Until(() => dialogs.Messages.Count != 0));
         Assert.Equal(new[] { "変数 nothing は有りません。" }, dialogs.Messages);
     }
 
@@ -249,10 +223,10 @@ public class WatchTests : IDisposable, IClassFixture<WatchProject>
         var form = OpenWatch();
         var list = Add(form, "speed");
         Row(list, "speed").Checked = true;
-        Until(() => BoardLog().Contains("tw/30 address " + Convert.ToInt64(Label("speed"), 16).ToString("X") + " count 1"));
+        Assert.True(SerialTests.Until(() => BoardLog().Contains("tw/30 address " + Convert.ToInt64(Label("speed"), 16).ToString("X") + " count 1")));
         Assert.Equal("1", DBMparentForm.viewLabelArray[0].ToString().Split(',')[4]);
         Row(list, "speed").Checked = false;
-        Until(() => BoardLog().Split('\n').Count(l => l.StartsWith("board: tw/30")) == 2);
+        Assert.True(SerialTests.Until(() => BoardLog().Split('\n').Count(l => l.StartsWith("board: tw/30")) == 2));
         Assert.Equal("0", DBMparentForm.viewLabelArray[0].ToString().Split(',')[4]);
     }
 
@@ -270,14 +244,14 @@ public class WatchTests : IDisposable, IClassFixture<WatchProject>
         Assert.Equal("speed > 100", Field<CheckedListBox>(form, "登録変数checkedListBox").Items[0]);
         int size = DBMparentForm.strctLabelA2L.Single(l => l.stLabel == "_speed").iLength;
         string address = "wb/16 address " + Convert.ToInt64(Label("speed"), 16).ToString("X") + " count " + (6 + size);
-        Until(() => BoardLog().Contains(address));
+        Assert.True(SerialTests.Until(() => BoardLog().Contains(address)));
 
         var registered = Field<CheckedListBox>(form, "登録変数checkedListBox");
         registered.SelectedIndex = 0;
         Click(form, "削除Button_Click");
         Assert.Empty(registered.Items);
         Assert.Empty(DBMparentForm.TraceWatchBreakInfo);
-        Until(() => BoardLog().Split('\n').Count(l => l.Contains(address)) == 2);
+        Assert.True(SerialTests.Until(() => BoardLog().Split('\n').Count(l => l.Contains(address)) == 2));
         Assert.Empty(dialogs.Messages);
     }
 
@@ -290,7 +264,7 @@ public class WatchTests : IDisposable, IClassFixture<WatchProject>
         var list = Field<ListView>(form, "listViewWatch");
         var data = new DataObject(DataFormats.Text, "state.total");
         Call(form, "listViewWatch_DragDrop", list, new DragEventArgs(data, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
-        Until(() => list.Items.Count == 1 && Field<int>(form, "JobNo") == -1);
+        Assert.True(SerialTests.Until(() => list.Items.Count == 1 && Field<int>(form, "JobNo") == -1));
         int state = Array.FindIndex(DBMparentForm.strctLabelA2L, l => l.stLabel == "_state");
         Assert.Equal(state.ToString(), DBMparentForm.viewLabelArray[0].ToString().Split(',')[2]);
         Focus(list, "state.total");
@@ -300,9 +274,9 @@ public class WatchTests : IDisposable, IClassFixture<WatchProject>
         // refreshed after a stop like any other row
         string total = (Convert.ToInt64(Label("state"), 16) + 4).ToString("X8");
         DBMparentForm.SetTransmitRequest(DBMparentForm.MakeTransHead("mw", total, 4, 6, 4).Concat(new byte[] { 0, 0, 0, 7 }).ToArray());
-        Until(() => Memory(total, 4)[3] == 7);
+        Assert.True(SerialTests.Until(() => Memory(total, 4)[3] == 7));
         DBMparentForm.bWatchRefreshReq = true;
-        Until(() => !DBMparentForm.bWatchRefreshReq);
+        Assert.True(SerialTests.Until(() => !DBMparentForm.bWatchRefreshReq));
         Assert.Equal("7", Row(list, "state.total").SubItems[3].Text);
     }
 
@@ -335,7 +309,7 @@ public class WatchTests : IDisposable, IClassFixture<WatchProject>
         var form = new WatchBreakForm();
         form.Show();
         // each send waits until the main window's receiver clears WatchBreakRecStat
-        Until(() => { DBMparentForm.WatchBreakRecStat = false; return DBMparentForm.WatchBreakArryTemp.Count == 0 && Field<int>(form, "JobNo") == -1; });
+        Assert.True(SerialTests.Until(() => { DBMparentForm.WatchBreakRecStat = false; return DBMparentForm.WatchBreakArryTemp.Count == 0 && Field<int>(form, "JobNo") == -1; }));
         byte[] frame = Queued()[0];
         Assert.Equal("wb", System.Text.Encoding.ASCII.GetString(frame, 0, 2));
         Assert.Equal(new byte[] { 1, 4, 1 }, frame.Skip(18).Take(3).ToArray());   // set, >, enabled

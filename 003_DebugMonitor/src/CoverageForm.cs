@@ -501,16 +501,7 @@ namespace DebugMonitor
         //OpenFileDialogで決定
         private void sourceOpenFileDialog_FileOk(object sender, CancelEventArgs e)
         {
-            cSourceName = sourceOpenFileDialog.FileName.ToLower();
-            // 行情報のモジュール名と同じ区切りにする（Mono のダイアログは / で返す）
-            foreach (DBMparentForm.TextA2LStrct text in DBMparentForm.strctTextA2L)
-            {
-                if (text.stModule.Replace('\\', '/').ToLower() == cSourceName.Replace('\\', '/'))
-                {
-                    cSourceName = text.stModule.ToLower();
-                    break;
-                }
-            }
+            cSourceName = DBMparentForm.ToA2LModuleName(sourceOpenFileDialog.FileName.ToLower());
         }
 
         //コンテキストメニュー「閉じる」

@@ -724,8 +724,7 @@ namespace DebugMonitor
                 {
                     if (button == "LEFT")
                     {
-                        for (int j = i; j < strctPorgBreak.Length - 1; j++) strctPorgBreak[j] = strctPorgBreak[j + 1];
-                        strctPorgBreak[strctPorgBreak.Length - 1] = new BreakStrct();
+                        MoveBreakPoint(i);
                         iBreakPointCount--;
                         return "3," + code.stLabel + "," + code.stAddrerss;
                     }

@@ -83,26 +83,7 @@ namespace DebugMonitor
                 {
                     name = Path.ChangeExtension(name, ".lstobj");
                 }
-                Form open = null;
-                foreach (Form form in MdiChildren)
-                {
-                    if (form is SourceListForm && form.Text == name)
-                    {
-                        open = form;
-                    }
-                }
-                if (open != null)
-                {
-                    open.Activate();
-                    continue;
-                }
-                // ファイルダイアログを出さずに開く（Load はカーソル移動中と同じく何も開かない）
-                bCursorMoveStatus = true;
-                SourceListForm view = new SourceListForm();
-                view.MdiParent = this;
-                view.Show();
-                view.SourceView(name);
-                SetBreakFormChange(true);
+                SourceListForm.ShowSourceView(this, name).Activate();
             }
             strViewSourceModuleName = new string[0];
         }

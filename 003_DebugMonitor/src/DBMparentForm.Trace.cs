@@ -94,6 +94,22 @@ namespace DebugMonitor
         }
 
         /// <summary>
+        /// ダイアログで選んだファイル名（小文字）を行情報のモジュール名の区切りにする（Mono のダイアログは / で返す）。
+        /// 行情報に無ければそのまま
+        /// </summary>
+        public static string ToA2LModuleName(string fileName)
+        {
+            foreach (TextA2LStrct text in strctTextA2L)
+            {
+                if (text.stModule.Replace('\\', '/').ToLower() == fileName.Replace('\\', '/'))
+                {
+                    return text.stModule.ToLower();
+                }
+            }
+            return fileName;
+        }
+
+        /// <summary>
         /// address に有効なブレークポイントがあれば true
         /// </summary>
         private static bool IsBreakAddress(ulong address)

@@ -53,15 +53,9 @@ namespace DebugMonitor
         /// </summary>
         public static int GetLabelIndex(string hexAddress)
         {
-            ulong address = Convert.ToUInt64(hexAddress, 16);
-            for (int i = 0; i < strctLabelA2L.Length; i++)
-            {
-                if (Convert.ToUInt64(strctLabelA2L[i].stAddrerss, 16) == address)
-                {
-                    return i;
-                }
-            }
-            return -1;
+            ulong[] address = null;
+            AddressConvertNumericalValue(ref address);
+            return GetTraceWatchIndex(hexAddress, address);
         }
 
         /// <summary>

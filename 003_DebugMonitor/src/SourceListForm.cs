@@ -1274,25 +1274,7 @@ namespace DebugMonitor
 				{
 					continue;
 				}
-				string viewName = entry.stModule.ToLower();
-				SourceListForm view = null;
-				foreach(Form form in Application.OpenForms)
-				{
-					if(form is SourceListForm && form.Text == viewName)
-					{
-						view = (SourceListForm)form;
-					}
-				}
-				if(view == null)
-				{
-					// ファイルダイアログを出さずに開く
-					DBMparentForm.bCursorMoveStatus = true;
-					view = new SourceListForm();
-					view.MdiParent = MdiParent;
-					view.Show();
-					view.SourceView(viewName);
-					DBMparentForm.SetBreakFormChange(true);
-				}
+				SourceListForm view = ShowSourceView(MdiParent, entry.stModule.ToLower());
 				int iLine = entry.iLineNo - 1;
 				if(bCursorMark)
 				{
@@ -1304,6 +1286,26 @@ namespace DebugMonitor
 				break;
 			}
 			DBMparentForm.bBreakSourceMoveReq = false;
+		}
+/// <summary>
+/// 開いているソース表示（viewName は小文字のファイル名）を返す。無ければファイルダイアログを出さずに開く
+/// </summary>
+		public static SourceListForm ShowSourceView(Form parent, string viewName)
+		{
+			foreach(Form form in Application.OpenForms)
+			{
+				if(form is SourceListForm && form.Text == viewName)
+				{
+					return (SourceListForm)form;
+				}
+			}
+			DBMparentForm.bCursorMoveStatus = true;
+			SourceListForm view = new SourceListForm();
+			view.MdiParent = parent;
+			view.Show();
+			view.SourceView(viewName);
+			DBMparentForm.SetBreakFormChange(true);
+			return view;
 		}
 /// <summary>
 /// 前回含んでいたカーソルの削除

@@ -87,16 +87,7 @@ namespace DebugMonitor
         {
             // The path is lower-cased so it compares equal to the lower-cased module names. A
             // cancelled dialog does not raise FileOk, so fileName stays empty.
-            this.fileName = this.openFileDialog.FileName.ToLower();
-            // 行情報のモジュール名と同じ区切りにする（Mono のダイアログは / で返す）
-            foreach (DBMparentForm.TextA2LStrct text in DBMparentForm.strctTextA2L)
-            {
-                if (text.stModule.Replace('\\', '/').ToLower() == fileName.Replace('\\', '/'))
-                {
-                    fileName = text.stModule.ToLower();
-                    break;
-                }
-            }
+            this.fileName = DBMparentForm.ToA2LModuleName(this.openFileDialog.FileName.ToLower());
         }
 
         // マウスイベント（リストビュー）
