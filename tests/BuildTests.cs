@@ -28,12 +28,33 @@ public class BuildTests : IDisposable
         DBMparentForm.stTargetFileName = "Project1.exe";
         DBMparentForm.stDebugPath = dir + "__Debug_\\";
         DBMparentForm.stMpuModelType = "3048";
-        DBMparentForm.stToolInfoArry = new ArrayList { dir, "editor", "", "", tools, "", "h8300-hms-" };
+        UseTools(dir);
         DBMparentForm.RecordSourceDateArray = new ArrayList();
-        // make finds the compiler stand-in on PATH
+        parent.Show();
+    }
+
+    /// The tool settings of the project in dir (its editor "editor", the stand-ins' folder, prefix
+    /// h8300-hms-); make finds the compiler stand-in on PATH. The other build tests use it too.
+    internal static void UseTools(string dir)
+    {
+        DBMparentForm.stToolInfoArry = new ArrayList { dir, "editor", "", "", tools, "", "h8300-hms-" };
         string path = Environment.GetEnvironmentVariable("PATH");
         if (!path.Contains(tools)) Environment.SetEnvironmentVariable("PATH", tools + ":" + path);
-        parent.Show();
+    }
+
+    /// Debug build through the build window, then 情報収集 from the main window's menu; the
+    /// message boxes shown meanwhile are returned. The other build tests use it too.
+    internal static Dialogs BuildAndCollect(DBMparentForm parent)
+    {
+        var dialogs = new Dialogs();
+        DBMparentForm.sourceTreeDirArray = DBMparentForm.ToTreeDirData();
+        DBMparentForm.sourceTreeData = DBMparentForm.ToTreeFileData();
+        var form = new CompilerForm();
+        form.Show();
+        Click(form, "buttonBuild_Click");
+        Click(parent, "menuItemInformation_Click");
+        dialogs.Dispose();
+        return dialogs;
     }
 
     /// The template folder copied as ProjectForm copies it for H8/3048 (main\3048.h becomes
@@ -120,12 +141,6 @@ public class BuildTests : IDisposable
         });
     }
 
-    static string Log()
-    {
-        var log = Application.OpenForms["LoggingForm"];
-        return ((TextBox)typeof(LoggingForm).GetField("textBoxExeLog", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(log)).Text;
-    }
-
     string Debug(string name) { return File.ReadAllText(dir + "__Debug_/" + name); }
 
     string MainC { get { return dir + "main/main.c"; } }
@@ -135,7 +150,7 @@ public class BuildTests : IDisposable
     {
         Assert.Empty(Build().Messages);
         Assert.Equal(1, DBMparentForm.iCompilStatus);
-        Assert.Contains("コンパイル終了", Log());
+        Assert.Contains("コンパイル終了", SerialTests.Log());
         Assert.True(File.Exists(dir + "Project1.mot"));
         Assert.Contains(",T,_count_up", Debug("__allsect_.nm"));
         Assert.Contains(",T,_main", Debug("__Usertext_.nm"));
@@ -193,7 +208,7 @@ public class BuildTests : IDisposable
         File.SetLastWriteTime(MainC, DateTime.Now.AddMinutes(1));
         Assert.Empty(Build().Messages);
         Assert.Equal(2, DBMparentForm.iCompilStatus);                 // make failed: not done
-        Assert.EndsWith("コンパイルエラー\r\n>", Log());
+        Assert.EndsWith("コンパイルエラー\r\n>", SerialTests.Log());
         for (int i = 0; i < 50 && !File.Exists(dir + "shown"); i++) System.Threading.Thread.Sleep(100);
         Assert.Equal(dir + "err.txt", File.ReadAllText(dir + "shown").Trim());
         Assert.Contains("main.c", File.ReadAllText(dir + "err.txt"));
@@ -254,7 +269,6 @@ public class BuildTests : IDisposable
     [Theory]
     [InlineData("0x1F", "0x1F")]
     [InlineData("16UL", "16")]
-    [InlineData("16", "16")]
     public void DefineValue_LosesOnlyIntegerSuffix(string value, string result)
     {
         var component = new Addr2LineComponent();

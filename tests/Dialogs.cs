@@ -6,12 +6,14 @@ using System.Windows.Forms;
 
 // Answers the modal dialogs a form opens while an action runs (Mono's message boxes and file
 // dialogs are forms of its own): each message box's text is recorded and the box is closed; a file
-// dialog gets the file name given (its Save/Open button is pressed) or, with null, is cancelled.
+// dialog gets the file name given (its Save/Open button is pressed) or, with null, is cancelled;
+// with CloseForms, any other modal window is closed too.
 sealed class Dialogs : IDisposable
 {
     public readonly List<string> Messages = new List<string>();
     // The button a message box is answered with ("Yes"); null closes it.
     public string Answer;
+    public bool CloseForms;
     readonly Timer timer = new Timer { Interval = 300 };
     readonly HashSet<Form> seen = new HashSet<Form>();
 
@@ -42,6 +44,7 @@ sealed class Dialogs : IDisposable
                     f.Controls.OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = fileName;
                     buttons.First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
                 }
+                else if (CloseForms && f.Modal) f.Close();
             }
         };
         timer.Start();

@@ -12,7 +12,6 @@ using Xunit;
 public class DownloadTests : IDisposable
 {
     const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Instance;
-    static readonly string Root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", ".."));
     static readonly byte[] Mnemonic = {
         0x00, 0x10, 0, 0, 4, 0, 0, 0, 0x7A, 0x07, 0x00, 0xFF,
         0x00, 0x20, 0, 0, 3, 0, 0, 0, 0xDE, 0xAD, 0xBE };
@@ -34,21 +33,6 @@ public class DownloadTests : IDisposable
     {
         foreach (var p in started) { try { p.Kill(); p.WaitForExit(); } catch { } }
         try { Directory.Delete(dir, true); } catch { }
-    }
-
-    Process Start(string file, string args)
-    {
-        var p = Process.Start(new ProcessStartInfo(file, args) { UseShellExecute = false, RedirectStandardError = true });
-        started.Add(p);
-        return p;
-    }
-
-    void StartBoard()
-    {
-        Start("socat", "pty,raw,echo=0,link=" + dir + "/prog pty,raw,echo=0,link=" + dir + "/board");
-        for (int i = 0; i < 50 && !File.Exists(dir + "/board"); i++) Thread.Sleep(100);
-        Start("python3", Root + "/stubs/board/board.py --port " + dir + "/board --dump " + dir + "/memory.txt --endian big");
-        for (int i = 0; i < 50 && !File.Exists(dir + "/memory.txt"); i++) Thread.Sleep(100);
     }
 
     // Runs the form as DBMDownload.exe does (H8, argument 5 = 9) until it closes; a message box is
@@ -89,7 +73,7 @@ public class DownloadTests : IDisposable
     [Fact]
     public void DownloadWritesMnemonicRecordsToBoardAndEnd()
     {
-        StartBoard();
+        SerialTests.StartBoard(started, dir, "--endian big", "");
         RunForm();
         Assert.Null(box);
         Assert.Equal("end\n", Result());
@@ -103,7 +87,7 @@ public class DownloadTests : IDisposable
     [Fact]
     public void CancelRightAfterConnectWritesCanAndSendsNoBlock()
     {
-        StartBoard();
+        SerialTests.StartBoard(started, dir, "--endian big", "");
         RunForm(form =>
         {
             Thread.Sleep(500);

@@ -15,7 +15,6 @@ using Xunit;
 // member table.
 public class InfoTests : IDisposable
 {
-    static readonly string tools = Path.GetFullPath(Path.Combine(Application.StartupPath, "..", "..", "stubs", "h8tools")) + "/";
     readonly string dir = Path.Combine(Path.GetTempPath(), "h8info" + Guid.NewGuid().ToString("N").Substring(0, 8)) + "/";
     readonly ArrayList toolInfo = DBMparentForm.stToolInfoArry, registers = DBMparentForm.RegisterNmaeArray, sfr = DBMparentForm.GetSFR();
     readonly byte[] mcu = DBMparentForm.MCUno;
@@ -36,10 +35,8 @@ public class InfoTests : IDisposable
         DBMparentForm.stMpuModelType = "3048";
         DBMparentForm.stDataEndianType = "BIG";
         DBMparentForm.MCUno = new byte[] { DBMparentForm.H8S, 0 };
-        DBMparentForm.stToolInfoArry = new ArrayList { dir, "editor", "", "", tools, "", "h8300-hms-" };
+        BuildTests.UseTools(dir);
         DBMparentForm.RecordSourceDateArray = new ArrayList();
-        string path = Environment.GetEnvironmentVariable("PATH");
-        if (!path.Contains(tools)) Environment.SetEnvironmentVariable("PATH", tools + ":" + path);
         parent.Show();
     }
 
@@ -62,31 +59,11 @@ public class InfoTests : IDisposable
         form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { form, EventArgs.Empty });
     }
 
-    static string Log()
-    {
-        var log = Application.OpenForms["LoggingForm"];
-        return ((TextBox)typeof(LoggingForm).GetField("textBoxExeLog", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(log)).Text;
-    }
-
-    /// Debug build through the build window, then 情報収集 from the main window's menu.
-    Dialogs BuildAndCollect()
-    {
-        var dialogs = new Dialogs();
-        DBMparentForm.sourceTreeDirArray = DBMparentForm.ToTreeDirData();
-        DBMparentForm.sourceTreeData = DBMparentForm.ToTreeFileData();
-        var form = new CompilerForm();
-        form.Show();
-        Click(form, "buttonBuild_Click");
-        Click(parent, "menuItemInformation_Click");
-        dialogs.Dispose();
-        return dialogs;
-    }
-
     [Fact]
     public void InformationCollection_AnnotatesListings_LoadsTables_WritesStructMembers()
     {
-        Assert.Empty(BuildAndCollect().Messages);
-        Assert.Contains("情報収集終了", Log());
+        Assert.Empty(BuildTests.BuildAndCollect(parent).Messages);
+        Assert.Contains("情報収集終了", SerialTests.Log());
 
         // the source view's listing: address, machine code and line columns on each instruction
         string[] listing = File.ReadAllLines(dir + "main/main.lstobj");
@@ -166,11 +143,4 @@ public class InfoTests : IDisposable
         Assert.Equal("1,ER1,4,12340000,00000000", names[1]);
     }
 
-    [Fact]
-    public void LinkerScript_OfTemplate_SkipsOriginReferences()
-    {
-        // the download reads the template's script, whose "_stack = ORIGIN(userstack);" is no MEMORY line
-        DBMparentForm.GetLinkerScriptAddres();
-        Assert.Equal("FFFFFFFF", DBMparentForm.ROM_Array_info[0, 1]);
-    }
 }

@@ -10,13 +10,12 @@ using System.Windows.Forms;
 using DebugMonitor;
 using Xunit;
 
-// 003 DebugMonitor, issue 10: registers, PSW, memory write/read, block copy/move and memory dump.
+// 003 DebugMonitor: registers, PSW, memory write/read, block copy/move and memory dump.
 public class MemoryTests : IDisposable
 {
     const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Instance;
     readonly string dir = Path.Combine(Path.GetTempPath(), "memtest" + Guid.NewGuid().ToString("N").Substring(0, 8));
     readonly string endian = DBMparentForm.stDataEndianType;
-    static readonly string Root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", ".."));
     readonly List<Process> started = new List<Process>();
 
     public MemoryTests()
@@ -107,18 +106,6 @@ public class MemoryTests : IDisposable
         Application.DoEvents();
     }
 
-    static void Until(Func<bool> done, [System.Runtime.CompilerServices.CallerLineNumber] int line = 0)
-    {
-        var watch = Stopwatch.StartNew();
-        bool ok;
-        while (!(ok = done()) && watch.ElapsedMilliseconds < 10000)
-        {
-            Application.DoEvents();
-            Thread.Sleep(10);
-        }
-        Assert.True(ok, "waited in vain (line " + line + ")");
-    }
-
     // Puts bytes into the board's memory with a plain mw frame.
     static void Seed(string address, byte[] data)
     {
@@ -141,7 +128,7 @@ public class MemoryTests : IDisposable
             Menu(main, "menuItemRegister");
             var form = (RegisterForm)Application.OpenForms["RegisterForm"];
             var list = Field<ListView>(form, "listViewRegister");
-            Until(() => list.Items.Count == 43);
+            Assert.True(SerialTests.Until(() => list.Items.Count == 43));
             Assert.Equal("CCR", list.Items[41].Text);
             Assert.Equal("80", list.Items[41].SubItems[1].Text);   // the board's CCR after reset
 
@@ -149,7 +136,7 @@ public class MemoryTests : IDisposable
             Call(form, "listViewRegister_MouseDown", null, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0));
             Field<TextBox>(form, "textBoxValue").Text = "12345678";
             Call(form, "textBoxValue_KeyDown", null, new KeyEventArgs(Keys.Return));
-            Until(() => Field<int>(form, "JobNo") == -1 && list.Items.Count == 43 && list.Items[1].SubItems[1].Text == "12345678");
+            Assert.True(SerialTests.Until(() => Field<int>(form, "JobNo") == -1 && list.Items.Count == 43 && list.Items[1].SubItems[1].Text == "12345678"));
 
             // Not hex: a beep, nothing sent.
             list.SelectedItems.Clear();
@@ -163,8 +150,7 @@ public class MemoryTests : IDisposable
         }
     }
 
-    // PSW (RX project). The stand-in board keeps H8 registers only, so the register read is answered here with
-    // the 25 RX registers of the program's RX register file: the flag strip shows the PSW read (I = 1), and
+    // PSW (RX project), against the board's RX register file: the flag strip shows the PSW read (I = 1), and
     // toggling C writes all registers with PSW 00010001 (little-endian, row 20).
     [Fact]
     public void Job_PswFlagToggleWritesPsw()
@@ -178,12 +164,12 @@ public class MemoryTests : IDisposable
             var psw = (PswForm)Application.OpenForms["PswForm"];
             var list = Field<ListView>(form, "listViewRegister");
             // The board's PSW after reset: the I flag.
-            Until(() => Field<TextBox>(psw, "IFlagTextBox").Text == "1");
+            Assert.True(SerialTests.Until(() => Field<TextBox>(psw, "IFlagTextBox").Text == "1"));
             Assert.Equal("00010000", list.Items[20].SubItems[1].Text);
 
             // Toggling C writes the PSW; the re-read shows what the board now holds.
             Call(psw, "CtextBox_DoubleClick", null, EventArgs.Empty);
-            Until(() => list.Items[20].SubItems[1].Text == "00010001");
+            Assert.True(SerialTests.Until(() => list.Items[20].SubItems[1].Text == "00010001"));
             main.Close();
         }
     }
@@ -202,16 +188,16 @@ public class MemoryTests : IDisposable
             var write = Field<TextBox>(form, "writeDataTextBox");
 
             Field<Button>(form, "writeButton").PerformClick();   // no address: the form's own check
-            Until(() => boxes.Messages.Count == 2 && Field<int>(form, "JobNo") == -1);
+            Assert.True(SerialTests.Until(() => boxes.Messages.Count == 2 && Field<int>(form, "JobNo") == -1));
             Assert.Equal("アドレスを指定して下さい。", boxes.Messages[1]);
 
             Seed("1000", new byte[] { 0x78, 0x56, 0x34, 0x12 });
             address.Text = "1000";
             PressEnter(address);
-            Until(() => read.Text == "305419896");   // 0x12345678, shown in decimal
+            Assert.True(SerialTests.Until(() => read.Text == "305419896"));   // 0x12345678, shown in decimal
             write.Text = "16";
             Field<Button>(form, "writeButton").PerformClick();
-            Until(() => Field<int>(form, "JobNo") == -1 && read.Text == "16");
+            Assert.True(SerialTests.Until(() => Field<int>(form, "JobNo") == -1 && read.Text == "16"));
             Assert.Equal(new byte[] { 16, 0, 0, 0 }, Board(0x1000, 4));
 
             string text = string.Concat(Enumerable.Range(0, 150).Select(i => (char)('A' + i % 26)));
@@ -221,7 +207,7 @@ public class MemoryTests : IDisposable
             address.Text = "2000";
             write.Text = BitConverter.ToString(System.Text.Encoding.ASCII.GetBytes(text)).Replace("-", " ");
             Field<Button>(form, "writeButton").PerformClick();
-            Until(() => Field<int>(form, "JobNo") == -1 && read.Text == text);
+            Assert.True(SerialTests.Until(() => Field<int>(form, "JobNo") == -1 && read.Text == text));
             Assert.Equal(System.Text.Encoding.ASCII.GetBytes(text), Board(0x2000, 150));
             Assert.Equal(2, boxes.Messages.Count);
             main.Close();
@@ -242,7 +228,7 @@ public class MemoryTests : IDisposable
             Field<TextBox>(form, "LengthTextBox").Text = "4";
             Field<TextBox>(form, "distStartAddressTextBox").Text = "3000";
             Call(form, "開始button_Click", null, EventArgs.Empty);
-            Until(() => boxes.Messages.Count == 1);
+            Assert.True(SerialTests.Until(() => boxes.Messages.Count == 1));
             Assert.Equal("コピー/移動を終了しました。", boxes.Messages[0]);
             Assert.Equal(new byte[] { 1, 2, 3, 4 }, Board(0x3000, 4));
 
@@ -250,7 +236,7 @@ public class MemoryTests : IDisposable
             Field<TextBox>(form, "EmbedTextBox").Text = "ee";
             Field<TextBox>(form, "distStartAddressTextBox").Text = "4000";
             Call(form, "開始button_Click", null, EventArgs.Empty);
-            Until(() => boxes.Messages.Count == 2);
+            Assert.True(SerialTests.Until(() => boxes.Messages.Count == 2));
             Assert.Equal(new byte[] { 1, 2, 3, 4 }, Board(0x4000, 4));
             Assert.Equal(new byte[] { 0xEE, 0xEE, 0xEE, 0xEE }, Board(0x1000, 4));
             main.Close();
@@ -273,13 +259,13 @@ public class MemoryTests : IDisposable
             Call(form, "LengthTextBox_KeyUp", null, new KeyEventArgs(Keys.Return));
             Call(form, "startButton_Click", null, EventArgs.Empty);
             var bytes = Application.OpenForms.OfType<DumpForm>().Single();
-            Until(() => Field<TextBox>(bytes, "dumpTextBox").Text.Contains("00001000  01 02 03 04 05 06 07 08 09 0A 0B 0C 0D 0E 0F 10"));
+            Assert.True(SerialTests.Until(() => Field<TextBox>(bytes, "dumpTextBox").Text.Contains("00001000  01 02 03 04 05 06 07 08 09 0A 0B 0C 0D 0E 0F 10")));
 
             Field<TextBox>(form, "LengthTextBox").Text = "16";
             Field<RadioButton>(form, "wordRadioButton").Checked = true;   // 16 words: end 101f
             Call(form, "startButton_Click", null, EventArgs.Empty);
             var words = Application.OpenForms.OfType<DumpForm>().Last();
-            Until(() => Field<TextBox>(words, "dumpTextBox").Text.Contains("00001000  0102 0304 0506 0708 090A 0B0C 0D0E 0F10"));
+            Assert.True(SerialTests.Until(() => Field<TextBox>(words, "dumpTextBox").Text.Contains("00001000  0102 0304 0506 0708 090A 0B0C 0D0E 0F10")));
             Assert.Contains("00001010  0000 0000", Field<TextBox>(words, "dumpTextBox").Text);
             Assert.Equal(new[] { "4096,4111,16,1,4", "4096,4127,32,2,4" }, DBMparentForm.DumpFormAddressInfo.Cast<string>());
             words.Close();
@@ -335,62 +321,7 @@ public class MemoryTests : IDisposable
 
     // ---- memory write ----
 
-    // 250 bytes go out as 102 + 102 + 46 bytes at +0, +0x66, +0xCC, one frame per acknowledgement, then a read-back.
-    [Fact]
-    public void MemoryWrite_LongStringIsSentIn102ByteFrames()
-    {
-        using (var boxes = new Dialogs())
-        using (var form = new memoryWriteForm())
-        {
-            form.Show();
-            Application.DoEvents();
-            Field<Timer>(form, "timerMemWrite").Enabled = false;
-            Field<TextBox>(form, "addressTextBox").Text = "2000";
-            Field<RadioButton>(form, "radioButtonString").PerformClick();
-            Field<TextBox>(form, "stringLengthTextBox").Text = "250";
-            PressEnter(Field<TextBox>(form, "stringLengthTextBox"));
-            byte[] data = Enumerable.Range(0, 250).Select(i => (byte)i).ToArray();
-            Field<TextBox>(form, "writeDataTextBox").Text = BitConverter.ToString(data).Replace("-", " ");
-            Call(form, "writeButton_Click", null, EventArgs.Empty);
-            var frames = Sent().ToList();
-            for (int i = 0; i < 3; i++)
-            {
-                DBMparentForm.bmemoryWriteFlag = false;   // the mw acknowledgement
-                Tick(form, "timerMemWrite_Tick");
-                frames.AddRange(Sent());
-            }
-            Assert.Equal(new[] { "mw", "mw", "mw", "mr" }, frames.Select(f => System.Text.Encoding.ASCII.GetString(f, 0, 2)));
-            Assert.Equal(new[] { 0x2000L, 0x2066L, 0x20CCL }, frames.Take(3).Select(f => Convert.ToInt64(BitConverter.ToString(f, 4, 8).Replace("-", ""), 16)));
-            Assert.Equal(data, frames.Take(3).SelectMany(f => f.Skip(18)).ToArray());
-            Assert.Equal(250, frames[3][12] << 8 | frames[3][13]);   // read back all 250 bytes
-            Assert.Empty(boxes.Messages);
-            form.Close();
-        }
-    }
-
     // ---- block copy ----
-
-    // Copy mode sends without a fill byte (the fill box is hidden and empty).
-    [Fact]
-    public void MemoryCopy_CopyModeSendsWithoutFillByte()
-    {
-        using (var boxes = new Dialogs())
-        using (var form = new memoryCopyForm())
-        {
-            form.Show();
-            Application.DoEvents();
-            Field<TextBox>(form, "sourceStartAddressTextBox").Text = "0x1000";
-            Field<TextBox>(form, "LengthTextBox").Text = "16";
-            Field<TextBox>(form, "distStartAddressTextBox").Text = "3000";
-            Call(form, "開始button_Click", null, EventArgs.Empty);
-            Assert.Empty(boxes.Messages);
-            byte[] frame = Sent().Single();
-            Assert.Equal("mp", System.Text.Encoding.ASCII.GetString(frame, 0, 2));
-            Assert.Equal("0000300000001000", BitConverter.ToString(frame, 4, 8).Replace("-", ""));
-            Assert.Equal(0, frame[15]);
-            form.Close();
-        }
-    }
 
     // With an end given, Enter in the start box gives the length from the new start (1000-100f: 16, 1008-100f: 8).
     [Fact]

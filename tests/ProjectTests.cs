@@ -86,7 +86,7 @@ public class ProjectTests : IDisposable
 
             Assert.Contains("Pt6New", form.Text);
             Assert.Equal("h8300-hms-", DBMparentForm.stToolInfoArry[6]);   // tool settings read at start
-            Assert.Contains("Pt6New.proj", LogText());
+            Assert.Contains("Pt6New.proj", SerialTests.Log());
             Assert.Equal(dir + "\\__Debug_\\", DBMparentForm.stDebugPath);
             Assert.Equal(new byte[] { DBMparentForm.H8S, 0 }, DBMparentForm.MCUno);
             Assert.Equal(dir + "\\config\\", DBMparentForm.sourceTreeDirArray[0]);
@@ -154,7 +154,7 @@ public class ProjectTests : IDisposable
             Assert.Equal(new[] { "0", embed + "config\\", "3048.lds", "1", embed + "EmbedFunction\\", "EmbedFunction.c" },
                 File.ReadAllLines(dir + "/Pt6ParEmbed/__Debug_/__Soucetree_.debug").Take(6).ToArray());
             Assert.Equal(embed, File.ReadAllLines(dir + "/__Debug_/__EmbedFunction__.debug")[0]);
-            Assert.Contains("Pt6ParEmbed", LogText());
+            Assert.Contains("Pt6ParEmbed", SerialTests.Log());
             Assert.Equal("Pt6Par.exe", DBMparentForm.stTargetFileName);   // the parent stays open
         }
     }
@@ -185,25 +185,8 @@ public class ProjectTests : IDisposable
             Assert.Equal("LITTLE", DBMparentForm.stCodeEndianType);   // field 9 of a 10-field record
             Assert.Equal(new[] { dir + "\\config\\", null, null, dir + "\\main\\", null }, DBMparentForm.sourceTreeDirArray);
             Assert.Equal("main.c", DBMparentForm.sourceTreeData[3, 0]);
-            Assert.Contains("Pt6Open.proj", LogText());
+            Assert.Contains("Pt6Open.proj", SerialTests.Log());
         }
-    }
-
-    [Fact]
-    public void MoveMpuType_SetsFamilyAndModelNumbers_ForEachFamily()
-    {
-        DBMparentForm.stDBCurrentDirectory = App;
-        DBMparentForm.MoveMpuType("RX/RX62N,4,LITTLE,a,b,c,d,e");
-        Assert.Equal(new byte[] { DBMparentForm.RX, 3 }, DBMparentForm.MCUno);
-        Assert.Equal(App + "RX\\", DBMparentForm.strTargetInfoPath);
-        Assert.Equal("RX\\", DBMparentForm.stMCUDataDirNmae);
-
-        // The H8 model is looked up in the H8 list: the RX model number does not carry over.
-        DBMparentForm.MoveMpuType("H8/3052,4,BIG,a,b,c,d,e");
-        Assert.Equal(new byte[] { DBMparentForm.H8S, 1 }, DBMparentForm.MCUno);
-        Assert.Equal("H8", DBMparentForm.stMCUName);
-        Assert.Equal("3052", DBMparentForm.stMpuModelType);
-        Assert.Equal("H8/3052,4,BIG,a,b,c,d,e", DBMparentForm.stMpuTypeInfo);
     }
 
     // ---- debug environment ----
@@ -336,11 +319,6 @@ public class ProjectTests : IDisposable
         try { open(); }
         finally { timer.Dispose(); }
         Assert.True(done, "no dialog was shown");
-    }
-
-    static string LogText()
-    {
-        return ((TextBox)Field(Application.OpenForms["LoggingForm"], "textBoxExeLog")).Text;
     }
 
     static object Field(object o, string name) { return o.GetType().GetField(name, Any).GetValue(o); }

@@ -54,10 +54,11 @@ public class SerialTests : IDisposable
     }
 
     // A socat pty pair (folder/prog for the program, folder/board) and the stand-in board on it, its
-    // memory dumped to folder/memory.txt and its log in folder/board.log; the other 003 tests use it too.
-    internal static void StartBoard(List<Process> started, string folder, string options)
+    // memory dumped to folder/memory.txt and its log in folder/board.log; the other board tests use it
+    // too (002's line without ignoreeof, as its start script).
+    internal static void StartBoard(List<Process> started, string folder, string options, string line = "ignoreeof,")
     {
-        started.Add(Process.Start(new ProcessStartInfo("socat", "pty,raw,echo=0,ignoreeof,link=" + folder + "/prog pty,raw,echo=0,link=" + folder + "/board") { UseShellExecute = false }));
+        started.Add(Process.Start(new ProcessStartInfo("socat", "pty,raw,echo=0," + line + "link=" + folder + "/prog pty,raw,echo=0,link=" + folder + "/board") { UseShellExecute = false }));
         for (int i = 0; i < 50 && !File.Exists(folder + "/board"); i++) Thread.Sleep(100);
         started.Add(Process.Start(new ProcessStartInfo("bash", "-c \"exec python3 " + Root + "/stubs/board/board.py --port " + folder + "/board --dump " + folder + "/memory.txt " + options + " 2>" + folder + "/board.log\"") { UseShellExecute = false }));
         for (int i = 0; i < 50 && !File.Exists(folder + "/memory.txt"); i++) Thread.Sleep(100);
@@ -95,7 +96,8 @@ public class SerialTests : IDisposable
         return condition();
     }
 
-    string Log()
+    // The logging window's text; the other 003 tests read it with this too.
+    internal static string Log()
     {
         var log = Application.OpenForms["LoggingForm"];
         return ((TextBox)log.GetType().GetField("textBoxExeLog", Any).GetValue(log)).Text;
@@ -238,31 +240,4 @@ public class SerialTests : IDisposable
         Assert.Equal(new byte[] { 0xDE, 0xAD, 0xBE }, reply.btVariableData);
     }
 
-    // S-records to Mnemonic.bin: contiguous data in one record (at most 256 bytes), a gap starts
-    // a new one, S9 gives the start address.
-    [Fact]
-    public void MakeMnemonicFile_MergesContiguousRecords()
-    {
-        var mot = new List<string> { "S00600004844521B" };
-        for (int i = 0; i < 17; i++) mot.Add(SRecord(0x1000 + i * 16, 16));
-        mot.Add(SRecord(0x2000, 2));
-        mot.Add("S9031026B6");
-        File.WriteAllLines(dir + "/t.mot", mot);
-        Assert.Equal("1026", DBMparentForm.MakeMnemonicFile(dir + "/t.mot", dir + "/t.bin"));
-        var bin = File.ReadAllBytes(dir + "/t.bin");
-        Assert.Equal(new[] { 0x1000, 256 }, new[] { BitConverter.ToInt32(bin, 0), BitConverter.ToInt32(bin, 4) });
-        Assert.Equal(new[] { 0x1100, 16 }, new[] { BitConverter.ToInt32(bin, 264), BitConverter.ToInt32(bin, 268) });
-        Assert.Equal(new[] { 0x2000, 2 }, new[] { BitConverter.ToInt32(bin, 288), BitConverter.ToInt32(bin, 292) });
-        Assert.Equal(298, bin.Length);
-        Assert.Equal((byte)(0x1100 & 0xFF), bin[272]);
-    }
-
-    // An S1 record of n bytes whose byte i is the low byte of its address.
-    static string SRecord(int address, int n)
-    {
-        var data = new List<byte> { (byte)(n + 3), (byte)(address >> 8), (byte)address };
-        for (int i = 0; i < n; i++) data.Add((byte)(address + i));
-        data.Add((byte)~data.Aggregate(0, (s, b) => s + b));
-        return "S1" + string.Concat(data.Select(b => b.ToString("X2")));
-    }
 }

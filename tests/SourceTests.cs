@@ -15,7 +15,6 @@ using Xunit;
 public class SourceTests : IDisposable
 {
     const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Instance;
-    static readonly string Root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", ".."));
     readonly string dir = Path.Combine(Path.GetTempPath(), "dmsource" + Guid.NewGuid().ToString("N").Substring(0, 8));
     readonly List<Process> started = new List<Process>();
     readonly System.Collections.ArrayList toolInfo = DBMparentForm.stToolInfoArry;
@@ -112,18 +111,8 @@ public class SourceTests : IDisposable
         DBMparentForm.stDebugPath = project + "__Debug_\\";
         DBMparentForm.stMpuTypeInfo = "H8/3048,4,BIG,H8Register.dat,H8Instruction.dat,H8Mnemonic.dat,H8ByteSize.dat,H8Operation.dat,H8SFR.dat";
         DBMparentForm.stMpuModelType = "3048";
-        string tools = Root + "/stubs/h8tools/";
-        DBMparentForm.stToolInfoArry = new System.Collections.ArrayList { project, "editor", "", "", tools, "", "h8300-hms-" };
-        if (!Environment.GetEnvironmentVariable("PATH").Contains(tools)) Environment.SetEnvironmentVariable("PATH", tools + ":" + Environment.GetEnvironmentVariable("PATH"));
-        DBMparentForm.sourceTreeDirArray = DBMparentForm.ToTreeDirData();
-        DBMparentForm.sourceTreeData = DBMparentForm.ToTreeFileData();
-        using (new Dialogs())
-        {
-            var compiler = new CompilerForm();
-            compiler.Show();
-            Invoke(compiler, "buttonBuild_Click");
-            Invoke(form, "menuItemInformation_Click");
-        }
+        BuildTests.UseTools(project);
+        BuildTests.BuildAndCollect(form);
         // main.c line 17 "counter = ...": the listing row after ";# 17:" (the nop is above it)
         string[] listing = File.ReadAllLines(project + "main/main.lstobj");
         int comment = Array.FindIndex(listing, l => l.Contains(";# 17:"));

@@ -18,8 +18,6 @@ using Xunit;
 public class TraceTests : IDisposable
 {
     const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Instance;
-    static readonly string Root = Path.GetFullPath(Path.Combine(Application.StartupPath, "..", ".."));
-    static readonly string tools = Root + "/stubs/h8tools/";
     readonly string dir = Path.Combine(Path.GetTempPath(), "h8trace" + Guid.NewGuid().ToString("N").Substring(0, 8)) + "/";
     readonly List<Process> started = new List<Process>();
     readonly ArrayList toolInfo = DBMparentForm.stToolInfoArry, registers = DBMparentForm.RegisterNmaeArray;
@@ -43,18 +41,9 @@ public class TraceTests : IDisposable
         Application.DoEvents();
         DBMparentForm.stDBCurrentDirectory = Application.StartupPath + "/";
         DBMparentForm.ReadProjectFile(dir + "Project1.proj");
-        DBMparentForm.stToolInfoArry = new ArrayList { dir, "editor", "", "", tools, "", "h8300-hms-" };
+        BuildTests.UseTools(dir);
         DBMparentForm.RecordSourceDateArray = new ArrayList();
-        string path = Environment.GetEnvironmentVariable("PATH");
-        if (!path.Contains(tools)) Environment.SetEnvironmentVariable("PATH", tools + ":" + path);
-        // Debug build through the build window, then 情報収集 from the main window's menu.
-        using (new Dialogs())
-        {
-            var compiler = new CompilerForm();
-            compiler.Show();
-            Invoke(compiler, "buttonBuild_Click");
-            Invoke(form, "menuItemInformation_Click");
-        }
+        BuildTests.BuildAndCollect(form);
         Assert.NotEmpty(DBMparentForm.BinSearchMnemoAddress);
     }
 
@@ -130,11 +119,6 @@ public class TraceTests : IDisposable
         DBMparentForm.SetTransmitRequest(head.Concat(new byte[] { 0x12, 0x34, 0x56, 0x78 }).ToArray());
         head = DBMparentForm.MakeTransHead("tw", counter.stAddrerss, 4, 0, 1);
         DBMparentForm.SetTransmitRequest(head.Concat(new byte[] { 1 }).ToArray());
-        // the label's detail (entry 0 the variable, then its rows), which 情報収集 writes with the
-        // watch window's issue; written here when the build in test has not got it
-        if (!File.Exists(dir + "__Debug_/counter.detail"))
-            File.WriteAllLines(dir + "__Debug_/counter.detail", new[] { "counter,6,0,4,1," + counter.stAddrerss.ToUpper() + ",-1,-1,0",
-                "counter,6,0,4,1," + counter.stAddrerss.ToUpper() + ",-1,-1,0" });
         Assert.True(SerialTests.Until(() => DBMparentForm.TransmitQueue.Count == 0 && DBMparentForm.iReceiveCommandNo == 30));
         DBMparentForm.ClearReceiveCommand();
         DBMparentForm.stContinuAddress = DBMparentForm.BinSearchMnemoAddress[0].ToString("X");

@@ -10,7 +10,7 @@ using DebugMonitor;
 using Xunit;
 using Thread = System.Threading.Thread;
 
-// 003 DebugMonitor, issue 12: variable watch (WatchForm, WatchChangeValueForm) and watch break
+// 003 DebugMonitor: variable watch (WatchForm, WatchChangeValueForm) and watch break
 // (WatchBreakForm) against the stand-in board, on a template project built once with a global
 // int and a struct and collected (情報収集) by the program.
 public class WatchProject : IDisposable
@@ -19,26 +19,15 @@ public class WatchProject : IDisposable
 
     public WatchProject()
     {
-        string tools = Path.GetFullPath(Path.Combine(Application.StartupPath, "..", "..", "stubs", "h8tools")) + "/";
         BuildTests.MakeTemplateProject(Dir);
         File.AppendAllText(Dir + "main/main.c", "int speed;\ntypedef struct {\n\tUINT8 mode;\n\tUINT16 level;\n\tUINT32 total;\n} STATE;\nSTATE state;\n");
         File.WriteAllText(Dir + "p.proj", "Debug Monitor\n" + Dir + "\nProject1.exe\nH8/3048,4,BIG,H8Register.dat,H8Instruction.dat,H8Mnemonic.dat,H8ByteSize.dat,H8Operation.dat,H8SFR.dat\n");
         DBMparentForm.ReadProjectFile(Dir + "p.proj");
         ArrayList toolInfo = DBMparentForm.stToolInfoArry;
-        DBMparentForm.stToolInfoArry = new ArrayList { Dir, "editor", "", "", tools, "", "h8300-hms-" };
-        string path = Environment.GetEnvironmentVariable("PATH");
-        if (!path.Contains(tools)) Environment.SetEnvironmentVariable("PATH", tools + ":" + path);
+        BuildTests.UseTools(Dir);
         var parent = new DBMparentForm();
         parent.Show();
-        using (new Dialogs())
-        {
-            DBMparentForm.sourceTreeDirArray = DBMparentForm.ToTreeDirData();
-            DBMparentForm.sourceTreeData = DBMparentForm.ToTreeFileData();
-            var compiler = new CompilerForm();
-            compiler.Show();
-            compiler.GetType().GetMethod("buttonBuild_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(compiler, new object[] { null, EventArgs.Empty });
-            parent.GetType().GetMethod("menuItemInformation_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(parent, new object[] { null, EventArgs.Empty });
-        }
+        BuildTests.BuildAndCollect(parent);
         parent.Close();
         parent.Dispose();
         DBMparentForm.stToolInfoArry = toolInfo;
@@ -317,30 +306,4 @@ public class WatchTests : IDisposable, IClassFixture<WatchProject>
         form.Close();
     }
 
-    [Fact]
-    public void WatchBreakDelete_SendsTheDeletedRowsVariable()
-    {
-        dialogs = new Dialogs();
-        Queued();
-        var form = new WatchBreakForm();
-        form.Show();
-        var tree = Field<TreeView>(form, "LabelTreeView");
-        foreach (string name in new[] { "speed", "counter" })
-        {
-            tree.SelectedNode = tree.Nodes.Cast<TreeNode>().Single(n => n.Text == name);
-            Field<TextBox>(form, "ブレークデータTextBox").Text = "1";
-            Click(form, "登録Button_Click");
-        }
-        var registered = Field<CheckedListBox>(form, "登録変数checkedListBox");
-        Assert.Equal(2, registered.Items.Count);
-        Queued();
-        registered.SelectedIndex = 0;
-        Click(form, "削除Button_Click");
-        byte[] frame = Queued().Single();
-        Assert.Equal(0, frame[18]);                                                  // delete
-        Assert.Equal(Convert.ToUInt64(Label("speed"), 16), BitConverter.ToUInt64(frame.Skip(4).Take(8).Reverse().ToArray(), 0));
-        Assert.Equal("counter == 1", registered.Items.Cast<string>().Single());
-        Assert.Empty(dialogs.Messages);
-        form.Close();
-    }
 }

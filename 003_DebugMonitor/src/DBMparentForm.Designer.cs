@@ -31,11 +31,9 @@ namespace DebugMonitor
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(DBMparentForm));
             this.menuStrip = new System.Windows.Forms.MenuStrip();
             this.menuFile = new System.Windows.Forms.ToolStripMenuItem();
-            this.menuItemExit = new System.Windows.Forms.ToolStripMenuItem();
             this.menuItemNewProject = new System.Windows.Forms.ToolStripMenuItem();
             this.menuItemEmbedProject = new System.Windows.Forms.ToolStripMenuItem();
             this.menuItemOpenProject = new System.Windows.Forms.ToolStripMenuItem();
-            this.menuFileSeparator = new System.Windows.Forms.ToolStripSeparator();
             this.menuBuild = new System.Windows.Forms.ToolStripMenuItem();
             this.menuItemCompile = new System.Windows.Forms.ToolStripMenuItem();
             this.menuItemRomModule = new System.Windows.Forms.ToolStripMenuItem();
@@ -65,7 +63,6 @@ namespace DebugMonitor
             this.menuItemStop = new System.Windows.Forms.ToolStripMenuItem();
             this.components = new System.ComponentModel.Container();
             this.serialTimer = new System.Windows.Forms.Timer(this.components);
-            this.menuWindow = new System.Windows.Forms.ToolStripMenuItem();
             this.menuStrip.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -79,10 +76,8 @@ namespace DebugMonitor
             this.menuMemory,
             this.menuBreak,
             this.menuTrace,
-            this.menuSetting,
-            this.menuWindow});
+            this.menuSetting});
             this.menuStrip.Location = new System.Drawing.Point(0, 0);
-            this.menuStrip.MdiWindowListItem = this.menuWindow;
             this.menuStrip.Name = "menuStrip";
             this.menuStrip.Size = new System.Drawing.Size(984, 24);
             this.menuStrip.TabIndex = 0;
@@ -93,9 +88,7 @@ namespace DebugMonitor
             this.menuFile.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.menuItemNewProject,
             this.menuItemEmbedProject,
-            this.menuItemOpenProject,
-            this.menuFileSeparator,
-            this.menuItemExit});
+            this.menuItemOpenProject});
             this.menuFile.Name = "menuFile";
             this.menuFile.Text = "ファイル";
             this.menuFile.DropDownOpening += new System.EventHandler(this.menuFile_DropDownOpening);
@@ -118,16 +111,6 @@ namespace DebugMonitor
             this.menuItemOpenProject.Name = "menuItemOpenProject";
             this.menuItemOpenProject.Text = "プロジェクトを開く";
             // 
-            // menuFileSeparator
-            // 
-            this.menuFileSeparator.Name = "menuFileSeparator";
-            // 
-            // menuItemExit
-            // 
-            this.menuItemExit.Name = "menuItemExit";
-            this.menuItemExit.Text = "終了";
-            this.menuItemExit.Click += new System.EventHandler(this.menuItemExit_Click);
-            // 
             // menuBuild
             // 
             this.menuBuild.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
@@ -140,7 +123,6 @@ namespace DebugMonitor
             // menuItemCompile
             // 
             this.menuItemCompile.Name = "menuItemCompile";
-            this.menuItemCompile.ShortcutKeys = System.Windows.Forms.Keys.F7;
             this.menuItemCompile.Text = "ビルド";
             this.menuItemCompile.Click += new System.EventHandler(this.menuItemCompile_Click);
             // 
@@ -317,11 +299,6 @@ namespace DebugMonitor
             this.serialTimer.Interval = 10;
             this.serialTimer.Tick += new System.EventHandler(this.serialTimer_Tick);
             // 
-            // menuWindow
-            // 
-            this.menuWindow.Name = "menuWindow";
-            this.menuWindow.Text = "ウィンドウ";
-            // 
             // DBMparentForm
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
@@ -349,11 +326,9 @@ namespace DebugMonitor
 
         private System.Windows.Forms.MenuStrip menuStrip;
         private System.Windows.Forms.ToolStripMenuItem menuFile;
-        private System.Windows.Forms.ToolStripMenuItem menuItemExit;
         private System.Windows.Forms.ToolStripMenuItem menuItemNewProject;
         private System.Windows.Forms.ToolStripMenuItem menuItemEmbedProject;
         private System.Windows.Forms.ToolStripMenuItem menuItemOpenProject;
-        private System.Windows.Forms.ToolStripSeparator menuFileSeparator;
         private System.Windows.Forms.ToolStripMenuItem menuBuild;
         private System.Windows.Forms.ToolStripMenuItem menuItemCompile;
         private System.Windows.Forms.ToolStripMenuItem menuItemRomModule;
@@ -377,7 +352,6 @@ namespace DebugMonitor
         private System.Windows.Forms.ToolStripMenuItem menuItemCoverage;
         private System.Windows.Forms.ToolStripMenuItem menuSetting;
         private System.Windows.Forms.ToolStripMenuItem menuItemDebugEnvironment;
-        private System.Windows.Forms.ToolStripMenuItem menuWindow;
         private System.Windows.Forms.ToolStripMenuItem menuDebug;
         private System.Windows.Forms.ToolStripMenuItem menuItemDownload;
         private System.Windows.Forms.ToolStripMenuItem menuItemRun;

@@ -24,11 +24,10 @@ namespace DebugMonitor
             new StructUnionComponent().MakeStructUnionFile();
             MakeDetailFile();
 
-            InstComponent inst = new InstComponent();
-            inst.GetRegisterInfo(strTargetInfoPath + @"DAT\" + mpuInfo[3]);
+            ReadRegisterFile();
             if (mpuInfo.Length > 8)
             {
-                inst.GetSFRInfo(strTargetInfoPath + @"DAT\" + mpuInfo[8]);
+                new InstComponent().GetSFRInfo(strTargetInfoPath + @"DAT\" + mpuInfo[8]);
             }
         }
 
@@ -43,7 +42,7 @@ namespace DebugMonitor
             Cursor = Cursors.WaitCursor;
             InformationCollection();
             Cursor = Cursors.Default;
-            ((LoggingForm)Application.OpenForms["LoggingForm"]).LogView("情報収集終了\r\n");
+            LogWrite("情報収集終了\r\n");
         }
         #endregion
     }

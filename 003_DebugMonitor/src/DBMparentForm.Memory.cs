@@ -33,7 +33,7 @@ namespace DebugMonitor
             string[] mpuInfo = stMpuTypeInfo.Split(',');
             if (mpuInfo.Length > 3)
             {
-                new InstComponent().GetRegisterInfo(stDBCurrentDirectory + stMCUDataDirNmae + @"DAT\" + mpuInfo[3]);
+                new InstComponent().GetRegisterInfo(strTargetInfoPath + @"DAT\" + mpuInfo[3]);
             }
         }
         #endregion

@@ -248,11 +248,6 @@ namespace DebugMonitor
             GetProjectMenu();
         }
 
-        private static void ProjectLogView(string log)
-        {
-            ((LoggingForm)Application.OpenForms["LoggingForm"]).LogView(log);
-        }
-
         private void menuFile_DropDownOpening(object sender, EventArgs e)
         {
             menuItemEmbedProject.Enabled = (projectName != "");
@@ -282,7 +277,7 @@ namespace DebugMonitor
                 sourceTreeDirArray = ToTreeDirData();
                 sourceTreeData = ToTreeFileData();
                 SetProjectTitle("Debug Monitor");
-                ProjectLogView("プロジェクト " + strNewProjectName + " を " + stTargetPath + " に作成しました。\r\n");
+                LogWrite("プロジェクト " + strNewProjectName + " を " + stTargetPath + " に作成しました。\r\n");
             }
             else if (previous != "" && projectName == previous)
             {
@@ -293,12 +288,6 @@ namespace DebugMonitor
 
         private void menuItemEmbedProject_Click(object sender, EventArgs e)
         {
-            // 組込み関数プロジェクトは開いているプロジェクトから作る
-            if (projectName == "")
-            {
-                MessageBox.Show("プロジェクトを開いて下さい。", "Debug Monitor", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-                return;
-            }
             iMakeProjectStatStat = 0;
             EmbedProjectFlag = true;
             using (ProjectForm form = new ProjectForm())
@@ -310,7 +299,7 @@ namespace DebugMonitor
 
             if (stTargetFileName != "")
             {
-                ProjectLogView("組込み関数プロジェクトを " + stEmbedFunctionDir + " に作成しました。\r\n");
+                LogWrite("組込み関数プロジェクトを " + stEmbedFunctionDir + " に作成しました。\r\n");
             }
             else
             {
@@ -325,7 +314,7 @@ namespace DebugMonitor
             try
             {
                 SetProjectTitle(ReadProjectFile(stDBCurrentDirectory + stProjectDirectory_imm + name));
-                ProjectLogView("プロジェクト " + name + " を開きました。（" + stTargetPath + "）\r\n");
+                LogWrite("プロジェクト " + name + " を開きました。（" + stTargetPath + "）\r\n");
             }
             catch (Exception exp)
             {

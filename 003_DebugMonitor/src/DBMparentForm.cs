@@ -27,18 +27,6 @@ namespace DebugMonitor
             // アプリケーションフォルダ（末尾に \ を付ける）
             stDBCurrentDirectory = Application.StartupPath + "\\";
             ReadDbugInfo();
-
-            // 最後に表示された場所と大きさを再現
-            try
-            {
-                string[] position = strDBMparentViewPoint.Split(',');
-                if (int.Parse(position[2]) > 0)
-                {
-                    Location = new Point(int.Parse(position[0]), int.Parse(position[1]));
-                    Size = new Size(int.Parse(position[2]), int.Parse(position[3]));
-                }
-            }
-            catch { }
             GetClientTop();
 
             // ログ表示は常に開いておく（各フォームが確認せずに LogView を呼ぶ）
@@ -92,11 +80,6 @@ namespace DebugMonitor
         }
 
         #region メニュー
-        private void menuItemExit_Click(object sender, EventArgs e)
-        {
-            Close();
-        }
-
         private void menuItemCompile_Click(object sender, EventArgs e)
         {
             // ビルドは今のプロジェクトツリーで行う（CompilerForm が C のリストを .lis に写す）
