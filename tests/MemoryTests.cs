@@ -205,14 +205,14 @@ public class MemoryTests : IDisposable
             Until(() => boxes.Messages.Count == 2 && Field<int>(form, "JobNo") == -1);
             Assert.Equal("アドレスを指定して下さい。", boxes.Messages[1]);
 
-            Seed("1000", new byte[] { 0x78, 0x56, 0x34, 0x12 });
+            Seed("1000", new byte[] { 0x12, 0x34, 0x56, 0x78 });   // an H8 board: big endian
             address.Text = "1000";
             PressEnter(address);
             Until(() => read.Text == "305419896");   // 0x12345678, shown in decimal
             write.Text = "16";
             Field<Button>(form, "writeButton").PerformClick();
             Until(() => Field<int>(form, "JobNo") == -1 && read.Text == "16");
-            Assert.Equal(new byte[] { 16, 0, 0, 0 }, Board(0x1000, 4));
+            Assert.Equal(new byte[] { 0, 0, 0, 16 }, Board(0x1000, 4));
 
             string text = string.Concat(Enumerable.Range(0, 150).Select(i => (char)('A' + i % 26)));
             Field<RadioButton>(form, "radioButtonString").PerformClick();

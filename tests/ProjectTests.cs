@@ -349,4 +349,51 @@ public class ProjectTests : IDisposable
     {
         target.GetType().GetMethod(handler, Any).Invoke(target, new object[] { null, EventArgs.Empty });
     }
+
+    // An RX project gets its embedded-function project from the RX template's MonitorEmbed/.
+    [Fact]
+    public void EmbedProject_FromOpenRxProject_CopiesRxFramework()
+    {
+        using (var form = MainForm())
+        {
+            WithDialog<ProjectForm>(() => Click(form, "menuItemNewProject_Click"), p =>
+            {
+                var list = (ListBox)Field(p, "mpuTypeListBox");
+                list.SelectedIndex = list.Items.IndexOf("RX/RX62N");
+                Click(p, "mpuTypeListBox_DoubleClick");
+                ((TextBox)Field(p, "projectNameTextBox")).Text = "Pt6Rx";
+                ((TextBox)Field(p, "targetTextBox")).Text = dir + "/Pt6Rx.exe";
+                Click(p, "projectOkButton_Click");
+            });
+            WithDialog<ProjectForm>(() => Click(form, "menuItemEmbedProject_Click"), p => Click(p, "projectOkButton_Click"));
+
+            Assert.True(File.Exists(dir + "/Pt6RxEmbed/EmbedFunction/EmbedFunction.c"));
+            Assert.True(File.Exists(dir + "/Pt6RxEmbed/config/RX62N.lds"));
+            Assert.Contains("Pt6RxEmbed.proj", File.ReadAllLines(App + "project/__project.menu"));
+            Assert.Contains("Pt6RxEmbed", LogText());
+        }
+    }
+
+    // A rejected entry in 新規プロジェクト, then キャンセル: the open project stays open (its log can be saved).
+    [Fact]
+    public void NewProject_RejectedThenCancelled_KeepsOpenProject()
+    {
+        using (var form = MainForm())
+        {
+            NewProject(form, dir + "/Pt6Keep.exe", "Pt6Keep");
+            using (var boxes = new Dialogs { Answer = "Yes" })
+            {
+                WithDialog<ProjectForm>(() => Click(form, "menuItemNewProject_Click"), p =>
+                {
+                    Fill(p, "", "Pt6Other");
+                    Click(p, "projectCancelButton_Click");
+                });
+                Assert.Contains("ターゲットディレクトリを指定して下さい。", boxes.Messages);
+                Click(Application.OpenForms["LoggingForm"], "ログ保存ToolStripMenuItem_Click");
+            }
+            Assert.True(File.Exists(dir + "/__Debug_/___log__.txt"));
+            Click(form, "menuFile_DropDownOpening");
+            Assert.True(((ToolStripMenuItem)Field(form, "menuItemEmbedProject")).Enabled);
+        }
+    }
 }

@@ -284,10 +284,10 @@ namespace DebugMonitor
                 SetProjectTitle("Debug Monitor");
                 ProjectLogView("プロジェクト " + strNewProjectName + " を " + stTargetPath + " に作成しました。\r\n");
             }
-            else if (previous != "" && projectName == previous)
+            else if (previous != "")
             {
-                // 取消しはプロジェクトの出力ファイル名を消すので読み直す
-                ReadProjectFile(projectName);
+                // 取消しはプロジェクトの出力ファイル名を消し、拒まれた入力はプロジェクトごと消すので読み直す
+                ReadProjectFile(previous);
             }
         }
 

@@ -521,10 +521,10 @@ namespace DebugMonitor
             // throws FormatException, and a height above 32767 overflows ToInt16.
             iTargetheight = System.Convert.ToInt16(strOutputRegister[3]);
 
-            // Width follows the register form and height is two rows of text boxes, one for the
-            // captions and one for the values.
+            // Width follows the register form and the client height is two rows of text boxes,
+            // one for the captions and one for the values, below the caption and border.
             this.Size = new Size(DebugMonitor.DBMparentForm.iRegisterFormSizeHeight.Width,
-               this.PMtextBox.Size.Height * 2);
+               this.PMtextBox.Size.Height * 2 + this.Size.Height - this.ClientSize.Height);
             strOutputRegister = DebugMonitor.DBMparentForm.strRegisterReadFormViewPoint.Split(',');
             // Places this form directly under the register form. It is one pixel left of that
             // form's x, at its y plus its height.

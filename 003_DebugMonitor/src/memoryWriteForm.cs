@@ -311,8 +311,8 @@ namespace DebugMonitor
             try
             {
                 // A leading "0x" makes the number hex; otherwise it is read in the view's radix
-                // (decimal or hex), the form the read box shows. BitConverter then gives host byte
-                // order. On the usual little-endian Windows machine, 0x1234 becomes the bytes 34 12.
+                // (decimal or hex), the form the read box shows. ConvertEndian then puts the host's
+                // bytes into the project's order: 0x1234 becomes 12 34 on H8 (big), 34 12 on RX.
                 if (writeDataTextBox.Text.StartsWith("0x", StringComparison.Ordinal))
                 {
                     bHexPrefix = true;
@@ -330,15 +330,15 @@ namespace DebugMonitor
                             break;
                         case (int)DataType.uShort:
                             iBuf = Convert.ToUInt16(writeDataTextBox.Text, 16);
-                            memDataByteArray = BitConverter.GetBytes(iBuf);
+                            memDataByteArray = DBMparentForm.ConvertEndian(BitConverter.GetBytes(iBuf));
                             break;
                         case (int)DataType.Long:
                             iData = Convert.ToUInt32(writeDataTextBox.Text, 16);
-                            memDataByteArray = BitConverter.GetBytes(iData);
+                            memDataByteArray = DBMparentForm.ConvertEndian(BitConverter.GetBytes(iData));
                             break;
                         case (int)DataType.Dlong:
                             ilong = Convert.ToUInt64(writeDataTextBox.Text, 16);
-                            memDataByteArray = BitConverter.GetBytes(ilong);
+                            memDataByteArray = DBMparentForm.ConvertEndian(BitConverter.GetBytes(ilong));
                             break;
                     }
                 }
@@ -362,15 +362,15 @@ namespace DebugMonitor
                             break;
                         case (int)DataType.uShort:
                             iBuf = Convert.ToUInt16(stDataSource, iRadix);
-                            memDataByteArray = BitConverter.GetBytes(iBuf);
+                            memDataByteArray = DBMparentForm.ConvertEndian(BitConverter.GetBytes(iBuf));
                             break;
                         case (int)DataType.Long:
                             iData = Convert.ToUInt32(stDataSource, iRadix);
-                            memDataByteArray = BitConverter.GetBytes(iData);
+                            memDataByteArray = DBMparentForm.ConvertEndian(BitConverter.GetBytes(iData));
                             break;
                         case (int)DataType.Dlong:
                             ilong = Convert.ToUInt64(stDataSource, iRadix);
-                            memDataByteArray = BitConverter.GetBytes(ilong);
+                            memDataByteArray = DBMparentForm.ConvertEndian(BitConverter.GetBytes(ilong));
                             break;
                     }
                 }
@@ -498,15 +498,15 @@ namespace DebugMonitor
                     stViewData = DBMparentForm.EscCodeToPeriod(stViewData);
                     break;
                 case (int)DataType.uShort:
-                    UiData = BitConverter.ToUInt16(byteData, 0);
+                    UiData = BitConverter.ToUInt16(DBMparentForm.ConvertEndian(byteData), 0);
                     stViewData = UiData.ToString();
                     break;
                 case (int)DataType.Long:
-                    ULdata = BitConverter.ToUInt32(byteData, 0);
+                    ULdata = BitConverter.ToUInt32(DBMparentForm.ConvertEndian(byteData), 0);
                     stViewData = ULdata.ToString();
                     break;
                 case (int)DataType.Dlong:
-                    UCdata = BitConverter.ToUInt64(byteData, 0);
+                    UCdata = BitConverter.ToUInt64(DBMparentForm.ConvertEndian(byteData), 0);
                     stViewData = UCdata.ToString();
                     break;
                 default:
@@ -519,7 +519,6 @@ namespace DebugMonitor
         private byte[] VariableConvertEndian(byte[] argbyteArray)
         {
             byte[] ByteTemp = new byte[argbyteArray.Length];
-            string stTempEndian = "";
             switch (iDataType)
             {
                 case (int)DataType.Non:
@@ -527,14 +526,11 @@ namespace DebugMonitor
                     Array.Copy(argbyteArray, ByteTemp, argbyteArray.Length);
                     break;
                 default:
-                    // ConvertEndian reads the parent's global endian setting. It is forced to
-                    // "BIG" only for this call and then restored, so other users of the setting
-                    // see no change. For example, bytes 34 12 become 12 34 and are shown as
-                    // "1234", which WriteDataCheck parses back as 0x1234.
-                    stTempEndian = DBMparentForm.stDataEndianType;
-                    DBMparentForm.stDataEndianType = "BIG";
-                    ByteTemp = DBMparentForm.ConvertEndian(argbyteArray);
-                    DBMparentForm.stDataEndianType = stTempEndian;
+                    // DataFransformation puts the board's bytes (the project's order) upper byte
+                    // first: 34 12 on RX and 12 34 on H8 are shown as "1234", which
+                    // WriteDataCheck parses back as 0x1234.
+                    ByteTemp = argbyteArray;
+                    DBMparentForm.DataFransformation(ref ByteTemp);
                     break;
             }
             return ByteTemp;
