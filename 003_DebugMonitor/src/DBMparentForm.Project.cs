@@ -279,10 +279,10 @@ namespace DebugMonitor
                 SetProjectTitle("Debug Monitor");
                 LogWrite("プロジェクト " + strNewProjectName + " を " + stTargetPath + " に作成しました。\r\n");
             }
-            else if (previous != "" && projectName == previous)
+            else if (previous != "")
             {
-                // 取消しはプロジェクトの出力ファイル名を消すので読み直す
-                ReadProjectFile(projectName);
+                // 取消しはプロジェクトの出力ファイル名を消し、拒まれた入力はプロジェクトごと消すので読み直す
+                ReadProjectFile(previous);
             }
         }
 
