@@ -242,6 +242,22 @@ public class BuildTests : IDisposable
     }
 
     [Fact]
+    public void RomModule_MarkedProject_Builds_IntoLibrarySections()
+    {
+        Build();
+        RomModule(true);
+        // a library area in the linker script, as the user gives it for the ROM library
+        string lds = dir + "config/3048.lds";
+        File.WriteAllText(lds, File.ReadAllText(lds).Replace("LibraryROM : ORIGIN = 0xFFFFFFFF, LENGTH = 0", "LibraryROM : ORIGIN = 0x00010000, LENGTH = 0x1000"));
+        File.SetLastWriteTime(MainC, DateTime.Now.AddMinutes(1));
+        Assert.Empty(Build().Messages);
+        Assert.Equal(1, DBMparentForm.iCompilStatus);
+        string map = File.ReadAllText(dir + "Project1.map");
+        Assert.Matches(@"\nROM_LIBR +0x0*10000 +0x\w+\n.*\n ROM_LIBR +0x0*10000 +0x\w+ main/main.lnkobj\n +0x0*10000 +count_up\n", map);
+        Assert.Matches(@"\nRAM_LIBR +0x\w+ +0x4\n.*\n RAM_LIBR +0x\w+ +0x4 main/main.lnkobj\n +0x\w+ +counter\n", map);
+    }
+
+    [Fact]
     public void StructSentences_OrphanEndifRemoved_LaterPairsKept()
     {
         var component = new Addr2LineComponent();

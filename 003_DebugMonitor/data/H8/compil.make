@@ -1,4 +1,4 @@
 # Compiler options, copied to option.make by wMake.bat.
 OPTIMIZE = -O0
-CFLAGS = -mh -mint32 -Wall -Imain -IInterrupt
+CFLAGS = -mh -mint32 -Wall -I. -Imain -IInterrupt
 ASFLAGS = -mh

@@ -1,7 +1,9 @@
 /* H8/3048 (H8/300H advanced mode) linker script for the h8300-hms (COFF) toolchain.
    The build copies the block after [DEBUG VERSION] (debug build: the program in the internal RAM,
    beside the monitor) or after [ROM VERSION] (release: the internal ROM) into MEMORY, and moves
-   each stack's start to its bottom (start + length). A library area at 0xFFFFFFFF: no ROM library. */
+   each stack's start to its bottom (start + length). A library area at 0xFFFFFFFF: no ROM library;
+   else a module marked in ROM module selection goes to ROM_LIBR there, its variables to RAM_LIBR
+   (COFF keeps 8 characters of a section name). */
 OUTPUT_FORMAT("coff-h8300")
 OUTPUT_ARCH(h8300h)
 ENTRY("_start")
@@ -52,6 +54,8 @@ SECTIONS {
 		*(COMMON)
 		_bss_end = .;
 	} > ram
+	ROM_LIBR : { *(ROM_LIBR) *(DEFAULT_) *(CONST_ST) } > LibraryROM
+	RAM_LIBR : { *(RAM_LIBR) } > ram
 	.stab 0 (NOLOAD) : { *(.stab) }
 	.stabstr 0 (NOLOAD) : { *(.stabstr) }
 }
