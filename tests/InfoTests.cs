@@ -173,4 +173,31 @@ public class InfoTests : IDisposable
         DBMparentForm.GetLinkerScriptAddres();
         Assert.Equal("FFFFFFFF", DBMparentForm.ROM_Array_info[0, 1]);
     }
+
+    [Fact]
+    public void LineTable_AfterLoopAndBranchLabels_FollowsTheObjectsLineInfo()
+    {
+        // lines 13, 16 and 19 start at compiler labels (.L3:, .L5:, .L7:) that branches jump to
+        File.WriteAllText(dir + "main/main.c", "#include \"type_def.h\"\n#include \"iodefine.h\"\n"
+            + "UINT32 counter;\nUINT16 total;\n\nint main(void)\n{\n\tint i;\n\tP5DDR = 0xFF;\n"
+            + "\tfor (i = 0; i < 4; i++) {\n\t\ttotal += i;\n\t}\n\tif (total > 5) {\n\t\tcounter = 1;\n\t} else {\n\t\tcounter = 2;\n\t}\n"
+            + "\twhile (1) {\n\t\tcounter++;\n\t}\n\treturn 0;\n}\n");
+        Assert.Empty(BuildAndCollect().Messages);
+
+        // objdump's line info: each line's first instruction after its nop (a function's first line has none)
+        var objdump = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("h8300-hms-objdump", "-d -l -z " + dir + "Project1.exe") { RedirectStandardOutput = true, UseShellExecute = false });
+        var expected = new ArrayList();
+        string line = null;
+        foreach (string l in objdump.StandardOutput.ReadToEnd().Split('\n'))
+        {
+            var m = System.Text.RegularExpressions.Regex.Match(l, @"main\.c:(\d+)$|^ +(\w+):\t[\w ]+\t(\S+)");
+            if (m.Groups[1].Success) line = m.Groups[1].Value;
+            else if (m.Success && line != null && m.Groups[3].Value != "nop") { expected.Add(m.Groups[2].Value.PadLeft(8, '0') + "," + line); line = null; }
+        }
+        Assert.Equal(expected.Cast<string>(), File.ReadAllLines(dir + "__Debug_/__usertext_.a2l").Select(l => l.Split(','))
+            .Where(f => f[4] == dir + "main\\main.c").Select(f => f[0] + "," + f[5]));
+        // the listing in address order
+        var addresses = File.ReadAllLines(dir + "main/main.lstobj").Where(l => System.Text.RegularExpressions.Regex.IsMatch(l, "^[0-9A-F]{8} ")).Select(l => l.Substring(0, 8)).ToList();
+        Assert.Equal(addresses.OrderBy(a => a), addresses);
+    }
 }

@@ -327,38 +327,15 @@ namespace DebugMonitor
 		private void nmProcss()
 		{
 			FileInfo chkFileInfo;
-			string[] stElement;
-			string stFileName	= "";
 			string stExeOption	= "";
 			string stData		= "";
-			string osVer = DBMparentForm.stToolInfoArry[6].ToString();
 
-			// If the second '-'-separated field of tool entry 6 is "elf", nm is taken from the
-			// folder in entry 4 under its own name; otherwise entry 6 is put in front of the name.
-			stElement = osVer.Split('-');
-			//windows用
-			if (stElement[1] == "elf")
-			{
-				stFileName = DBMparentForm.stToolInfoArry[4].ToString() + Addr2LineComponent.stnmExeName_imm;
-			}
-			//Linux用
-			else
-			{
-				stFileName = DBMparentForm.stToolInfoArry[4].ToString() + DBMparentForm.stToolInfoArry[6].ToString() + Addr2LineComponent.stnmExeName_imm;
-			}
 			stExeOption = Addr2LineComponent.stExeOpstion + "\"" + DBMparentForm.stTargetPath  + DBMparentForm.stTargetFileName + "\"";
 			chkFileInfo = new FileInfo(DBMparentForm.stTargetPath  + DBMparentForm.stTargetFileName);
 			if (chkFileInfo.Exists)
 			{
 				//nm 外部呼出
-				System.Diagnostics.ProcessStartInfo ProcessInfo = new System.Diagnostics.ProcessStartInfo();
-				ProcessInfo.FileName = stFileName;
-				ProcessInfo.CreateNoWindow = true;
-				ProcessInfo.UseShellExecute = false;
-				ProcessInfo.RedirectStandardOutput = true;
-				ProcessInfo.Arguments = stExeOption;
-				ProcessInfo.WindowStyle = ProcessWindowStyle.Hidden;
-				Process Proc = Process.Start(ProcessInfo);
+				Process Proc = ToolProcessStart(Addr2LineComponent.stnmExeName_imm, stExeOption);
 				Proc.EnableRaisingEvents = false;
 				//保存用ファイルを作り、そこへコンバート用ツールから出力された結果を書き込んでいく
 				StreamWriter OutputFile = new StreamWriter(DBMparentForm.stDebugPath + "__allsect_.nm", false, System.Text.Encoding.Default);
@@ -379,6 +356,38 @@ namespace DebugMonitor
 			}
 		}
 		
+
+		/// <summary>
+		/// ツール(stExeName)の外部プロセス起動。標準出力をリダイレクト
+		/// </summary>
+		private Process ToolProcessStart(string stExeName, string stExeOption)
+		{
+			string[] stElement;
+			string stFileName	= "";
+			string osVer = DBMparentForm.stToolInfoArry[6].ToString();
+
+			// If the second '-'-separated field of tool entry 6 is "elf", the tool is taken from the
+			// folder in entry 4 under its own name; otherwise entry 6 is put in front of the name.
+			stElement = osVer.Split('-');
+			//windows用
+			if (stElement[1] == "elf")
+			{
+				stFileName = DBMparentForm.stToolInfoArry[4].ToString() + stExeName;
+			}
+			//Linux用
+			else
+			{
+				stFileName = DBMparentForm.stToolInfoArry[4].ToString() + DBMparentForm.stToolInfoArry[6].ToString() + stExeName;
+			}
+			System.Diagnostics.ProcessStartInfo ProcessInfo = new System.Diagnostics.ProcessStartInfo();
+			ProcessInfo.FileName = stFileName;
+			ProcessInfo.CreateNoWindow = true;
+			ProcessInfo.UseShellExecute = false;
+			ProcessInfo.RedirectStandardOutput = true;
+			ProcessInfo.Arguments = stExeOption;
+			ProcessInfo.WindowStyle = ProcessWindowStyle.Hidden;
+			return Process.Start(ProcessInfo);
+		}
 
 		/// <summary>
 		/// nmプロシージャの実行結果 {__allsect_.nm}を検査して
@@ -498,22 +507,7 @@ namespace DebugMonitor
 			texta2lArrayData = new ArrayList();
 			if(textArrayData.Count != 0)
 			{
-				//nmと同じツール名規則
-				stElement = DBMparentForm.stToolInfoArry[6].ToString().Split('-');
-				if (stElement[1] == "elf")
-				{
-					stFileName = DBMparentForm.stToolInfoArry[4].ToString() + Addr2LineComponent.stAddr2LineExeName_imm;
-				}
-				else
-				{
-					stFileName = DBMparentForm.stToolInfoArry[4].ToString() + DBMparentForm.stToolInfoArry[6].ToString() + Addr2LineComponent.stAddr2LineExeName_imm;
-				}
-				processInfo.FileName = stFileName;
-				processInfo.CreateNoWindow = true;
-				processInfo.UseShellExecute = false;
-				processInfo.RedirectStandardOutput = true;
-				processInfo.Arguments = Addr2LineComponent.stExeOpstion1 + "\"" + DBMparentForm.stTargetPath + DBMparentForm.stTargetFileName + "\"" + Addr2LineComponent.stExeOpstion2 + stAddress;
-				Process Proc = Process.Start(processInfo);
+				Process Proc = ToolProcessStart(Addr2LineComponent.stAddr2LineExeName_imm, Addr2LineComponent.stExeOpstion1 + "\"" + DBMparentForm.stTargetPath + DBMparentForm.stTargetFileName + "\"" + Addr2LineComponent.stExeOpstion2 + stAddress);
 				stData = Proc.StandardOutput.ReadToEnd();
 				Proc.WaitForExit();
 				//アドレス毎に 関数名・ファイル名:行 の２行
@@ -544,10 +538,14 @@ namespace DebugMonitor
 					stType = stFileName.Substring(stFileName.LastIndexOf('.') + 1).ToLower();
 					if(stType == DBMparentForm.stCExtension)
 					{
-						//C関数の先頭ラベル、C行(マクロ番号99)
+						//C関数の先頭ラベル、C行(マクロ番号99: コンパイラの行ラベル .LM の位置。関数の先頭行は関数ラベルのみ)
 						if(stElement[2] == "_" + stLineArray[iIndex*2])
 						{
 							stRecord = stElement[0] + ",Ct," + stElement[0] + "," + stElement[2] + "," + stFileName + "," + stLocation[stLocation.Length-1] + ",c,0";
+						}
+						else if(!stElement[2].StartsWith(".LM") || textArrayData.Contains(stElement[0] + ",T,_" + stLineArray[iIndex*2]) || textArrayData.Contains(stElement[0] + ",t,_" + stLineArray[iIndex*2]))
+						{
+							continue;
 						}
 						else
 						{

@@ -2026,10 +2026,10 @@ namespace DebugMonitor
                     }
                 }
             }
-            if (bRet)
+            if (bRet && !strBuffer[0].StartsWith(".L"))
             {
-                // Every breakpoint record takes the most recent label, so records rely on lines
-                // being processed in file order.
+                // Every breakpoint record takes the most recent label but a compiler-local one
+                // (.L2: of a loop), so records rely on lines being processed in file order.
                 globalLabel = strBuffer[0];
             }
 
