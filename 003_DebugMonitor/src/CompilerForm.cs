@@ -125,7 +125,7 @@ namespace DebugMonitor {
 				try {
 					fi = new FileInfo(stErrPath + stMakeName);
 					if( fi.Exists ) {
-						proc = Process.Start( stErrPath + stMakeName, DBMparentForm.stTargetPath + "err.txt" );
+						proc = Process.Start( stErrPath + stMakeName, (DBMparentForm.stTargetPath + "err.txt").Replace('\\', Path.DirectorySeparatorChar) );
 						proc.EnableRaisingEvents = true;
 					} else {
 						try {

@@ -2929,7 +2929,7 @@ namespace DebugMonitor
                         dInfo = new FileInfo(frBuff + senBuff);
                         if (dInfo.Exists)
                         {
-                            pFr = Process.Start(frBuff + senBuff, strOffsetDirectory + "err.txt");
+                            pFr = Process.Start(frBuff + senBuff, (strOffsetDirectory + "err.txt").Replace('\\', Path.DirectorySeparatorChar));
                             pFr.EnableRaisingEvents = true;
                         }
                         else
