@@ -279,4 +279,30 @@ public class SourceTests : IDisposable
         list.DispBreakAddressItem();
         Assert.Equal(new[] { "00001040" }, rows.Items.Cast<ListViewItem>().Select(r => r.SubItems[1].Text));
     }
+
+    // The template's Interrupt/ folder has capitals: its file opens with its text (title lower-cased).
+    [Fact]
+    public void SourceFileList_FileInFolderWithCapitals_Opens()
+    {
+        BuildTests.MakeTemplateProject(dir + "/p/");
+        DBMparentForm.stDebugPath = dir + "/p/__Debug_\\";
+        var timer = new System.Windows.Forms.Timer { Interval = 200 };
+        timer.Tick += (s, e) =>
+        {
+            var files = Application.OpenForms.OfType<SourceFileList>().FirstOrDefault();
+            if (files == null) return;
+            ((ListView)files.GetType().GetField("sourceListView", Any).GetValue(files)).Items.Cast<ListViewItem>().Single(i => i.Text == "Interrupt.c").Checked = true;
+            Invoke(files, "viewToolStripLabel_Click");
+        };
+        timer.Start();
+        using (var dialogs = new Dialogs())
+        {
+            Invoke(form, "menuItemSourceFileList_Click");
+            Assert.Empty(dialogs.Messages);
+        }
+        timer.Dispose();
+        var view = form.MdiChildren.OfType<SourceListForm>().Single();
+        Assert.Equal((dir + "/p/Interrupt\\Interrupt.c").ToLower(), view.Text);
+        Assert.NotEmpty(view.SourceListBox.Items);
+    }
 }

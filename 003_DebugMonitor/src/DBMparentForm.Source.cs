@@ -78,8 +78,8 @@ namespace DebugMonitor
             foreach (string source in strViewSourceModuleName)
             {
                 // アッセンブラソースはアッセンブルリストを開く（ソース表示のファイルダイアログと同じ）
-                string name = source.ToLower();
-                if (Path.GetExtension(name) == "." + GetSourceAsmExtension())
+                string name = source;
+                if (Path.GetExtension(name).ToLower() == "." + GetSourceAsmExtension())
                 {
                     name = Path.ChangeExtension(name, ".lstobj");
                 }

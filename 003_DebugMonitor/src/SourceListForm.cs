@@ -373,13 +373,12 @@ namespace DebugMonitor
 /// </summary>
 		private void sourceOpenFileDialog_FileOk(object sender, System.ComponentModel.CancelEventArgs e)
 		{
-			// Lowercased to match the lowercase titles and names compared elsewhere.
-			fileName = sourceOpenFileDialog.FileName.ToLower();
+			fileName = sourceOpenFileDialog.FileName;
 			// プロジェクトフォルダの下はソースツリー・行情報と同じ \ 区切り（Mono のダイアログは / で返す）
-			string stTarget = stTargetPath.ToLower().Replace('\\', '/');
+			string stTarget = stTargetPath.Replace('\\', '/');
 			if(stTarget != "" && fileName.StartsWith(stTarget))
 			{
-				fileName = stTargetPath.ToLower() + fileName.Substring(stTarget.Length).Replace('/', '\\');
+				fileName = stTargetPath + fileName.Substring(stTarget.Length).Replace('/', '\\');
 			}
 		}
 /// <summary>
@@ -411,7 +410,7 @@ namespace DebugMonitor
 					}
 				}
 // ソースリスト表示（絶対パスで）
-				SourceView(fileName.ToLower());
+				SourceView(fileName);
 // ブレーク書き換え処理
 				DBMparentForm.SetBreakFormChange(true);
 			}
@@ -1021,6 +1020,8 @@ namespace DebugMonitor
 			try
 			{
 				StreamReader fStream = new StreamReader(sourceName, Encoding.Default);
+				// 表題と一覧は小文字のファイル名（ブレーク・行情報はこれと小文字で比べる）
+				sourceName = sourceName.ToLower();
 				// A name already in ViewSourceArry is not loaded again, so this form stays empty.
 				// FormClosed removes the name again.
 				if(!IsOpenSource(sourceName))
@@ -1274,7 +1275,7 @@ namespace DebugMonitor
 				{
 					continue;
 				}
-				SourceListForm view = ShowSourceView(MdiParent, entry.stModule.ToLower());
+				SourceListForm view = ShowSourceView(MdiParent, entry.stModule);
 				int iLine = entry.iLineNo - 1;
 				if(bCursorMark)
 				{
@@ -1288,13 +1289,13 @@ namespace DebugMonitor
 			DBMparentForm.bBreakSourceMoveReq = false;
 		}
 /// <summary>
-/// 開いているソース表示（viewName は小文字のファイル名）を返す。無ければファイルダイアログを出さずに開く
+/// 開いているソース表示（表題は viewName の小文字）を返す。無ければファイルダイアログを出さずに開く
 /// </summary>
 		public static SourceListForm ShowSourceView(Form parent, string viewName)
 		{
 			foreach(Form form in Application.OpenForms)
 			{
-				if(form is SourceListForm && form.Text == viewName)
+				if(form is SourceListForm && form.Text == viewName.ToLower())
 				{
 					return (SourceListForm)form;
 				}
