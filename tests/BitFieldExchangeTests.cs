@@ -76,4 +76,19 @@ public class BitFieldExchangeTests : IDisposable
         Assert.Equal("old\n", File.ReadAllText(Path.Combine(dir, "out", "inc", "a.h")));
         Assert.Equal(new object[] { "Finish" }, Field<ListBox>("endListBox").Items.Cast<object>().ToArray());
     }
+
+    // A source in a folder with capitals, into a destination folder dropped on its box.
+    [Fact]
+    public void SourceInFolderWithCapitals_IsConvertedIntoDroppedFolder()
+    {
+        Directory.CreateDirectory(Path.Combine(dir, "Mixed"));
+        Directory.CreateDirectory(Path.Combine(dir, "out2", "drop"));
+        File.WriteAllText(Path.Combine(dir, "Mixed", "Regs.h"), "x : 1;\n}\n");
+        Field<OpenFileDialog>("openFileDialog").InitialDirectory = Path.Combine(dir, "Mixed");
+        using (new Dialogs(Path.Combine(dir, "Mixed", "Regs.h"))) Click("sourceButton_Click");
+        var drop = new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { Path.Combine(dir, "out2", "drop") }), 0, 0, 0, DragDropEffects.All, DragDropEffects.All);
+        typeof(BitFieldExchange.BitFieldExchange).GetMethod("destinationComboBox_DragDrop", Any).Invoke(form, new object[] { null, drop });
+        using (var dialogs = new Dialogs()) { Click("convStartButton_Click"); Assert.Empty(dialogs.Messages); }
+        Assert.Equal(new[] { "x : 1;", "}" }, Body(Path.Combine(dir, "out2", "drop", "Mixed", "Regs.h")));
+    }
 }

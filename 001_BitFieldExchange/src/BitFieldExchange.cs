@@ -74,8 +74,7 @@ namespace BitFieldExchange
             sourceComboBox.Items.Clear();
             for (i = 0; i < sourceFolder.Count; i++)
             {
-                // Paths are lower-cased, so the output folder and file names are lower case too.
-                sourceComboBox.Items.Add(sourceFolder[i].ToString().ToLower());
+                sourceComboBox.Items.Add(sourceFolder[i].ToString());
             }
 
             if (sourceFolder.Count != 0)
@@ -106,7 +105,7 @@ namespace BitFieldExchange
             // A drive root such as "C:\" splits into "C:" and an empty part and already ends in
             // '\'. Any other folder gets a trailing '\' so that a file name can be appended
             // directly.
-            sourceFile = sourceFile[0].Split('\\');
+            sourceFile = sourceFile[0].Split('\\', '/');
             if (sourceFile[1] != "")
             {
                 destinationComboBox.Text = destinationComboBox.Text + "\\";
@@ -148,7 +147,7 @@ namespace BitFieldExchange
 
             for (i = 0; i < sourceFolder.Length; i++)
             {
-                sourceComboBox.Items.Add(sourceFolder[i].ToLower());
+                sourceComboBox.Items.Add(sourceFolder[i]);
             }
 
             if (sourceFolder.Length != 0)
