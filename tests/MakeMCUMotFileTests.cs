@@ -78,4 +78,13 @@ public class MakeMCUMotFileTests : IDisposable
         using (new Dialogs()) typeof(MakeMCUMotFile.MakeMCUMotFile).GetMethod("MakeMCUMotFile_HelpButtonClicked", Any).Invoke(form, new object[] { form, e });
         Assert.True(e.Cancel);
     }
+
+    // Plain ASCII from the first byte, as objcopy reads S-records.
+    [Fact]
+    public void CreatedFileBeginsWithS0()
+    {
+        var output = Path.Combine(dir, "made.mot");
+        Make(output);
+        Assert.Equal(new byte[] { (byte)'S', (byte)'0' }, File.ReadAllBytes(output).Take(2));
+    }
 }

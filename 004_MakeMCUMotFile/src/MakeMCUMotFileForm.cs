@@ -326,9 +326,9 @@ namespace MakeMCUMotFile
             //モニタファイルを開く
             //-----------------------
             StreamReader sr = new StreamReader(stDBCurrentDirectory + strH8300MonitorFile_imm, System.Text.Encoding.Default);
-            // false truncates an existing file. Both streams use the system ANSI code page, so
-            // copied records keep their bytes.
-            StreamWriter sw = new StreamWriter(MOTFileName, false, System.Text.Encoding.Default);
+            // false truncates an existing file. The records are written in plain ASCII, with no
+            // byte-order mark before the first record.
+            StreamWriter sw = new StreamWriter(MOTFileName, false, System.Text.Encoding.ASCII);
 
             // The first 17 records are copied unchanged and the 18th is patched, so the template
             // must keep this layout and hold at least 18 lines.
