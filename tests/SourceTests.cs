@@ -227,8 +227,7 @@ public class SourceTests : IDisposable
         }
         timer.Dispose();
         var views = form.MdiChildren.OfType<SourceListForm>().Select(v => v.Text).OrderBy(t => t).ToArray();
-        // an assembler source opens as its listing (the view lower-cases its file name: Mono maps \
-        // but not case, so both folders are lower case)
+        // an assembler source opens as its listing (the view's title is its file name lower-cased)
         Assert.Equal(new[] { (dir + "/p/asm\\crt0.lstobj").ToLower(), (dir + "/p/main\\main.c").ToLower() }, views);
         Assert.All(form.MdiChildren.OfType<SourceListForm>(), v => Assert.NotEmpty(v.SourceListBox.Items));
     }
