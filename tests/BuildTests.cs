@@ -203,6 +203,7 @@ public class BuildTests : IDisposable
     [Fact]
     public void SyntaxError_ShowsErrorsInEditor_AndBuildFails()
     {
+        DBMparentForm.stTargetPath = dir.TrimEnd('/') + "\\";     // the project folder as the program keeps it
         Build();
         File.AppendAllText(MainC, "int broken(void) { return }\n");
         File.SetLastWriteTime(MainC, DateTime.Now.AddMinutes(1));
@@ -292,14 +293,4 @@ public class BuildTests : IDisposable
         Assert.Equal(result, typeof(Addr2LineComponent).GetMethod("SearchDefine", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(component, new object[] { "N" }));
     }
 
-    // The project folder as the program keeps it (ends in \): the editor gets a path that exists.
-    [Fact]
-    public void SyntaxError_EditorGetsExistingErrFile()
-    {
-        DBMparentForm.stTargetPath = dir.TrimEnd('/') + "\\";
-        File.AppendAllText(MainC, "int broken(void) { return }\n");
-        Build();
-        for (int i = 0; i < 50 && !File.Exists(dir + "shown"); i++) System.Threading.Thread.Sleep(100);
-        Assert.Contains("main.c", File.ReadAllText(File.ReadAllText(dir + "shown").Trim()));
-    }
 }

@@ -194,7 +194,7 @@ public class SourceTests : IDisposable
     }
 
     [Fact]
-    public void SourceFileList_TwoChecked_BothOpen()
+    public void SourceFileList_CheckedFilesOpen_AlsoInFolderWithCapitals()
     {
         BuildTests.MakeTemplateProject(dir + "/p/");
         File.WriteAllText(dir + "/p/asm/crt0.lstobj", "; Debug Moniter Assembly List\n; Date: -\n    1 _start:\n");
@@ -205,7 +205,7 @@ public class SourceTests : IDisposable
             var files = Application.OpenForms.OfType<SourceFileList>().FirstOrDefault();
             if (files == null) return;
             var items = ((ListView)files.GetType().GetField("sourceListView", Any).GetValue(files)).Items.Cast<ListViewItem>();
-            foreach (var item in items.Where(i => i.Text == "main.c" || i.Text == "crt0.s")) item.Checked = true;
+            foreach (var item in items.Where(i => i.Text == "main.c" || i.Text == "crt0.s" || i.Text == "Interrupt.c")) item.Checked = true;
             Invoke(files, "viewToolStripLabel_Click");
         };
         timer.Start();
@@ -216,8 +216,8 @@ public class SourceTests : IDisposable
         }
         timer.Dispose();
         var views = form.MdiChildren.OfType<SourceListForm>().Select(v => v.Text).OrderBy(t => t).ToArray();
-        // an assembler source opens as its listing (the view's title is its file name lower-cased)
-        Assert.Equal(new[] { (dir + "/p/asm\\crt0.lstobj").ToLower(), (dir + "/p/main\\main.c").ToLower() }, views);
+        // an assembler source opens as its listing; Interrupt/ has capitals (a view's title is its file name lower-cased)
+        Assert.Equal(new[] { dir + "/p/asm\\crt0.lstobj", dir + "/p/Interrupt\\Interrupt.c", dir + "/p/main\\main.c" }.Select(v => v.ToLower()), views);
         Assert.All(form.MdiChildren.OfType<SourceListForm>(), v => Assert.NotEmpty(v.SourceListBox.Items));
     }
 
@@ -268,29 +268,4 @@ public class SourceTests : IDisposable
         Assert.Equal(new[] { "00001040" }, rows.Items.Cast<ListViewItem>().Select(r => r.SubItems[1].Text));
     }
 
-    // The template's Interrupt/ folder has capitals: its file opens with its text (title lower-cased).
-    [Fact]
-    public void SourceFileList_FileInFolderWithCapitals_Opens()
-    {
-        BuildTests.MakeTemplateProject(dir + "/p/");
-        DBMparentForm.stDebugPath = dir + "/p/__Debug_\\";
-        var timer = new System.Windows.Forms.Timer { Interval = 200 };
-        timer.Tick += (s, e) =>
-        {
-            var files = Application.OpenForms.OfType<SourceFileList>().FirstOrDefault();
-            if (files == null) return;
-            ((ListView)files.GetType().GetField("sourceListView", Any).GetValue(files)).Items.Cast<ListViewItem>().Single(i => i.Text == "Interrupt.c").Checked = true;
-            Invoke(files, "viewToolStripLabel_Click");
-        };
-        timer.Start();
-        using (var dialogs = new Dialogs())
-        {
-            Invoke(form, "menuItemSourceFileList_Click");
-            Assert.Empty(dialogs.Messages);
-        }
-        timer.Dispose();
-        var view = form.MdiChildren.OfType<SourceListForm>().Single();
-        Assert.Equal((dir + "/p/Interrupt\\Interrupt.c").ToLower(), view.Text);
-        Assert.NotEmpty(view.SourceListBox.Items);
-    }
 }

@@ -256,16 +256,7 @@ namespace DebugMonitor
         /// </summary>
         private void ShowBreakSource()
         {
-            foreach (Form form in MdiChildren)
-            {
-                if (form is SourceListForm && form.Text == stBreakSourceFileName.ToLower())
-                {
-                    return;
-                }
-            }
-            SourceListForm source = new SourceListForm();
-            source.MdiParent = this;
-            source.Show();
+            SourceListForm.ShowSourceView(this, stBreakSourceFileName);
         }
 
         /// <summary>

@@ -99,8 +99,11 @@ namespace DebugMonitor
 			MyInstComponent.MakeOffsetValue(strOffsetDirectory,BaseMember);
 			//文字列変換
 			RemakeStructUnionSentence();
-			//展開用のファイルを削除する
-			DeleteUserFile(strOffsetDirectory);
+			//展開用のファイルを削除する（offset.o が無い時はエディタが開いた err.txt を残す）
+			if(System.IO.File.Exists(strOffsetDirectory+"offset.o"))
+			{
+				DeleteUserFile(strOffsetDirectory);
+			}
 		}
         /// <summary>
         /// 構造体・共用体に関するファイルを作成する
