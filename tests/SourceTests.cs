@@ -279,4 +279,27 @@ public class SourceTests : IDisposable
         list.DispBreakAddressItem();
         Assert.Equal(new[] { "00001040" }, rows.Items.Cast<ListViewItem>().Select(r => r.SubItems[1].Text));
     }
+
+    // Values typed into the property dialog's boxes (Mono's up-down box keeps its Value until it
+    // parses the text) reach the board.
+    [Fact]
+    public void BreakList_PropertiesTyped_ReachBoard()
+    {
+        OpenListWithTwoBreaks(out var list, out var rows);
+        rows.Items[1].Focused = true;
+        var timer = new System.Windows.Forms.Timer { Interval = 200 };
+        timer.Tick += (s, e) =>
+        {
+            var dialog = Application.OpenForms.OfType<breakPropertyForm>().FirstOrDefault();
+            if (dialog == null) return;
+            ((NumericUpDown)dialog.GetType().GetField("hitCountNumericUpDown", Any).GetValue(dialog)).Text = "3";
+            ((NumericUpDown)dialog.GetType().GetField("occurrenceNumericUpDown", Any).GetValue(dialog)).Text = "5";
+            ((CheckBox)dialog.GetType().GetField("enableCheckBox", Any).GetValue(dialog)).Checked = false;
+            ((Button)dialog.GetType().GetField("okButton", Any).GetValue(dialog)).PerformClick();
+        };
+        timer.Start();
+        Invoke(list, "toolStripMenuItemプロパティ設定_Click");
+        timer.Dispose();
+        Assert.Equal("100C:on/0/0 1040:off/3/5", BoardBreaks("100C:on/0/0 1040:off/3/5"));
+    }
 }

@@ -328,4 +328,21 @@ public class TraceTests : IDisposable
         Assert.Empty(Field<ListView>(section, "listViewSource").Items);
         section.Dispose();
     }
+
+    // A run stopped at a breakpoint inside the section, then a new run from the program's start
+    // (outside the section): the file holds only the new run's steps from ON to OFF.
+    [Fact]
+    public void RunFromOutsideAfterStopInside_StartsNewTraceFile()
+    {
+        SetSection(17, 18);
+        ulong on = LineAddress(17), off = LineAddress(18);
+        var steps = DBMparentForm.BinSearchMnemoAddress.Where(a => a >= on && a <= off).ToArray();
+        DBMparentForm.strctPorgBreak[0] = new DBMparentForm.BreakStrct { stAddrerss = steps[1].ToString("x8"), bStat = true };
+        TracedRun();
+        DBMparentForm.strctPorgBreak = new DBMparentForm.BreakStrct[64];
+        DBMparentForm.stContinuAddress = DBMparentForm.BinSearchMnemoAddress[0].ToString("X");
+        Invoke(form, "menuItemRun_Click");
+        Assert.True(SerialTests.Until(() => !DBMparentForm.bTargetRunStatus));
+        Assert.Equal(steps, Records());
+    }
 }

@@ -343,4 +343,39 @@ public class WatchTests : IDisposable, IClassFixture<WatchProject>
         Assert.Empty(dialogs.Messages);
         form.Close();
     }
+
+    // 編集 of a struct's first member (offset 0, the struct's own address): the member shows the
+    // new value and the struct's other members keep theirs.
+    [Fact]
+    public void EditFirstMember_MemberChanges_OthersKeepValues()
+    {
+        var form = OpenWatch();
+        var list = Add(form, "state");
+        Focus(list, "state");
+        int[] columns = Field<int[]>(form, "listViewWatchColumnsPos");
+        Call(form, "listViewWatch_MouseUp", list, new MouseEventArgs(MouseButtons.Left, 1, (columns[1] + columns[2]) / 2, 5, 0));
+        Focus(list, "state.mode");
+        Edit(form, "0xC8");
+        Assert.True(SerialTests.Until(() => Memory(Label("state"), 1)[0] == 0xC8));
+        Assert.Equal(new[] { "state.mode|0xC8", "state.level|0x0000", "state.total|0x00000000" },
+            list.Items.Cast<ListViewItem>().Skip(1).Select(i => i.SubItems[2].Text + "|" + i.SubItems[3].Text));
+    }
+
+    // A traced member keeps its mark through a break stop's refresh; the next click turns it off.
+    [Fact]
+    public void TracedMember_KeepsMarkAfterRefresh()
+    {
+        var form = OpenWatch();
+        var list = Add(form, "state");
+        Focus(list, "state");
+        int[] columns = Field<int[]>(form, "listViewWatchColumnsPos");
+        Call(form, "listViewWatch_MouseUp", list, new MouseEventArgs(MouseButtons.Left, 1, (columns[1] + columns[2]) / 2, 5, 0));
+        Row(list, "state.level").Checked = true;
+        Assert.True(SerialTests.Until(() => BoardLog().Contains("board: tw/30")));
+        DBMparentForm.bWatchRefreshReq = true;
+        Assert.True(SerialTests.Until(() => !DBMparentForm.bWatchRefreshReq));
+        Assert.True(Row(list, "state.level").Checked);
+        Row(list, "state.level").Checked = false;
+        Assert.Empty(Field<ArrayList>(form, "WatchTraceLabelArray"));
+    }
 }

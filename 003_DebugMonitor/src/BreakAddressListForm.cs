@@ -226,13 +226,13 @@ namespace DebugMonitor {
 				DBMparentForm.strBreakListChangeInfo = "0" + "," + DBMparentForm.strBreakListAddress.ToUpper() + ",,";
 				DBMparentForm.breakListChangeStatusBALF = 0;
 
-				// OpenForms returns null when the source view is closed, and the catch absorbs the
-				// failed call.
+				// OpenForms returns null when the source view is closed; the catch then releases the
+				// list's change flag itself.
 				try {
 				SourceListForm SLTfm = (SourceListForm)System.Windows.Forms.Application.OpenForms["SourceListForm"];
 				SLTfm.BreakChangeRequest();
 				}
-				catch {}
+				catch { DBMparentForm.breakListChangeStatusBALF = -1; }
 			}
 		}
 
@@ -252,7 +252,7 @@ namespace DebugMonitor {
 						SourceListForm SLTfm = (SourceListForm)System.Windows.Forms.Application.OpenForms["SourceListForm"];
 						SLTfm.BreakChangeRequest();
 					}
-					catch {	}
+					catch { DBMparentForm.breakListChangeStatusBALF = -1; }
 				}
 			}
 		}
@@ -314,7 +314,7 @@ namespace DebugMonitor {
 						SourceListForm SLTfm = (SourceListForm)System.Windows.Forms.Application.OpenForms["SourceListForm"];
 						SLTfm.BreakChangeRequest();
 					}
-					catch { }
+					catch { DBMparentForm.breakListChangeStatusBALF = -1; }
 				}
 			}
 		}
@@ -579,7 +579,7 @@ namespace DebugMonitor {
 				SourceListForm SLTfm = (SourceListForm)System.Windows.Forms.Application.OpenForms["SourceListForm"];
 				SLTfm.BreakChangeRequest();
 			}
-			catch { }
+			catch { DBMparentForm.breakListChangeStatusBALF = -1; }
 			pushData = DBMparentForm.MakeTransHead("bd", stDataAddress, 0, 0, 0);
 			DBMparentForm.SetTransmitRequest(pushData);
 		}
@@ -685,7 +685,7 @@ namespace DebugMonitor {
 					SourceListForm SLTfm = (SourceListForm)System.Windows.Forms.Application.OpenForms["SourceListForm"];
 					SLTfm.BreakChangeRequest();
 				}
-				catch { }
+				catch { DBMparentForm.breakListChangeStatusBALF = -1; }
 			}
 			catch { }
 

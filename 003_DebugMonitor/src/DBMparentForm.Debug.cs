@@ -648,7 +648,6 @@ namespace DebugMonitor
         public static int iBefBreakLineIndex = 0;
         public static bool bCursorMoveStatus = false;
         public static int ibCursorViewWaitCount = 0;
-        public static bool bSetBreakReq = false;
         public static bool bCompelStopRun = false;
         public static string stBreakReg = "";
         public static string stContinuAddress = "";
@@ -752,7 +751,7 @@ namespace DebugMonitor
         /// </summary>
         public static void SetBreakReq()
         {
-            bSetBreakReq = true;
+            ((DBMparentForm)Application.OpenForms["DBMparentForm"]).ShowBreakSource();
         }
 
         /// <summary>

@@ -43,6 +43,7 @@ namespace DebugMonitor
             }
             ulTraceOnAddress = Convert.ToUInt64(strctTextA2L[iTraceONInfo].stAddrerss, 16);
             ulTraceOffAddress = Convert.ToUInt64(strctTextA2L[iTraceOFFInfo].stAddrerss, 16);
+            bTraceRecord = bTraceRecord && Convert.ToUInt64(address, 16) >= ulTraceOnAddress && Convert.ToUInt64(address, 16) <= ulTraceOffAddress;
             if (!bTraceRecord)
             {
                 File.Delete(stDebugPath + stTraceViewFile_imm);

@@ -909,9 +909,9 @@ namespace DebugMonitor
             {
                 try
                 {
-                    // ClientAreaCheck keeps each coordinate inside the parent's client area.
-                    Left = ((DBMparentForm)Application.OpenForms["DBMparentForm"]).ClientAreaCheck(DBMparentForm.ClientTopX, num);
-                    Top = ((DBMparentForm)Application.OpenForms["DBMparentForm"]).ClientAreaCheck(DBMparentForm.ClientTopY, num2);
+                    // ClientAreaCheck keeps the form inside the MDI client area (its Parent).
+                    Left = ((DBMparentForm)Application.OpenForms["DBMparentForm"]).ClientAreaCheck(Parent.ClientSize.Width - Width, num);
+                    Top = ((DBMparentForm)Application.OpenForms["DBMparentForm"]).ClientAreaCheck(Parent.ClientSize.Height - Height, num2);
                     GetLocation_Size(ref DBMparentForm.strWatchFormViewPoint);
                 }
                 catch
@@ -1629,7 +1629,7 @@ namespace DebugMonitor
                             // value.
                             num5 = short.Parse(array[1]);
                             num6 = short.Parse(array[3]);
-                            bCheckStat = IsTraceWatchCheck(array[0], array[1], array[5], ref num12);
+                            bCheckStat = IsTraceWatchCheck(array[0], array[5], (DragDropLabelArray.Count == 0) ? " -" : "\u3000", ref num12);
                             string text3;
                             if (!bCheckStat)
                             {
@@ -2243,21 +2243,22 @@ namespace DebugMonitor
                         DBMparentForm.BaselValueArray[num] = (object)strVlaue;
                         arrayList.Add((object)num.ToString());
                         // For types 10, 11 and 16, all rows with the same address are contiguous.
-                        // The loops walk up to the first of them and down past the last, giving
-                        // each one the new value.
+                        // The loops walk up to the first of them (below the parent's own row, "＋"
+                        // in its record) and down past the last, giving each one the new value.
                         if (num4 == 10 || num4 == 11 || num4 == 16)
                         {
                             while (num > -1)
                             {
                                 array = DBMparentForm.viewLabelArray[num].ToString().Split(new char[1] { ',' });
-                                if (a != array[1])
+                                if (a != array[1] || array[5] == "＋")
                                 {
-                                    num++;
                                     break;
                                 }
 
                                 num--;
                             }
+
+                            num++;
 
                             while (num < DBMparentForm.viewLabelArray.Count)
                             {

@@ -40,8 +40,8 @@ namespace DebugMonitor
 		private void okButton_Click(object sender, EventArgs e)
 		{
 			int index = DBMparentForm.BreakPropertyIndex;
-			DBMparentForm.strctPorgBreak[index].uiHitCount = (ushort)hitCountNumericUpDown.Value;
-			DBMparentForm.strctPorgBreak[index].uiBreakOccurrence = (ushort)occurrenceNumericUpDown.Value;
+			DBMparentForm.strctPorgBreak[index].uiHitCount = ushort.Parse(hitCountNumericUpDown.Text);
+			DBMparentForm.strctPorgBreak[index].uiBreakOccurrence = ushort.Parse(occurrenceNumericUpDown.Text);
 			DBMparentForm.strctPorgBreak[index].bStat = enableCheckBox.Checked;
 			DialogResult = DialogResult.OK;
 			Close();
