@@ -570,6 +570,8 @@ namespace DebugMonitor
                 case 1:
                     if (dataType == 8 && length == 4) text = BitConverter.ToSingle(word, 0).ToString();
                     else if (dataType == 9 && length == 8) text = BitConverter.ToDouble(word, 0).ToString();
+                    // 符号付きの型（char, short, int, enum, long long, signed …, long）は符号を付ける
+                    else if (length <= 8 && Array.IndexOf(new int[] { 0, 2, 3, 7, 13, 17, 18, 19, 20, 21 }, dataType) != -1) text = ((long)(number << (64 - length * 8)) >> (64 - length * 8)).ToString();
                     else text = number.ToString();
                     break;
                 case 2:
