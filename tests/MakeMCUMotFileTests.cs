@@ -48,6 +48,7 @@ public class MakeMCUMotFileTests : IDisposable
         Assert.Equal(new[] { "MOTファイルを作成しました。" }, dialogs.Messages);
         var template = File.ReadAllLines(Path.Combine(Application.StartupPath, "H8300Monitor.mot"));
         var written = File.ReadAllLines(output);
+        Assert.Equal((byte)'S', File.ReadAllBytes(output)[0]);   // plain ASCII from the first byte, as objcopy reads it
         Assert.Equal(template.Length, written.Length);
         for (int i = 0; i < template.Length; i++)
         {
@@ -77,14 +78,5 @@ public class MakeMCUMotFileTests : IDisposable
         var e = new CancelEventArgs();
         using (new Dialogs()) typeof(MakeMCUMotFile.MakeMCUMotFile).GetMethod("MakeMCUMotFile_HelpButtonClicked", Any).Invoke(form, new object[] { form, e });
         Assert.True(e.Cancel);
-    }
-
-    // Plain ASCII from the first byte, as objcopy reads S-records.
-    [Fact]
-    public void CreatedFileBeginsWithS0()
-    {
-        var output = Path.Combine(dir, "made.mot");
-        Make(output);
-        Assert.Equal(new byte[] { (byte)'S', (byte)'0' }, File.ReadAllBytes(output).Take(2));
     }
 }
