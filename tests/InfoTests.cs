@@ -54,11 +54,6 @@ public class InfoTests : IDisposable
         try { Directory.Delete(dir, true); } catch { }
     }
 
-    static void Click(Form form, string handler)
-    {
-        form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { form, EventArgs.Empty });
-    }
-
     [Fact]
     public void InformationCollection_AnnotatesListings_LoadsTables_WritesStructMembers()
     {

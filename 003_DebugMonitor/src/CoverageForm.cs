@@ -501,7 +501,7 @@ namespace DebugMonitor
         //OpenFileDialogで決定
         private void sourceOpenFileDialog_FileOk(object sender, CancelEventArgs e)
         {
-            cSourceName = DBMparentForm.ToA2LModuleName(sourceOpenFileDialog.FileName.ToLower());
+            cSourceName = DBMparentForm.ToA2LModuleName(sourceOpenFileDialog.FileName).ToLower();
         }
 
         //コンテキストメニュー「閉じる」

@@ -95,17 +95,15 @@ namespace DebugMonitor
         }
 
         /// <summary>
-        /// ダイアログで選んだファイル名（小文字）を行情報のモジュール名の区切りにする（Mono のダイアログは / で返す）。
-        /// 行情報に無ければそのまま
+        /// ダイアログで選んだファイル名を、プロジェクトフォルダの下ならソースツリー・行情報のモジュール名と同じ \ 区切りにする
+        /// （Mono のダイアログは / で返す）。それ以外はそのまま
         /// </summary>
         public static string ToA2LModuleName(string fileName)
         {
-            foreach (TextA2LStrct text in strctTextA2L)
+            string target = stTargetPath.Replace('\\', '/');
+            if (target != "" && fileName.StartsWith(target))
             {
-                if (text.stModule.Replace('\\', '/').ToLower() == fileName.Replace('\\', '/'))
-                {
-                    return text.stModule.ToLower();
-                }
+                return stTargetPath + fileName.Substring(target.Length).Replace('/', '\\');
             }
             return fileName;
         }

@@ -373,13 +373,8 @@ namespace DebugMonitor
 /// </summary>
 		private void sourceOpenFileDialog_FileOk(object sender, System.ComponentModel.CancelEventArgs e)
 		{
-			fileName = sourceOpenFileDialog.FileName;
 			// プロジェクトフォルダの下はソースツリー・行情報と同じ \ 区切り（Mono のダイアログは / で返す）
-			string stTarget = stTargetPath.Replace('\\', '/');
-			if(stTarget != "" && fileName.StartsWith(stTarget))
-			{
-				fileName = stTargetPath + fileName.Substring(stTarget.Length).Replace('/', '\\');
-			}
+			fileName = DBMparentForm.ToA2LModuleName(sourceOpenFileDialog.FileName);
 		}
 /// <summary>
 /// ソース表示用テキストファイルを開く処理

@@ -87,7 +87,7 @@ namespace DebugMonitor
         {
             // The path is lower-cased so it compares equal to the lower-cased module names. A
             // cancelled dialog does not raise FileOk, so fileName stays empty.
-            this.fileName = DBMparentForm.ToA2LModuleName(this.openFileDialog.FileName.ToLower());
+            this.fileName = DBMparentForm.ToA2LModuleName(this.openFileDialog.FileName).ToLower();
         }
 
         // マウスイベント（リストビュー）
