@@ -96,7 +96,7 @@ public class BuildTests : IDisposable
         try { Directory.Delete(dir, true); } catch { }
     }
 
-    static void Click(Form form, string handler)
+    internal static void Click(Form form, string handler)
     {
         form.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { form, EventArgs.Empty });
     }

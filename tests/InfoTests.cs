@@ -86,6 +86,14 @@ public class InfoTests : IDisposable
         Assert.Equal(43, DBMparentForm.RegisterNmaeArray.Count);
         Assert.Equal("40,PC,4,00000000,00000000", DBMparentForm.RegisterNmaeArray[40]);
         Assert.Contains("00FFFFCA,1,P5DR,Port 5 data", DBMparentForm.GetSFR().Cast<string>());
+
+        // run again without a new build: the C listings start again from the build's copy
+        string a2l = File.ReadAllText(dir + "__Debug_/__usertext_.a2l");
+        using (new Dialogs())
+        {
+            BuildTests.Click(parent, "menuItemInformation_Click");
+        }
+        Assert.Equal(a2l, File.ReadAllText(dir + "__Debug_/__usertext_.a2l"));
     }
 
     [Fact]

@@ -11,14 +11,14 @@ using System.Windows.Forms;
 using DebugMonitor;
 using Xunit;
 
-// 003 DebugMonitor, trace: a template project (H8/3048) built and collected as InfoTests does, the
-// trace section set in main.c with the trace section window, an interpreter-mode run stepped on the
-// stand-in board (stubs/board/board.py) over a socat pty pair, then the trace view and the coverage
-// of main.c read the trace records the main window wrote.
+// 003 DebugMonitor, trace: a template project (H8/3048, in a folder with capitals) built and
+// collected as InfoTests does, the trace section set in main.c with the trace section window, an
+// interpreter-mode run stepped on the stand-in board (stubs/board/board.py) over a socat pty pair,
+// then the trace view and the coverage of main.c read the trace records the main window wrote.
 public class TraceTests : IDisposable
 {
     const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Instance;
-    readonly string dir = Path.Combine(Path.GetTempPath(), "h8trace" + Guid.NewGuid().ToString("N").Substring(0, 8)) + "/";
+    readonly string dir = Path.Combine(Path.GetTempPath(), "H8Trace" + Guid.NewGuid().ToString("N").Substring(0, 8)) + "/";
     readonly List<Process> started = new List<Process>();
     readonly ArrayList toolInfo = DBMparentForm.stToolInfoArry, registers = DBMparentForm.RegisterNmaeArray;
     readonly string appDir = DBMparentForm.stDBCurrentDirectory;

@@ -501,7 +501,7 @@ namespace DebugMonitor
         //OpenFileDialogで決定
         private void sourceOpenFileDialog_FileOk(object sender, CancelEventArgs e)
         {
-            cSourceName = DBMparentForm.ToA2LModuleName(sourceOpenFileDialog.FileName).ToLower();
+            cSourceName = DBMparentForm.ToA2LModuleName(sourceOpenFileDialog.FileName);
         }
 
         //コンテキストメニュー「閉じる」
@@ -624,7 +624,7 @@ namespace DebugMonitor
             strSourceType = "";
             // Splitting the whole path on '.' makes token[1] the text after the first dot anywhere
             // in the path. A path with no dot throws IndexOutOfRangeException.
-            string[] token = cSourceName.Split('.'); ;
+            string[] token = cSourceName.ToLower().Split('.'); ;
 
             // JobNo is set to 1 so no other job is dispatched while this one runs. An unsupported
             // extension sets it back to -1.
@@ -767,7 +767,7 @@ namespace DebugMonitor
 
 
             DBMparentForm.GetSourceExtension();
-            token = cSourceName.Split('.');
+            token = cSourceName.ToLower().Split('.');
             // Assembler numbers are not decremented, so the counter starts at 1. The first file
             // line is compared with 1 and, because the counter is incremented before SourceView,
             // it is shown as 2.

@@ -417,8 +417,9 @@ namespace DebugMonitor
                 }
                 else if (strBuffer[1] == DBMparentForm.stCExtension.ToLower())
                 {
-                    stLineFileName = strBuffer[0] + ".lis";
                     stFileName = strBuffer[0] + ".lstobj";
+                    strBuffer = strBuffer[0].Split('\\');
+                    stLineFileName = DBMparentForm.stDebugPath + strBuffer[strBuffer.Length - 1] + ".lis";
                 }
                 if (stLineFileName != "")
                 {

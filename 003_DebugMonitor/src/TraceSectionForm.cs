@@ -85,9 +85,9 @@ namespace DebugMonitor
         }
         private void openFileDialog_FileOk(object sender, CancelEventArgs e)
         {
-            // The path is lower-cased so it compares equal to the lower-cased module names. A
-            // cancelled dialog does not raise FileOk, so fileName stays empty.
-            this.fileName = DBMparentForm.ToA2LModuleName(this.openFileDialog.FileName).ToLower();
+            // The path keeps its case for opening; it is lower-cased where it is compared with the
+            // module names. A cancelled dialog does not raise FileOk, so fileName stays empty.
+            this.fileName = DBMparentForm.ToA2LModuleName(this.openFileDialog.FileName);
         }
 
         // マウスイベント（リストビュー）
@@ -166,7 +166,7 @@ namespace DebugMonitor
             // 　ON、OFF位置情報あれば表示
             if (DBMparentForm.TraceOnOffInfo[0] != -1)
             {   // ON位置情報あり
-                SourceView(DBMparentForm.strctTextA2L[DBMparentForm.TraceOnOffInfo[0]].stModule.ToLower());
+                SourceView(DBMparentForm.strctTextA2L[DBMparentForm.TraceOnOffInfo[0]].stModule);
                 lno = DBMparentForm.strctTextA2L[DBMparentForm.TraceOnOffInfo[0]].iLineNo - 1;
                 listViewSource.Items[lno].SubItems[0].Text = "ON";
                 // The stop marker is drawn only when the stop point is in the same module as the
@@ -179,7 +179,7 @@ namespace DebugMonitor
             }
             else if (DBMparentForm.TraceOnOffInfo[1] != -1)
             {   // ON位置情報なし、OFF位置情報あり
-                SourceView(DBMparentForm.strctTextA2L[DBMparentForm.TraceOnOffInfo[1]].stModule.ToLower());
+                SourceView(DBMparentForm.strctTextA2L[DBMparentForm.TraceOnOffInfo[1]].stModule);
                 lno = DBMparentForm.strctTextA2L[DBMparentForm.TraceOnOffInfo[1]].iLineNo - 1;
                 listViewSource.Items[lno].SubItems[0].Text = "OFF";
             }
@@ -439,7 +439,7 @@ namespace DebugMonitor
             this.toolStripTextBoxOnAddress.Text = "";
             this.toolStripTextBoxOffAddress.Text = "";
             // 対象ソースをリストビューに表示
-            SourceView(fileName.ToLower());
+            SourceView(fileName);
             // 　ON位置情報あれば表示
             if (DBMparentForm.TraceOnOffInfo[0] != -1)
             {
@@ -448,7 +448,7 @@ namespace DebugMonitor
                 GetModeuleName(DBMparentForm.TraceOnOffInfo[0],ref words[words.Length - 1]);
                 this.toolStripStatusLabelOn.Text = words[words.Length - 1];
                 this.toolStripStatusLabelOn.BackColor = Color.Yellow;
-                if (fileName == DBMparentForm.strctTextA2L[DBMparentForm.TraceOnOffInfo[0]].stModule.ToLower())
+                if (fileName.ToLower() == DBMparentForm.strctTextA2L[DBMparentForm.TraceOnOffInfo[0]].stModule.ToLower())
                 {
                     lno = DBMparentForm.strctTextA2L[DBMparentForm.TraceOnOffInfo[0]].iLineNo - 1;
                     listViewSource.Items[lno].SubItems[0].Text = "ON";
@@ -463,7 +463,7 @@ namespace DebugMonitor
                 GetModeuleName(DBMparentForm.TraceOnOffInfo[1],ref words[words.Length - 1]);
                 this.toolStripStatusLabelOff.Text = words[words.Length - 1];
                 this.toolStripStatusLabelOff.BackColor = Color.YellowGreen;
-                if (fileName == DBMparentForm.strctTextA2L[DBMparentForm.TraceOnOffInfo[1]].stModule.ToLower())
+                if (fileName.ToLower() == DBMparentForm.strctTextA2L[DBMparentForm.TraceOnOffInfo[1]].stModule.ToLower())
                 {
                     lno = DBMparentForm.strctTextA2L[DBMparentForm.TraceOnOffInfo[1]].iLineNo - 1;
                     listViewSource.Items[lno].SubItems[0].Text = "OFF";
@@ -504,9 +504,7 @@ namespace DebugMonitor
                 // the error remain.
                 StreamReader sr = new StreamReader(ModuleName, Encoding.Default);
                 FileInfo FI = new FileInfo(ModuleName);
-                strExt = FI.Extension;
-                // This comparison is case-sensitive, so callers pass the module name already
-                // lower-cased.
+                strExt = FI.Extension.ToLower();
                 if (strExt.CompareTo(".lstobj") == 0)
                 {   //.lstobj　ならファイルの最初の２行はAssembleファイルの情報なので捨てる
                     // A ".lstobj" listing starts with two header lines that are skipped. If the
