@@ -1446,30 +1446,12 @@ namespace DebugMonitor
 			bssLabelInfoArray		= new ArrayList();
 			stNameSpace				= argModuleFileName.Split('.');
 			stFileName				= stNameSpace[0] + ".lnkobj";
-			string osVer2			= DBMparentForm.stToolInfoArry[6].ToString();
-
-			bsSectionInfo = osVer2.Split('-');
-			if (bsSectionInfo[1] == "elf")
-			{
-				stModuleInfo		= DBMparentForm.stToolInfoArry[4].ToString() + Addr2LineComponent.stnmExeName_imm;
-			}
-			//Linux用
-			else
-			{
-				stModuleInfo		= DBMparentForm.stToolInfoArry[4].ToString() + DBMparentForm.stToolInfoArry[6].ToString() + Addr2LineComponent.stnmExeName_imm;
-			}
 			stExeOption				= Addr2LineComponent.stExeOpstion + "\"" + stFileName + "\"";
 
 			FileInfo chkFileInfo	= new FileInfo(stFileName);
 			if(chkFileInfo.Exists)
 			{
-				System.Diagnostics.ProcessStartInfo ProcessInfo = new System.Diagnostics.ProcessStartInfo();
-				ProcessInfo.FileName			= stModuleInfo;
-				ProcessInfo.CreateNoWindow		= true;
-				ProcessInfo.UseShellExecute		= false;
-				ProcessInfo.RedirectStandardOutput	= true;
-				ProcessInfo.Arguments				= stExeOption;
-				System.Diagnostics.Process Proc	= System.Diagnostics.Process.Start(ProcessInfo);
+				System.Diagnostics.Process Proc	= ToolProcessStart(Addr2LineComponent.stnmExeName_imm, stExeOption);
 				Proc.EnableRaisingEvents		= false;
 				stModuleInfo	= Proc.StandardOutput.ReadToEnd();
 				stLineArray		= stModuleInfo.Split('\n');
