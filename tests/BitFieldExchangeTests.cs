@@ -53,13 +53,15 @@ public class BitFieldExchangeTests : IDisposable
         Assert.Equal(new[] { "struct s {", "unsigned char b1 : 2;", "unsigned char b0 : 1;", "};", "int x;" }, Body(output));
     }
 
-    // In one run, a file that ends inside a bit-field block must not leave the next one "inside a block".
+    // In one run, a file that ends inside a bit-field block keeps its buffered lines and must not
+    // leave the next one "inside a block".
     [Fact]
-    public void NextFileStartsOutsideABlock()
+    public void FileEndingInsideABlock_KeepsItsLines_NextFileStartsOutside()
     {
         File.WriteAllText(Path.Combine(dir, "src", "inc", "b.h"), "int first;\nint second;\n}\n");
         var list = Convert("a.h", "struct t {\nunsigned a : 4;\n", "b.h");
         Assert.Equal(new[] { "a.h", "b.h", "Finish" }, list);
+        Assert.Equal(new[] { "struct t {", "unsigned a : 4;" }, Body(Path.Combine(dir, "out", "inc", "a.h")));
         Assert.Equal(new[] { "int first;", "int second;", "}" }, Body(Path.Combine(dir, "out", "inc", "b.h")));
     }
 

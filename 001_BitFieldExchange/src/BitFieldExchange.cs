@@ -308,6 +308,9 @@ namespace BitFieldExchange
                         // Both reading and writing use the system ANSI code page, so the copy
                         // keeps the encoding of the source for that page.
                         sr = new StreamReader(sourceComboBox.Items[i].ToString(), Encoding.Default);
+                        sw = null;
+                        try
+                        {
                         sw = new StreamWriter(targetFilePath, false, Encoding.Default);
 
                         DateTime RightNow = DateTime.Now;
@@ -359,8 +362,19 @@ namespace BitFieldExchange
                                 }
                             }
                         }
-                        sr.Close();
-                        sw.Close();
+                        for (j = 0; j < buffArray.Count; j++)
+                        {
+                            sw.WriteLine(buffArray[j].ToString());
+                        }
+                        }
+                        finally
+                        {
+                            sr.Close();
+                            if (sw != null)
+                            {
+                                sw.Close();
+                            }
+                        }
 
                         strSprit = sourceComboBox.Items[i].ToString().Split('\\', '/');
                         // Only the file name is listed, not its folder.
