@@ -191,6 +191,10 @@ public class SourceTests : IDisposable
         Assert.Empty(rows.Items);
         Assert.Equal("　　", view.SourceListBox.Items[5].ToString().Substring(0, 2));
         Assert.Equal(0, DBMparentForm.iBreakPointCount);
+
+        // with no row, properties and show code do nothing
+        Invoke(list, "toolStripMenuItemプロパティ設定_Click");
+        Invoke(list, "コード表示ToolStripMenuItem_Click");
     }
 
     [Fact]

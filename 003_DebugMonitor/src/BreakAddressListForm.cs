@@ -211,8 +211,6 @@ namespace DebugMonitor {
 		private void toolStripMenuItem全削除_Click(object sender, EventArgs e) {
 			if (MessageBox.Show("全てのブレークポイントを削除しますか。", "Debug Monitor", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes) {
 
-				RemakeBreakPointInfo();
-				breakAddresslistView.Items.Clear();
 				// The address field is all Fs rather than one breakpoint's address, unlike the
 				// single-delete "bd" send.
 				byte[] pushData = DBMparentForm.MakeTransHead("bc", "FFFFFFFFFFFFFFFF", 0, 0, 0);
@@ -220,6 +218,8 @@ namespace DebugMonitor {
 				// This resets the table to 64 empty entries with a count of 0.
 				DBMparentForm.strctPorgBreak = new DBMparentForm.BreakStrct[64];
 				DBMparentForm.iBreakPointCount = 0;
+				RemakeBreakPointInfo();
+				breakAddresslistView.Items.Clear();
 
 				// Change info is "mode,address,file,state". Here the file and state parts are left
 				// empty.
@@ -269,6 +269,9 @@ namespace DebugMonitor {
 		// プロパティ設定
 		//******************************************
 		private void toolStripMenuItemプロパティ設定_Click(object sender, EventArgs e) {
+			if (breakAddresslistView.FocusedItem == null) {
+				return;
+			}
 
 			// Clearing the flag keeps timer_Tick from closing this form while the modal dialog is
 			// open. The timer still ticks in the dialog's message loop.
@@ -287,6 +290,9 @@ namespace DebugMonitor {
 		// ソースコード表示
 		//******************************************
 		private void コード表示ToolStripMenuItem_Click(object sender, EventArgs e) {
+			if (breakAddresslistView.FocusedItem == null) {
+				return;
+			}
 			int index = int.Parse(breakAddresslistView.FocusedItem.Index.ToString());
 
 			DBMparentForm.moveListCursorAddress = breakAddresslistView.Items[index].SubItems[1].Text;
@@ -307,7 +313,7 @@ namespace DebugMonitor {
 
 					DelaetBreak();
 					DBMparentForm.iBreakPointCount--;
-					DBMparentForm.strBreakListChangeInfo = 2.ToString() + "," + DBMparentForm.strBreakListAddress.ToUpper() + "," + DBMparentForm.strBreakListFileName.ToLower() + "," + "Delete";
+					DBMparentForm.strBreakListChangeInfo = 1.ToString() + "," + DBMparentForm.strBreakListAddress.ToUpper() + "," + DBMparentForm.strBreakListFileName.ToLower() + "," + "Delete";
 					DBMparentForm.breakListChangeStatusBALF = 1;
 
 					try {
