@@ -269,16 +269,21 @@ namespace DebugMonitor {
 				if( strBil.CompareTo("MEMORY {") == 0 ) {
 					do {
 						strBil = sr.ReadLine();
+						if( strBil == null ) {
+							break;
+						}
 						// This skips lines until one contains "LibraryROM" exactly once.
 						strTemp = Regex.Split(strBil, "LibraryROM");
 					} while(strTemp.Length!= 2);
 					//アドレスをサイズの取得//
-					strTemp = strBil.Split('=');
-					strTemp = strTemp[1].Split(',');
-					strTemp = strTemp[0].Split('x');
 					uiSize = 0;
-					if( strTemp.Length == 2 ) {
-						uiSize = System.Convert.ToUInt32(strTemp[1], 16);
+					if( strBil != null ) {
+						strTemp = strBil.Split('=');
+						strTemp = strTemp[1].Split(',');
+						strTemp = strTemp[0].Split('x');
+						if( strTemp.Length == 2 ) {
+							uiSize = System.Convert.ToUInt32(strTemp[1], 16);
+						}
 					}
 					// 0 or 0xFFFFFFFF means there is no usable address, so the section files are
 					// switched back to section P instead.
@@ -873,7 +878,6 @@ namespace DebugMonitor {
 		/// </summary>
 		void MakeLinkMemoryItem() {
 		
-			string [] strSplit;
 			string strSplit2 = "";
 			ArrayList contentArr;
 
@@ -892,10 +896,9 @@ namespace DebugMonitor {
 			}
 
 			for( j=0; j<fileArr.Count; j++) {
-				strSplit = fileArr[j].ToString().Split('.');
-				// The extension test uses the text between the first and second dot of the full
-				// path. If no file matches, stLinkerScript stays the config directory path.
-				if( "."+strSplit[1] == ".lds") {
+				// The extension test uses the file's own extension. If no file matches,
+				// stLinkerScript stays the config directory path.
+				if( Path.GetExtension(fileArr[j].ToString()) == ".lds") {
 					stLinkerScript = fileArr[j].ToString();
 					break;
 				}
