@@ -1018,15 +1018,18 @@ namespace DebugMonitor
             {
                 outPutLine = 1;
                 pointLine = 1;
+                FileStream inFile = null;
+                FileStream lineAsmFile = null;
+                StreamWriter outFile = null;
                 try 
                 {
-					FileStream inFile      = new FileStream(AsmWokeFile,System.IO.FileMode.Open);
+					inFile      = new FileStream(AsmWokeFile,System.IO.FileMode.Open);
 					// FileShare.ReadWrite lets this open succeed while another program has the
 					// source open for writing. Lines from this file replace the ";# ...:N"
 					// comments.
-					FileStream lineAsmFile  = new FileStream(LabelWork,System.IO.FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
+					lineAsmFile  = new FileStream(LabelWork,System.IO.FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
     				stWorkArray = AsmWokeFile.Split('.');
-        			StreamWriter outFile = new StreamWriter(stWorkArray[0] + stFileTemp_imm, false, System.Text.Encoding.Default);
+        			outFile = new StreamWriter(stWorkArray[0] + stFileTemp_imm, false, System.Text.Encoding.Default);
                     outFile.WriteLine("; Debug Moniter Assembly List");
                     outFile.WriteLine("; Date: " + System.DateTime.Now);
 
@@ -1273,6 +1276,9 @@ namespace DebugMonitor
                 }
                 catch
                 {
+                    if (inFile != null) inFile.Close();
+                    if (lineAsmFile != null) lineAsmFile.Close();
+                    if (outFile != null) outFile.Close();
         			// Any failure shows this in-use message, including a missing file or a parse
         			// error.
         			MessageBox.Show(LabelWork+ "を使用しています。\n閉じて再度\"コンパイル&ダウンロード\"をするか\n\"アッセンブルリスト生成\"" + "をして下さい。", "Debug Monitor",MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -2302,6 +2308,7 @@ namespace DebugMonitor
                     OtherMember.Add(BaseMember[iIndex] + "," + stData);
                 }
 
+                OtherMember = AddCherMemberArray(OtherMember);
                 OutMemberOffsetData(bBeanBaseName, OtherMember);
                 offSetData.Close();
             }
