@@ -111,7 +111,7 @@ public class ProjectTests : IDisposable
     }
 
     [Fact]
-    public void NewProject_DeclinedOverwrite_KeepsSources()
+    public void NewProject_Overwrite_DeclinedKeepsSources_AcceptedWritesTreeOnce()
     {
         using (var form = MainForm())
         {
@@ -129,6 +129,14 @@ public class ProjectTests : IDisposable
                 Assert.Contains(boxes.Messages, m => m.Contains("上書きしますか"));
             }
             Assert.Equal("edited", File.ReadAllText(dir + "/main/main.c"));
+            Assert.Equal(treeLines, File.ReadAllLines(dir + "/__Debug_/__Soucetree_.debug").Length);
+
+            // accepted: the templates are copied again and the tree lists each file once
+            using (new Dialogs { Answer = "Yes" })
+            {
+                WithDialog<ProjectForm>(() => Click(form, "menuItemNewProject_Click"), p => Fill(p, dir + "/Pt6Twice.exe", "Pt6Twice"));
+            }
+            Assert.NotEqual("edited", File.ReadAllText(dir + "/main/main.c"));
             Assert.Equal(treeLines, File.ReadAllLines(dir + "/__Debug_/__Soucetree_.debug").Length);
         }
     }

@@ -311,6 +311,7 @@ namespace DebugMonitor
 						// The __Debug_ folder must exist before MakeDefaultTree opens the tree
 						// file inside it.
 						DBMparentForm.MakeDebugDirectory(DBMparentForm.stDebugPath);
+						File.Delete(DBMparentForm.stDebugPath + stTreeSourceFile_imm);
 					}
 
 					if(NewFlag)
@@ -696,6 +697,10 @@ namespace DebugMonitor
 			string stEndianType				= "";
 			string[] splArray;
 
+			if(mpuTypeListBox.SelectedIndex < 0)
+			{
+				return;
+			}
 			iMpuIndex						= mpuTypeListBox.SelectedIndex;
 
 			splArray						= DBMparentForm.mpuTypeDataArry[iMpuIndex].ToString().Split(',');
