@@ -251,6 +251,18 @@ public class SourceTests : IDisposable
         Assert.Equal((dir + "/main.c").ToLower(), second.Text);
     }
 
+    // A listing opened while it is still empty shows nothing; once it holds rows it opens again.
+    [Fact]
+    public void EmptyListing_OpensAgainOnceGenerated()
+    {
+        File.WriteAllText(dir + "/main.lstobj", "");
+        var empty = OpenSource(dir + "/main.lstobj");
+        Assert.Empty(empty.SourceListBox.Items);
+        empty.Close();
+        File.WriteAllText(dir + "/main.lstobj", "; Debug Moniter Assembly List\n; Date: -\n    1 _main:\n");
+        Assert.Single(OpenSource(dir + "/main.lstobj").SourceListBox.Items);
+    }
+
     // A view made while the main window is closing closes itself without asking for a file.
     [Fact]
     public void ViewMadeDuringCloseRequest_ClosesWithoutDialog()

@@ -398,10 +398,10 @@ namespace DebugMonitor
 // アッセンブラソース
 					if(stExtension == ("." + SourceAsmExtension))
 					{
-						// Everything before the first '.' in the full path is kept as the base.
+						// The full path without the file's extension is kept as the base.
 						// The assembler extension is swapped for .lstobj so the generated list is
 						// shown.
-						fileName = sourceName[0] + ".lstobj";
+						fileName = fileName.Substring(0, fileName.Length - stExtension.Length) + ".lstobj";
 					}
 				}
 // ソースリスト表示（絶対パスで）
@@ -664,7 +664,9 @@ namespace DebugMonitor
 
 			fileAccExtension = "";
 			filePath = Text;
-			string[] path = filePath.Split('.');
+			string stTitleExt = Path.GetExtension(filePath);
+			string[] path = (stTitleExt.Length < 2) ? new string[] { filePath }
+				: new string[] { filePath.Substring(0, filePath.Length - stTitleExt.Length), stTitleExt.Substring(1) };
 			// A title without '.' gives no extension to pick an editor file from.
 			if(path.Length < 2)
 			{
@@ -1021,7 +1023,6 @@ namespace DebugMonitor
 				// FormClosed removes the name again.
 				if(!IsOpenSource(sourceName))
 				{
-					DBMparentForm.ViewSourceArry.Add(sourceName);
 					FileInfo f = new FileInfo(sourceName);
 					sourceExtension = f.Extension;
 
@@ -1083,6 +1084,7 @@ namespace DebugMonitor
 						// The title becomes the lowercased full path. Breakpoint, cursor and close
 						// handling all match against this title.
 						Text = sourceName;
+						DBMparentForm.ViewSourceArry.Add(sourceName);
 					}
 				}
 				fStream.Close();
