@@ -57,6 +57,8 @@ public class InfoTests : IDisposable
     [Fact]
     public void InformationCollection_AnnotatesListings_LoadsTables_WritesStructMembers()
     {
+        // a struct with a two-dimensional array member
+        File.AppendAllText(dir + "main/main.c", "typedef struct {\n\tUINT16 cell[2][2];\n} GRID;\nGRID grid;\n");
         Assert.Empty(BuildTests.BuildAndCollect(parent).Messages);
         Assert.Contains("情報収集終了", SerialTests.Log());
 
@@ -81,6 +83,9 @@ public class InfoTests : IDisposable
             "state.mode,1,10,1,1,0,-1,-1", "state.bit.level,1,10,1,1,1,3,5",
             "state.bit.flag,1,10,1,1,1,1,4", "state.total,6,10,4,4,4,-1,-1" },
             File.ReadAllLines(dir + "__Debug_/state.struni.txt").Select(l => l.TrimStart('\uFEFF')));
+        Assert.Equal(new[] { "grid.cell[0][0],5,10,2,8,0,-1,-1", "grid.cell[0][1],5,10,2,8,2,-1,-1",
+            "grid.cell[1][0],5,10,2,8,4,-1,-1", "grid.cell[1][1],5,10,2,8,6,-1,-1" },
+            File.ReadAllLines(dir + "__Debug_/grid.struni.txt").Select(l => l.TrimStart('\uFEFF')));
 
         // the MCU's registers and SFRs from the files the MCU record names
         Assert.Equal(43, DBMparentForm.RegisterNmaeArray.Count);

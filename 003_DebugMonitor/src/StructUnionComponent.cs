@@ -1140,7 +1140,8 @@ namespace DebugMonitor
 					MemberArrayNo=short.Parse(strArray[0]);
 					//添え字ごとのメンバを配列に格納
 					for(MemberLoop=0;MemberLoop<MemberArrayNo;MemberLoop++){
-						StackMemberArray.Add(strArraynum+"("+MemberLoop.ToString()+")\v");
+						StackMemberArray.Add(strArraynum+"("+MemberLoop.ToString()+")"+
+							strBuf[0].Substring(strBuf[0].IndexOf(']')+1)+"\v");
 					}
 				}
 				for(MemberLoop=0;MemberLoop<StackMemberArray.Count;MemberLoop++){
