@@ -168,20 +168,23 @@ namespace DebugMonitor
             {   // ON位置情報あり
                 SourceView(DBMparentForm.strctTextA2L[DBMparentForm.TraceOnOffInfo[0]].stModule);
                 lno = DBMparentForm.strctTextA2L[DBMparentForm.TraceOnOffInfo[0]].iLineNo - 1;
-                listViewSource.Items[lno].SubItems[0].Text = "ON";
+                if (lno < listViewSource.Items.Count)
+                    listViewSource.Items[lno].SubItems[0].Text = "ON";
                 // The stop marker is drawn only when the stop point is in the same module as the
                 // start point, because only the start module is listed.
                 if (DBMparentForm.TraceOnOffInfo[1] != -1 && DBMparentForm.strctTextA2L[DBMparentForm.TraceOnOffInfo[0]].stModule == DBMparentForm.strctTextA2L[DBMparentForm.TraceOnOffInfo[1]].stModule && DBMparentForm.TraceOnOffInfo[1] != -1)
                 {   // 同一ソースでON,OFF位置情報あり
                     lno = DBMparentForm.strctTextA2L[DBMparentForm.TraceOnOffInfo[1]].iLineNo - 1;
-                    listViewSource.Items[lno].SubItems[0].Text = "OFF";
+                    if (lno < listViewSource.Items.Count)
+                        listViewSource.Items[lno].SubItems[0].Text = "OFF";
                 }
             }
             else if (DBMparentForm.TraceOnOffInfo[1] != -1)
             {   // ON位置情報なし、OFF位置情報あり
                 SourceView(DBMparentForm.strctTextA2L[DBMparentForm.TraceOnOffInfo[1]].stModule);
                 lno = DBMparentForm.strctTextA2L[DBMparentForm.TraceOnOffInfo[1]].iLineNo - 1;
-                listViewSource.Items[lno].SubItems[0].Text = "OFF";
+                if (lno < listViewSource.Items.Count)
+                    listViewSource.Items[lno].SubItems[0].Text = "OFF";
             }
             // The status labels and address boxes are filled even when the point lies in a module
             // other than the one listed.
