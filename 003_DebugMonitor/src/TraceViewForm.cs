@@ -354,6 +354,10 @@ namespace DebugMonitor
                                     // offset, because the recorded address already points at the
                                     // member.
                                     GetMemberLabel(stWatchAddress, ref iStructUnionIndex, ref alMemberBuffer);
+                                    if (iStructUnionIndex == -1)
+                                    {
+                                        break;
+                                    }
                                     iDataType = DBMparentForm.strctLabelA2L[iStructUnionIndex].iDataType;
                                     // Entry 0 of the member list is a placeholder, and entry 1
                                     // must exist, so a member must have been found.
@@ -399,6 +403,11 @@ namespace DebugMonitor
                                         // into an 8-byte buffer.
                                         if (m != -1)
                                         {
+                                            iDataPos = iWatchPos;
+                                            if (bMemberInfo == false)
+                                            {
+                                                iDataPos += k;
+                                            }
                                             stAddress = new byte[8];
                                             Array.Copy(SerialReceiveHeadr.btVariableData, iDataPos, stAddress, 0, iLength);
                                             DBMparentForm.MakeBitMemberValue(difinedMemberValue[0], iDataType, iLength, m, ref stAddress);
