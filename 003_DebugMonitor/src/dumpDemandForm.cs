@@ -539,7 +539,14 @@ namespace DebugMonitor
                         if (WorkStr == "0x")
                         {
                             WorkStr = LengthTextBox.Text.Substring(2, LengthTextBox.Text.Length - 2);
-                            idataLength = Convert.ToInt32(WorkStr, 16);
+                            try
+                            {
+                                idataLength = Convert.ToInt32(WorkStr, 16);
+                            }
+                            catch
+                            {
+                                idataLength = -1;
+                            }
                         }
                     }
 
