@@ -191,6 +191,10 @@ public class SourceTests : IDisposable
         Assert.Empty(rows.Items);
         Assert.Equal("　　", view.SourceListBox.Items[5].ToString().Substring(0, 2));
         Assert.Equal(0, DBMparentForm.iBreakPointCount);
+
+        // with no row, properties and show code do nothing
+        Invoke(list, "toolStripMenuItemプロパティ設定_Click");
+        Invoke(list, "コード表示ToolStripMenuItem_Click");
     }
 
     [Fact]
@@ -245,6 +249,18 @@ public class SourceTests : IDisposable
         first.Close();
         var second = OpenSource(dir + "/main.c");
         Assert.Equal((dir + "/main.c").ToLower(), second.Text);
+    }
+
+    // A listing opened while it is still empty shows nothing; once it holds rows it opens again.
+    [Fact]
+    public void EmptyListing_OpensAgainOnceGenerated()
+    {
+        File.WriteAllText(dir + "/main.lstobj", "");
+        var empty = OpenSource(dir + "/main.lstobj");
+        Assert.Empty(empty.SourceListBox.Items);
+        empty.Close();
+        File.WriteAllText(dir + "/main.lstobj", "; Debug Moniter Assembly List\n; Date: -\n    1 _main:\n");
+        Assert.Single(OpenSource(dir + "/main.lstobj").SourceListBox.Items);
     }
 
     // A view made while the main window is closing closes itself without asking for a file.
