@@ -878,19 +878,19 @@ namespace DebugMonitor
         {
             int iWorkIndex;
             int iMuneCodeCount;
-            int iTamp;
+            int iPrevFirstCode;
             ArrayList InfoArray = new ArrayList();
             string[] InfoArray2;
 
-            iTamp = -1;
+            iPrevFirstCode = -1;
             iMuneCodeCount = iMachineCode1Array.Length;
     
             for (iWorkIndex = 0; iWorkIndex < iMuneCodeCount; iWorkIndex++)
             {
-                if (iTamp != iMachineCode1Array[iWorkIndex])
+                if (iPrevFirstCode != iMachineCode1Array[iWorkIndex])
                 {
                     InfoArray.Add(iMachineCode1Array[iWorkIndex].ToString() + "," + iWorkIndex.ToString());
-                    iTamp = iMachineCode1Array[iWorkIndex];
+                    iPrevFirstCode = iMachineCode1Array[iWorkIndex];
                 }
             }
 
@@ -949,7 +949,7 @@ namespace DebugMonitor
 		    const string LF_sectionLine = ".section"; 	// セクションのはじめを示す行
 		    const string LF_debug_line  = ".debug_line"; // デバッグ行情報セクション
             string readLinebuffer = "";
-            string totalMesage = "";
+            string outputLine = "";
             int outPutLine = 0;
             string readLine = "";
             string modifyLine  = "";
@@ -960,8 +960,8 @@ namespace DebugMonitor
             int NoTextCountLine = 0;
             bool bActLabel;
 
-            string comingMessageAddress = "";
-            string comingMessageMachineCode = "";
+            string addressColumn = "";
+            string machineCodeColumn = "";
     
             // Address column width: two hex digits per address byte plus one space.
             int iAddrZero  = (DBMparentForm.iAddressLength << 1) + 1;
@@ -1082,13 +1082,13 @@ namespace DebugMonitor
                             {
                                 break;
                             }
-                            comingMessageAddress = "";
+                            addressColumn = "";
 
                             //** アドレスを1桁に編集
-                            comingMessageAddress = AddRearColumn(comingMessageAddress, iAddrZero, " ");
+                            addressColumn = AddRearColumn(addressColumn, iAddrZero, " ");
     	    
-                            comingMessageMachineCode = "";
-                            comingMessageMachineCode = AddRearColumn(comingMessageMachineCode, iMachineCodeLength_imm, " ");
+                            machineCodeColumn = "";
+                            machineCodeColumn = AddRearColumn(machineCodeColumn, iMachineCodeLength_imm, " ");
 
                             //** 行番号を入れて、５桁に編集
                             modifyLine = MakeLineNo(pointLine) + " ";
@@ -1117,34 +1117,34 @@ namespace DebugMonitor
 	    
 	                        // The output line is the comment replaced by ";# N: " plus the source
 	                        // line without its leading blanks.
-	                        totalMesage = comingMessageAddress + comingMessageMachineCode + modifyLine + readLinebuffer;
-	                        outFile.WriteLine(totalMesage);
+	                        outputLine = addressColumn + machineCodeColumn + modifyLine + readLinebuffer;
+	                        outFile.WriteLine(outputLine);
 
                             break;
                         }
 
-                        totalMesage = readLinebuffer.Replace('\t', ' ');
-                        totalMesage = totalMesage.Trim();
+                        outputLine = readLinebuffer.Replace('\t', ' ');
+                        outputLine = outputLine.Trim();
 
                         //****
-                        if(totalMesage == "")
+                        if(outputLine == "")
                         {
-                            comingMessageAddress = "";
-                            comingMessageAddress = AddRearColumn(comingMessageAddress, iAddrZero, " ");
+                            addressColumn = "";
+                            addressColumn = AddRearColumn(addressColumn, iAddrZero, " ");
 
-                            comingMessageMachineCode = "";
-                            comingMessageMachineCode = AddRearColumn(comingMessageMachineCode, iMachineCodeLength_imm, " ");
+                            machineCodeColumn = "";
+                            machineCodeColumn = AddRearColumn(machineCodeColumn, iMachineCodeLength_imm, " ");
 
                             modifyLine = MakeLineNo(pointLine) + " ";
                         }
                         //** コメント行のﾁｪｯｸ
                         else if(IsCommentLine(readLinebuffer) == true )
                         {
-                            comingMessageAddress = "";
-                            comingMessageAddress = AddRearColumn(comingMessageAddress, iAddrZero, " ");
+                            addressColumn = "";
+                            addressColumn = AddRearColumn(addressColumn, iAddrZero, " ");
 
-                            comingMessageMachineCode = "";
-                            comingMessageMachineCode = AddRearColumn(comingMessageMachineCode, iMachineCodeLength_imm, " ");
+                            machineCodeColumn = "";
+                            machineCodeColumn = AddRearColumn(machineCodeColumn, iMachineCodeLength_imm, " ");
                             modifyLine = MakeLineNo(pointLine) + " ";
 
                             //*** コマンド後行コメントのための処理
@@ -1211,16 +1211,16 @@ namespace DebugMonitor
         					        // A label takes its address from the symbol table. For a name
         					        // not in it, the indexer returns null and ToString throws, so
         					        // the current instruction's address is used.
-        					        comingMessageAddress = SelctionHash[TokenArray[0]].ToString();
+        					        addressColumn = SelctionHash[TokenArray[0]].ToString();
         				        }
         				        catch
         				        {
-            					    comingMessageAddress = MakeAddress(i);
+            					    addressColumn = MakeAddress(i);
         				        }
 
-                                comingMessageAddress = comingMessageAddress + " ";
-                                comingMessageMachineCode = "";
-                                comingMessageMachineCode = AddRearColumn(comingMessageMachineCode, iMachineCodeLength_imm, " ");
+                                addressColumn = addressColumn + " ";
+                                machineCodeColumn = "";
+                                machineCodeColumn = AddRearColumn(machineCodeColumn, iMachineCodeLength_imm, " ");
                                 modifyLine = MakeLineNo(pointLine) + " ";
                             }
                         }
@@ -1230,31 +1230,31 @@ namespace DebugMonitor
                             // Reached only after the blank, comment and label tests fail. It must
                             // stay before IsControlLine, which would also accept a line such as
                             // "mov.w r0,r1".
-                            comingMessageAddress = MakeAddress(i) + " ";
-                            comingMessageMachineCode = MakeMachineCode(i);
+                            addressColumn = MakeAddress(i) + " ";
+                            machineCodeColumn = MakeMachineCode(i);
                             modifyLine = MakeLineNo(pointLine) + " ";
-                            stWorkArray = comingMessageMachineCode.Split(',');
-                            comingMessageMachineCode = stWorkArray[0];
+                            stWorkArray = machineCodeColumn.Split(',');
+                            machineCodeColumn = stWorkArray[0];
                             // Each instruction line uses up one decoded entry, so listing lines
                             // and decoded instructions must stay in step. One missed line shifts
                             // every later address.
                             i++;
 
-                            comingMessageAddress = comingMessageAddress.ToLower();
+                            addressColumn = addressColumn.ToLower();
                             // The merge record is "address,t,address,label,listing,line,a|o,macro
                             // number". Here "a" marks an assembler source and "o" any other, and
                             // globalLabel is the last label seen by isLabelLine.
-                            stSearch = comingMessageAddress.Trim() + ",t," + comingMessageAddress.Trim() + "," + globalLabel + "," + AsmWokeFile + "," + pointLine.ToString() + "," + outtemp + "," + iMacroNoArray[Int16.Parse(stWorkArray[1])].ToString();
+                            stSearch = addressColumn.Trim() + ",t," + addressColumn.Trim() + "," + globalLabel + "," + AsmWokeFile + "," + pointLine.ToString() + "," + outtemp + "," + iMacroNoArray[Int16.Parse(stWorkArray[1])].ToString();
                             MergeAddrArray.Add(stSearch);
                         }
                         //***** ｺﾝﾄﾛｰﾙ命令ﾁｪｯｸ*****
                         else if(IsControlLine(readLinebuffer) == true)
                         {
-                            comingMessageAddress = "";
-                            comingMessageAddress = AddRearColumn(comingMessageAddress, iAddrZero, " ");
+                            addressColumn = "";
+                            addressColumn = AddRearColumn(addressColumn, iAddrZero, " ");
 
-                            comingMessageMachineCode = "";
-                            comingMessageMachineCode = AddRearColumn(comingMessageMachineCode, iMachineCodeLength_imm, " ");
+                            machineCodeColumn = "";
+                            machineCodeColumn = AddRearColumn(machineCodeColumn, iMachineCodeLength_imm, " ");
 
                             modifyLine = MakeLineNo(pointLine) + " ";
                         }
@@ -1263,9 +1263,9 @@ namespace DebugMonitor
                         // modifyLine from the previous line.
                         if(modifyLine != "")
                         {
-                            comingMessageAddress = comingMessageAddress.ToUpper();
-                            totalMesage = comingMessageAddress + comingMessageMachineCode + modifyLine + readLinebuffer;
-                            outFile.WriteLine(totalMesage);
+                            addressColumn = addressColumn.ToUpper();
+                            outputLine = addressColumn + machineCodeColumn + modifyLine + readLinebuffer;
+                            outFile.WriteLine(outputLine);
                             pointLine++;    
                             outPutLine++;
                         }
@@ -1350,12 +1350,12 @@ namespace DebugMonitor
         private bool IsEndAddress(int index, ulong ulNextAddress)
         {
             string[] stWork;
-            ulong ulooo = 0;
+            ulong ulInstructionAddress = 0;
             bool bAct = false;
 
             stWork = DBMparentForm.arrayMnemonicAddrInfo[index].ToString().Split(',');
-            ulooo = ulong.Parse(stWork[1]);
-            if(ulNextAddress <= ulooo)
+            ulInstructionAddress = ulong.Parse(stWork[1]);
+            if(ulNextAddress <= ulInstructionAddress)
             {
                 bAct = true;
             }
@@ -1385,10 +1385,10 @@ namespace DebugMonitor
             // anywhere in the line.
             string[] stWorkArray;
             int count    = 0;
-            int IsTokenIndex = 0;
+            int iTokenIndex = 0;
             int iMnemonicDecide = 0;
             string strtoken = "";
-            bool lockingJob = false;
+            bool bMatched = false;
             string strtokenBef = "";
 
             stWorkArray = DBMparentForm.arrayMnemonicAddrInfo[index].ToString().Split(',');
@@ -1399,35 +1399,35 @@ namespace DebugMonitor
             //**** アドレスの合致情報を1行読んでもらう ****
             //**** 原始ファイルから1行持ち込む
             
-    		IsTokenIndex = iMnemonicArray[iMnemonicDecide];
-            strtoken = MCUMnemonicArray[IsTokenIndex].ToString().ToLower();
+    		iTokenIndex = iMnemonicArray[iMnemonicDecide];
+            strtoken = MCUMnemonicArray[iTokenIndex].ToString().ToLower();
 
             strtokenBef = strtoken;
             count = buff.IndexOf(strtoken);
             if (count > -1)
             {
-                lockingJob = true;
+                bMatched = true;
             }
             else
             {
-                IsTokenIndex = iSubMnemonicArray[iMnemonicDecide];
-                strtoken = MCUMnemonicArray[IsTokenIndex].ToString().ToLower();
+                iTokenIndex = iSubMnemonicArray[iMnemonicDecide];
+                strtoken = MCUMnemonicArray[iTokenIndex].ToString().ToLower();
                 count = buff.IndexOf(strtoken);
                 if (count > -1)
                 {
-                    lockingJob = true;
+                    bMatched = true;
                 }
                 else if (strtokenBef == "bra")
                 {
                     count = buff.IndexOf("jmp");
                     if (count > -1)
                     {
-                        lockingJob = true;
+                        bMatched = true;
                     }
                 }
             }
 
-            return lockingJob;
+            return bMatched;
         }
 
         private bool isLabelLine(string buff)
@@ -1569,22 +1569,22 @@ namespace DebugMonitor
             byte[] bData;
             string[] stWorkArray;
 
-            int iAtTheMoment = 0;
+            int iTableRow = 0;
             int iMnemonicCodeCount = 0;
             int iSetMnemonic = 0;
             string sData = "";
             int iWorkIndex;
 
             stWorkArray = DBMparentForm.arrayMnemonicAddrInfo[index].ToString().Split(',');
-            iAtTheMoment = short.Parse(stWorkArray[0].ToString());
+            iTableRow = short.Parse(stWorkArray[0].ToString());
             ulong ulWork = ulong.Parse(stWorkArray[1]);
             iSetMnemonic = int.Parse(stWorkArray[2]);
 
-            bData = new byte[iMachineBytesArray[iAtTheMoment] << 1];
+            bData = new byte[iMachineBytesArray[iTableRow] << 1];
             iWorkIndex = 0;
 
             iMnemonicCodeCount = 0;
-            for (iMnemonicCodeCount = 0; iMnemonicCodeCount < iMachineBytesArray[iAtTheMoment]; iMnemonicCodeCount++)
+            for (iMnemonicCodeCount = 0; iMnemonicCodeCount < iMachineBytesArray[iTableRow]; iMnemonicCodeCount++)
             {
                 bData[iWorkIndex] = BinToHex((byte)(DBMparentForm.MnemonicByteArray[iSetMnemonic] >> 4));
                 iWorkIndex++;
@@ -1595,7 +1595,7 @@ namespace DebugMonitor
 
             sData = Encoding.Default.GetString(bData);
             sData = AddRearColumn(sData, iMachineCodeLength_imm, " ");
-            sData = sData + "," + iAtTheMoment.ToString();
+            sData = sData + "," + iTableRow.ToString();
         
             return sData;
         }
@@ -1700,7 +1700,7 @@ namespace DebugMonitor
             // MakeISAM, rows must be grouped by first code in ascending order. A bad row shows the
             // message and leaves the arrays filled only up to that row.
             string[] stWork;
-            int iTamp = 0;
+            int iInstructionCount = 0;
             int iWorkIndex = 0;
 
             //**** Instructionﾌｧｲﾙを取りこみ         1 ****
@@ -1716,20 +1716,20 @@ namespace DebugMonitor
                 }
                 sr.Close();
                 //------------------
-    		    iTamp = MCUInstructionArray.Count;
-                iMnemonicArray = new int[iTamp];
-                iByteSizeArray = new int[iTamp];
-                iSousOperationArray = new int[iTamp];
-                iDistOperationArray = new int[iTamp];
-                iMachineCode1Array = new int[iTamp];
-                ulMaskPatternArray = new ulong[iTamp];
-                iMaskBytesArray = new int[iTamp];
-                ulMachinePatternArray = new ulong[iTamp];
-                iMachineBytesArray = new int[iTamp];
-                iSubMnemonicArray = new int[iTamp];
-                iMacroNoArray = new int[iTamp];
+    		    iInstructionCount = MCUInstructionArray.Count;
+                iMnemonicArray = new int[iInstructionCount];
+                iByteSizeArray = new int[iInstructionCount];
+                iSousOperationArray = new int[iInstructionCount];
+                iDistOperationArray = new int[iInstructionCount];
+                iMachineCode1Array = new int[iInstructionCount];
+                ulMaskPatternArray = new ulong[iInstructionCount];
+                iMaskBytesArray = new int[iInstructionCount];
+                ulMachinePatternArray = new ulong[iInstructionCount];
+                iMachineBytesArray = new int[iInstructionCount];
+                iSubMnemonicArray = new int[iInstructionCount];
+                iMacroNoArray = new int[iInstructionCount];
 
-                for (iWorkIndex = 0; iWorkIndex < iTamp; iWorkIndex++)
+                for (iWorkIndex = 0; iWorkIndex < iInstructionCount; iWorkIndex++)
                 {
                     stWork = MCUInstructionArray[iWorkIndex].ToString().Split(',');
                     iMnemonicArray[iWorkIndex] = int.Parse(stWork[0]);
@@ -1888,7 +1888,7 @@ namespace DebugMonitor
         private string InitRegType(string data)
         {
             string[] TokenArray;
-            string Outmm   = "";
+            string stZero   = "";
             int iByte;
     
             TokenArray = data.Split(',');
@@ -1897,22 +1897,22 @@ namespace DebugMonitor
             switch(iByte)
             {
                 case 1:
-                    Outmm = "00";
+                    stZero = "00";
                     break;
                 case 2:
-                    Outmm = "0000";
+                    stZero = "0000";
                     break;
                 case 4:
-                    Outmm = "00000000";
+                    stZero = "00000000";
                     break;
                 case 8:
-                    Outmm = "0000000000000000";
+                    stZero = "0000000000000000";
                     break;
                 default:
-                    Outmm = "00";
+                    stZero = "00";
                     break;
             }
-            return Outmm;
+            return stZero;
         }
 
         /// <summary>
@@ -2172,7 +2172,7 @@ namespace DebugMonitor
         //****** レジスタを加減データを対応すべきレジスタに足し込む ******
         public ArrayList RemakeRegisterValue(int argIndex, ArrayList RegisterNmaeArray, string argData)
 	    {
-    		string[] TaxArray;
+    		string[] registerFields;
             //**
     		int iRegisterNumber = 0;
     		//
@@ -2180,7 +2180,7 @@ namespace DebugMonitor
     		ulong ulWork1 = 0; 
     		ulong ulWork2 = 0;
     		string strRegister = "";
-    		int iBebySubsc;
+    		int iHexDigits;
     		int iWorkIndex = argIndex;
 
             // Entries read "name,field1,byteCount,hexValue", as written by GetRegisterInfo. The
@@ -2190,11 +2190,11 @@ namespace DebugMonitor
     		// digits.
     		if (iWorkIndex == iPC_imm || iWorkIndex == iCCR_imm)
 	    	{
-	    		TaxArray = arrayWorkRegister[iWorkIndex].ToString().Split(',');
+	    		registerFields = arrayWorkRegister[iWorkIndex].ToString().Split(',');
     			ulRegister = Convert.ToUInt64(argData, 16);
-                iBebySubsc = (Int16.Parse(TaxArray[2]) << 1);
-                strRegister = DBMparentForm.DecimalToHex(ulRegister, iBebySubsc).ToUpper();
-                arrayWorkRegister[iWorkIndex] = TaxArray[0] + "," + TaxArray[1] + "," + TaxArray[2]  + "," + strRegister;
+                iHexDigits = (Int16.Parse(registerFields[2]) << 1);
+                strRegister = DBMparentForm.DecimalToHex(ulRegister, iHexDigits).ToUpper();
+                arrayWorkRegister[iWorkIndex] = registerFields[0] + "," + registerFields[1] + "," + registerFields[2]  + "," + strRegister;
     		}
     		else
 	    	{
@@ -2215,12 +2215,12 @@ namespace DebugMonitor
     		    	iRegisterNumber = iWorkIndex % 8;
     			}
 
-    			TaxArray = arrayWorkRegister[iRegisterNumber].ToString().Split(',');
-    			ulRegister = Convert.ToUInt64(TaxArray[3], 16);
-    			iBebySubsc = (Int16.Parse(TaxArray[2]) << 1);
+    			registerFields = arrayWorkRegister[iRegisterNumber].ToString().Split(',');
+    			ulRegister = Convert.ToUInt64(registerFields[3], 16);
+    			iHexDigits = (Int16.Parse(registerFields[2]) << 1);
 
-    			TaxArray = arrayWorkRegister[iWorkIndex].ToString().Split(',');
-    			ulWork1 = Convert.ToUInt64(TaxArray[3], 16);
+    			registerFields = arrayWorkRegister[iWorkIndex].ToString().Split(',');
+    			ulWork1 = Convert.ToUInt64(registerFields[3], 16);
     			ulWork2 = Convert.ToUInt64(argData, 16);
 
                 // Parts 8-15 sit 16 bits up and parts 24-31 sit 8 bits up; parts 16-23 are not
@@ -2242,9 +2242,9 @@ namespace DebugMonitor
                 // 0xABCD0000 = 0xABCD5678. For indices 0-7 this simply replaces the value.
                 ulRegister = ulRegister - ulWork1 + ulWork2;
 	    	
-                strRegister = DBMparentForm.DecimalToHex(ulRegister, iBebySubsc).ToUpper();
-    			TaxArray = arrayWorkRegister[iRegisterNumber].ToString().Split(',');
-    			arrayWorkRegister[iRegisterNumber] = TaxArray[0] + "," + TaxArray[1] + "," + TaxArray[2] + "," + strRegister;
+                strRegister = DBMparentForm.DecimalToHex(ulRegister, iHexDigits).ToUpper();
+    			registerFields = arrayWorkRegister[iRegisterNumber].ToString().Split(',');
+    			arrayWorkRegister[iRegisterNumber] = registerFields[0] + "," + registerFields[1] + "," + registerFields[2] + "," + strRegister;
     		}
             return arrayWorkRegister;
         }
@@ -2262,8 +2262,8 @@ namespace DebugMonitor
     		// there.
     		string[] TokenArray;
     		string sWorkName  = "";
-    		string bBeanBaseName = "";
-    		string stTamp   = "";
+    		string stBaseName = "";
+    		string stOffsetLine   = "";
     		string stData   = "";
             ArrayList OtherMember = new ArrayList();
     		int iIndex    = 0;
@@ -2273,7 +2273,7 @@ namespace DebugMonitor
                 TokenArray = BaseMember[0].ToString().Split(',');
                 TokenArray = TokenArray[0].Split('.');
                 TokenArray = TokenArray[0].Split('[');
-                bBeanBaseName = TokenArray[0];
+                stBaseName = TokenArray[0];
 
                 StreamReader offSetData = new StreamReader(strOffsetDirectory + "offset.o", Encoding.Default);
 
@@ -2284,12 +2284,12 @@ namespace DebugMonitor
                     TokenArray = TokenArray[0].Split('[');
                     sWorkName = TokenArray[0];
 
-                    if (bBeanBaseName != sWorkName)
+                    if (stBaseName != sWorkName)
                     {
                         OtherMember = AddCherMemberArray(OtherMember);
 
-                        OutMemberOffsetData(bBeanBaseName, OtherMember);
-                        bBeanBaseName = sWorkName;
+                        OutMemberOffsetData(stBaseName, OtherMember);
+                        stBaseName = sWorkName;
                         OtherMember = new ArrayList();
                     }
 
@@ -2297,8 +2297,8 @@ namespace DebugMonitor
                     // of file ReadLine returns null and Regex.Split throws.
                     do
                     {
-                        stTamp = offSetData.ReadLine();
-                        TokenArray = System.Text.RegularExpressions.Regex.Split(stTamp, sWorkName);
+                        stOffsetLine = offSetData.ReadLine();
+                        TokenArray = System.Text.RegularExpressions.Regex.Split(stOffsetLine, sWorkName);
 
                     }
                     while (TokenArray.Length == 1);
@@ -2309,7 +2309,7 @@ namespace DebugMonitor
                 }
 
                 OtherMember = AddCherMemberArray(OtherMember);
-                OutMemberOffsetData(bBeanBaseName, OtherMember);
+                OutMemberOffsetData(stBaseName, OtherMember);
                 offSetData.Close();
             }
         }
@@ -2322,7 +2322,7 @@ namespace DebugMonitor
         private ArrayList AddCherMemberArray(ArrayList argData)
         {
             string[] stWorkArray;
-            int iBunnyBagType = 0;
+            int iMemberType = 0;
             int iDimensions = 0;
             int index;
             ArrayList arrayData = new ArrayList();
@@ -2330,9 +2330,9 @@ namespace DebugMonitor
             for (index = 0; index < argData.Count; index++)
             {
                 stWorkArray = argData[index].ToString().Split(',');
-                iBunnyBagType = short.Parse(stWorkArray[1]); 
+                iMemberType = short.Parse(stWorkArray[1]); 
 
-                if (iBunnyBagType == 0 | iBunnyBagType == 1)
+                if (iMemberType == 0 | iMemberType == 1)
                 {
                     iDimensions = short.Parse(stWorkArray[3]); 
 
