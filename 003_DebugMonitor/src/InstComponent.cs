@@ -820,35 +820,35 @@ namespace DebugMonitor
 
         private bool SaveMotText(string motData)
         {
-            string mackType = "";
-            string mackAddress = "";
+            string stRecordType = "";
+            string stAddressField = "";
             int recordMovePos = 0;
-            string mackByte = "";
+            string stRecordData = "";
             UInt64 motAddress = 0;
             int recordLength = 0;
             bool dataRecordFlag = false;
-            bool allAddress = true;
+            bool bInBuffer = true;
 
             // An S-record line starts with a two-character type and then a two-character byte
             // count. Only S1, S2 and S3 carry data, with 2, 3 and 4 address bytes, which is 4, 6
             // and 8 hex digits.
-            mackType = motData.Substring(recordMovePos, 2);
+            stRecordType = motData.Substring(recordMovePos, 2);
             recordMovePos +=2;                  //RECODE TYPE
 
-            mackAddress = motData.Substring(recordMovePos, 2);
+            stAddressField = motData.Substring(recordMovePos, 2);
             recordMovePos += 2;                 //RECODE ADDRESS
 
-            if (mackType.CompareTo("S1") == 0)
+            if (stRecordType.CompareTo("S1") == 0)
             {
                 recordLength += 2 * 2;          //2ByteAddressである
                 dataRecordFlag = true;
             }
-            if (mackType.CompareTo("S2") == 0)
+            if (stRecordType.CompareTo("S2") == 0)
             {
                 recordLength += 3 * 2;          //3ByteAddressである
                 dataRecordFlag = true;
             }
-            if (mackType.CompareTo("S3") == 0)
+            if (stRecordType.CompareTo("S3") == 0)
             {
                 recordLength += 4 * 2;          //4ByteAddressである
                 dataRecordFlag = true;
@@ -858,24 +858,24 @@ namespace DebugMonitor
                 // The address field starts after the count field. The trailing two hex digits of
                 // the line are the checksum and are left out of the data taken on the following
                 // lines.
-                mackAddress = motData.Substring(recordMovePos, recordLength);
+                stAddressField = motData.Substring(recordMovePos, recordLength);
                 recordMovePos += recordLength;
                 // Parsed as UInt32, so an address wider than 8 hex digits throws here.
-                motAddress = Convert.ToUInt32(mackAddress, 16);
+                motAddress = Convert.ToUInt32(stAddressField, 16);
                 // Records below the text start address are skipped and consume no buffer space.
                 // Records above the end address are not filtered here; they are stopped only by
                 // the overrun in MakeBinMnemonic.
                 if (DBMparentForm.ulTextStartAddress <= motAddress)
                 {
-                    mackByte = motData.Substring(recordMovePos, (motData.Length - recordMovePos - 2));
-                    MakeBinMnemonic(mackByte);
+                    stRecordData = motData.Substring(recordMovePos, (motData.Length - recordMovePos - 2));
+                    MakeBinMnemonic(stRecordData);
                     if (lMnemonicMovePos == -1)
                     {
-                        allAddress = false;
+                        bInBuffer = false;
                     }
                 }
             }
-            return allAddress;
+            return bInBuffer;
         }
 
         //指定アドレスがソースのアドレス範囲内かを判断する。
@@ -1092,7 +1092,7 @@ namespace DebugMonitor
         {
             string[] buffer;
             int i = 0;
-            int moveSource = -1;
+            int iPrevFirstCode = -1;
             int arrayLength = iMachineCode1Array.Length;
             ArrayList maskArray = new ArrayList();
             for (i = 0; i < arrayLength; i++)//テーブル情報を一時作業場に書く
@@ -1100,10 +1100,10 @@ namespace DebugMonitor
                 // Keeps only the first row of each run of equal first bytes. Example: first bytes
                 // 10,10,20 give Mcode {10,20} and Tindex {0,2}. Runs of the same byte that are not
                 // adjacent would produce duplicate keys.
-                if (moveSource != iMachineCode1Array[i])
+                if (iPrevFirstCode != iMachineCode1Array[i])
                 {
                     maskArray.Add(iMachineCode1Array[i].ToString() + "," + i.ToString());
-                    moveSource = iMachineCode1Array[i];
+                    iPrevFirstCode = iMachineCode1Array[i];
                 }
             }
             //テーブル情報を正規テーブルに書く
@@ -1131,18 +1131,18 @@ namespace DebugMonitor
             stLineFile = strBuffer[0] + ".lnkobj";
 
             FileInfo dinfo1;
-            DateTime os1;
+            DateTime sourceTime;
             FileInfo dinfo2;
-            DateTime os2;
+            DateTime lineFileTime;
 
             dinfo1 = new FileInfo(stSourceFile);
-            os1 = dinfo1.LastWriteTime;
+            sourceTime = dinfo1.LastWriteTime;
 
             dinfo2 = new FileInfo(stLineFile);
-            os2 = dinfo2.LastWriteTime;
+            lineFileTime = dinfo2.LastWriteTime;
 
             // True when the .lnkobj file is newer than the source.
-            if (os1 < os2)
+            if (sourceTime < lineFileTime)
             {
                 bTime = true;
             }
@@ -1167,15 +1167,15 @@ namespace DebugMonitor
             string rearExt = "";
             int index = 0;
             int lineNo = 1;
-            int itest = 0;
+            int iOutputLines = 0;
             string tmplabel = "";
-            ulong MnemonicNumber = 0;
+            ulong ulNextModuleAddress = 0;
             bool ret = true;
-            bool btest = false;
+            bool bSkipLine = false;
             int iEndInfo = 0;
             int iAddressWidth = (DBMparentForm.iAddressLength * 2) + 1;
             int iSourceLineNo = -1;
-            int imov = 0;
+            int iLineKind = 0;
 
             string ExecuteModuleNam = AsmModuleNmae[iModuleIndex].ToString();
             arrayInfo = ExecuteModuleNam.Split(',');
@@ -1199,11 +1199,11 @@ namespace DebugMonitor
                 // index is out of range, and MaxValue leaves it unbounded.
                 ExecuteModuleNam = AsmModuleNmae[iModuleIndex + 1].ToString();
                 arrayInfo = ExecuteModuleNam.Split(',');
-                MnemonicNumber = Convert.ToUInt64(arrayInfo[0], 16);
+                ulNextModuleAddress = Convert.ToUInt64(arrayInfo[0], 16);
             }
             catch
             {
-                MnemonicNumber = UInt64.MaxValue;
+                ulNextModuleAddress = UInt64.MaxValue;
             }
             // The module start address taken from the map must match a decoded instruction address
             // exactly. Otherwise BinarySearch returns a negative value and the module is skipped
@@ -1211,7 +1211,7 @@ namespace DebugMonitor
             index = MnemonicIndexDecision(setAddress);
             if (index > -1)
             {
-                itest = 1;
+                iOutputLines = 1;
                 lineNo = 1;
                 try
                 {
@@ -1253,7 +1253,7 @@ namespace DebugMonitor
                         // For C modules, reaching the next module's address means the rest of the
                         // file belongs elsewhere. Only one trailing source-line comment is still
                         // emitted before stopping.
-                        if ((DBMparentForm.stAExtension.ToLower() != baseExt) && (IsEndAddress(index, MnemonicNumber)))
+                        if ((DBMparentForm.stAExtension.ToLower() != baseExt) && (IsEndAddress(index, ulNextModuleAddress)))
                         {
                             if (IsLastCommentLine(readBuffer) == false)
                                 break;//繰り返しで残りが有り、バッファ内もコメントでないなら、正常終了である
@@ -1310,45 +1310,45 @@ namespace DebugMonitor
                             }
                             else
                             {
-                                btest = false;
+                                bSkipLine = false;
                                 tmplabel = readBuffer.Replace('\t', ' ');
                                 tmplabel = tmplabel.Trim();
                                 buffer = Regex.Split(tmplabel, ".loc");
                                 if (buffer[0] == "")
                                 {
-                                    btest = true;
+                                    bSkipLine = true;
                                     setLineNo = "";
-                                    itest--;
+                                    iOutputLines--;
                                 }
-                                if (btest == false)
+                                if (bSkipLine == false)
                                 {
                                     if (isLabelLine(readBuffer))
                                     {
-                                        btest = false;
+                                        bSkipLine = false;
                                         buffer = Regex.Split(readBuffer, ".LM");
                                         if (buffer[0] == "")
                                         {
-                                            btest = true;
+                                            bSkipLine = true;
                                         }
                                         buffer = Regex.Split(readBuffer, ".LF");
                                         if (buffer[0] == "")
                                         {
-                                            btest = true;
+                                            bSkipLine = true;
                                         }
                                         buffer = Regex.Split(readBuffer, ".LB");
                                         if (buffer[0] == "")
                                         {
-                                            btest = true;
+                                            bSkipLine = true;
                                         }
                                         buffer = Regex.Split(readBuffer, ".LC");
                                         if (buffer[0] == "")
                                         {
-                                            btest = true;
+                                            bSkipLine = true;
                                         }
-                                        if (btest)
+                                        if (bSkipLine)
                                         {
                                             setLineNo = "";
-                                            itest--;
+                                            iOutputLines--;
                                         }
                                         else
                                         {
@@ -1375,16 +1375,16 @@ namespace DebugMonitor
                                     }
                                     else
                                     {
-                                        if (btest == false)
+                                        if (bSkipLine == false)
                                         {
-                                            imov = -1;
+                                            iLineKind = -1;
                                             if (rearExt=="o")
                                             {
-                                                imov = IsControlLine(readBuffer, rearExt);
+                                                iLineKind = IsControlLine(readBuffer, rearExt);
                                             }
-                                            if (imov != -1)
+                                            if (iLineKind != -1)
                                             {
-                                                if (imov==0)
+                                                if (iLineKind==0)
                                                 {
                                                     setAddress = "";
                                                     setAddress = AddRearColumn(setAddress, iAddressWidth, " ");
@@ -1395,7 +1395,7 @@ namespace DebugMonitor
                                                 else
                                                 {
                                                    setLineNo = "";
-                                                   if (imov==2)
+                                                   if (iLineKind==2)
                                                    {
                                                        // A debug_frame section marks the end of code.
                                                        // Setting the index past any entry makes the next
@@ -1406,12 +1406,12 @@ namespace DebugMonitor
                                             }
                                             else
                                             {
-                                                imov = IsMnemonicLine(readBuffer, index);
-                                                if (imov == 3)
+                                                iLineKind = IsMnemonicLine(readBuffer, index);
+                                                if (iLineKind == 3)
                                                 {
                                                     break;
                                                 }
-                                                else if (imov == 1)
+                                                else if (iLineKind == 1)
                                                 {
                                                     // A nop or brk that exists in the binary but not in
                                                     // the source is written as an extra listing line and
@@ -1421,13 +1421,13 @@ namespace DebugMonitor
                                                     wtStream.WriteLine(remakeLine);
                                                     lineNo++;
                                                     index++;
-                                                    imov = IsMnemonicLine(readBuffer, index);
-                                                    if (imov == 3)
+                                                    iLineKind = IsMnemonicLine(readBuffer, index);
+                                                    if (iLineKind == 3)
                                                     {
                                                         break;
                                                     }
                                                 }
-                                                if (imov == 2)
+                                                if (iLineKind == 2)
                                                 {
                                                     arrayInfo = RemakeASMlstobj(wtStream, readBuffer, index, lineNo, ExecuteAssy, rearExt);
                                                     // The branch rewrite consumes two decoded
@@ -1437,7 +1437,7 @@ namespace DebugMonitor
                                                     lineNo = int.Parse(arrayInfo[1]);
                                                     setLineNo = "";
                                                 }
-                                                else if (imov == 0)
+                                                else if (iLineKind == 0)
                                                 {
                                                     setAddress = MakeAddress(index) + " ";
                                                     setMachineCode = MakeMachineCode(index);
@@ -1455,10 +1455,10 @@ namespace DebugMonitor
                                                     remakeLine = setAddress.Trim() + ",t," + setAddress.Trim() + "," + globalLabel + "," + ExecuteAssy + "," + lineNo + "," + rearExt + "," + iMacroNoArray[int.Parse(arrayInfo[1])];
                                                     MergeAddrArray.Add(remakeLine);
                                                 }
-                                                else if (imov == -1)
+                                                else if (iLineKind == -1)
                                                 {
-                                                    imov = IsSizeLine(readBuffer);
-                                                    if (imov == 0)
+                                                    iLineKind = IsSizeLine(readBuffer);
+                                                    if (iLineKind == 0)
                                                     {
                                                         setAddress = "";
                                                         setAddress = AddRearColumn(setAddress, iAddressWidth, " ");
@@ -1485,7 +1485,7 @@ namespace DebugMonitor
                                 readBuffer = setAddress + setMachineCode + setLineNo + readBuffer;
                                 wtStream.WriteLine(readBuffer);
                                 lineNo++;
-                                itest++;
+                                iOutputLines++;
                             }
                         }
                     }
@@ -1977,7 +1977,7 @@ namespace DebugMonitor
             string setMachineCode = "";
             string setLineNo = "";
             string remakeLine = "";
-            string errMessege = "";
+            string mergeRecord = "";
 
             setAddress = MakeAddress(iMnemonicIndex).ToUpper() + " ";
             setMachineCode = MakeMachineCode(iMnemonicIndex);
@@ -1988,8 +1988,8 @@ namespace DebugMonitor
             remakeLine = setAddress + setMachineCode + setLineNo + strMnemonic + "\t\t; compiler inserted";
 
             setAddress = setAddress.ToLower();
-            errMessege = setAddress.Trim() + ",t," + setAddress.Trim() + "," + globalLabel + "," + stSourceName + "," + iLineNo + "," + stSourceType + "," + iMacroNoArray[int.Parse(strBuffer[1])];
-            MergeAddrArray.Add(errMessege);
+            mergeRecord = setAddress.Trim() + ",t," + setAddress.Trim() + "," + globalLabel + "," + stSourceName + "," + iLineNo + "," + stSourceType + "," + iMacroNoArray[int.Parse(strBuffer[1])];
+            MergeAddrArray.Add(mergeRecord);
             return remakeLine;
         }
 
@@ -2143,7 +2143,7 @@ namespace DebugMonitor
             string[] arrayInfo;
             int parameterNoPointer = 0;
             int filePointer = 0;
-            int wg = 0;
+            int iHexPos = 0;
             string machinCode = "";
             byte setdata;
             int i = 0;
@@ -2154,17 +2154,17 @@ namespace DebugMonitor
             filePointer = int.Parse(arrayInfo[2]);//機械語番号
             buffer = new byte[iMnemonicLengthArray[parameterNoPointer] * 2];
             i = 0;
-            wg = 0;
+            iHexPos = 0;
             for (i = 0; i < iMnemonicLengthArray[parameterNoPointer]; i++)
             {
                 // Each byte gives two ASCII hex digits, high nibble first. The result is padded to
                 // 21 columns and has ",row" appended for the caller to split off.
                 setdata = (byte)(DBMparentForm.MnemonicByteArray[filePointer] >> 4);
-                buffer[wg] = BinToHex(setdata);
-                wg++;
+                buffer[iHexPos] = BinToHex(setdata);
+                iHexPos++;
                 setdata = (byte)(DBMparentForm.MnemonicByteArray[filePointer] & 0x0f);    //下位4ビット
-                buffer[wg] = BinToHex(setdata);
-                wg++;
+                buffer[iHexPos] = BinToHex(setdata);
+                iHexPos++;
                 filePointer++;
             }
             machinCode = System.Text.Encoding.Default.GetString(buffer);
@@ -3144,9 +3144,9 @@ namespace DebugMonitor
             byte[] arrayShort;
             string[] InfoArray;
             int i = 0,j=0;
-            int move = 0;
-            int eqm = 0,jmp=0;
-            short remake = 0;
+            int iWritePos = 0;
+            int iEntryAddress = 0,iEndAddress=0;
+            short shHandlerSize = 0;
             string stIndex = "";
 
 
@@ -3159,18 +3159,18 @@ namespace DebugMonitor
                 {
                     // A vector that repeats the previous address copies the previous 4-byte record
                     // and changes only its slot byte.
-                    Array.Copy(byteFuncLength, move - 4, byteFuncLength, move, 4);
-                    byteFuncLength[move + 1] = (byte)short.Parse(InfoArray[2]);//最大デバックインタラプト31
-                    move += 4;
+                    Array.Copy(byteFuncLength, iWritePos - 4, byteFuncLength, iWritePos, 4);
+                    byteFuncLength[iWritePos + 1] = (byte)short.Parse(InfoArray[2]);//最大デバックインタラプト31
+                    iWritePos += 4;
                 }
                 else if ((short.Parse(InfoArray[1]) == 0) && (short.Parse(InfoArray[2]) == 31))
                 {
-                    byteFuncLength[move++] = (byte)short.Parse(InfoArray[1]);
-                    byteFuncLength[move++] = (byte)short.Parse(InfoArray[2]);
-                    remake = 0;//デバックインタラプトは処理サイズを0を書く
-                    arrayShort = BitConverter.GetBytes(remake);
-                    Array.Copy(arrayShort, 0, byteFuncLength, move, arrayShort.Length);
-                    move += arrayShort.Length;
+                    byteFuncLength[iWritePos++] = (byte)short.Parse(InfoArray[1]);
+                    byteFuncLength[iWritePos++] = (byte)short.Parse(InfoArray[2]);
+                    shHandlerSize = 0;//デバックインタラプトは処理サイズを0を書く
+                    arrayShort = BitConverter.GetBytes(shHandlerSize);
+                    Array.Copy(arrayShort, 0, byteFuncLength, iWritePos, arrayShort.Length);
+                    iWritePos += arrayShort.Length;
                     stIndex = InfoArray[0];
                 }
                 else
@@ -3186,18 +3186,18 @@ namespace DebugMonitor
                                 // the entry address, plus 2.
                                 if ((DBMparentForm.strctTextA2L[j].shMacroNo == 25) || (DBMparentForm.strctTextA2L[j].shMacroNo==41))  //Braと"rct ret"
                                 {
-                                    eqm = Convert.ToInt32(InfoArray[0], 16);
-                                    jmp = Convert.ToInt32(DBMparentForm.strctTextA2L[j].stAddrerss, 16);
+                                    iEntryAddress = Convert.ToInt32(InfoArray[0], 16);
+                                    iEndAddress = Convert.ToInt32(DBMparentForm.strctTextA2L[j].stAddrerss, 16);
                                     // Example: entry 0x1000 and closing instruction at 0x1010 give
                                     // a size of 0x12. Each record is type, slot, then the size as
                                     // a little-endian short.
-                                    remake = (short)(jmp - eqm + 2);
+                                    shHandlerSize = (short)(iEndAddress - iEntryAddress + 2);
 
-                                    byteFuncLength[move++] = (byte)short.Parse(InfoArray[1]);
-                                    byteFuncLength[move++] = (byte)short.Parse(InfoArray[2]);
-                                    arrayShort = BitConverter.GetBytes(remake);
-                                    Array.Copy(arrayShort, 0, byteFuncLength, move, arrayShort.Length);
-                                    move += arrayShort.Length;
+                                    byteFuncLength[iWritePos++] = (byte)short.Parse(InfoArray[1]);
+                                    byteFuncLength[iWritePos++] = (byte)short.Parse(InfoArray[2]);
+                                    arrayShort = BitConverter.GetBytes(shHandlerSize);
+                                    Array.Copy(arrayShort, 0, byteFuncLength, iWritePos, arrayShort.Length);
+                                    iWritePos += arrayShort.Length;
                                     stIndex = InfoArray[0];
                                     break;
                                 }
@@ -3243,9 +3243,9 @@ namespace DebugMonitor
             int offset_address = 0;
             uint mnemonic_offset=0;
             uint pos_address = UInt32.MaxValue;
-            int acsAddress = 0;
+            int iDataOffset = 0;
             int movingPointer = 0;
-            int siSkip = 0;
+            int iRecordLength = 0;
             bool bErr=false;
             byte[] buffer = new byte[MnemonicArray.Length];
             UInt64 ulLibSectAddress = Convert.ToUInt32(DBMparentForm.ROM_Array_info[0,1], 16);
@@ -3259,13 +3259,13 @@ namespace DebugMonitor
                 {
                     //開始アドレスをゼロリセットし格納しているバイナリーファイルの
                     //サイズを取得しBufferに書き込む
-                    acsAddress = BitConverter.ToInt32(MnemonicArray, movingPointer) - offset_address;
+                    iDataOffset = BitConverter.ToInt32(MnemonicArray, movingPointer) - offset_address;
                     movingPointer += 4;
-                    siSkip = BitConverter.ToInt32(MnemonicArray, movingPointer);
+                    iRecordLength = BitConverter.ToInt32(MnemonicArray, movingPointer);
                     movingPointer += 4;
-                    // siSkip past the buffer end throws, which starts the fallback path.
-                    Array.Copy(MnemonicArray, movingPointer, buffer, acsAddress, siSkip);
-                    movingPointer += siSkip;
+                    // iRecordLength past the buffer end throws, which starts the fallback path.
+                    Array.Copy(MnemonicArray, movingPointer, buffer, iDataOffset, iRecordLength);
+                    movingPointer += iRecordLength;
                 } while (movingPointer < MnemonicArray.Length);
             }
             catch
@@ -3291,12 +3291,12 @@ namespace DebugMonitor
             {
                 try
                 {
-                    siSkip = MnemonicArray.Length - movingPointer;
-                    buffer = new byte[siSkip];
-                    acsAddress = 0;
-                    siSkip = 4;
-                    Array.Copy(MnemonicArray, movingPointer, buffer, acsAddress, siSkip);
-                    acsAddress = 4;
+                    iRecordLength = MnemonicArray.Length - movingPointer;
+                    buffer = new byte[iRecordLength];
+                    iDataOffset = 0;
+                    iRecordLength = 4;
+                    Array.Copy(MnemonicArray, movingPointer, buffer, iDataOffset, iRecordLength);
+                    iDataOffset = 4;
                     do
                     {
                         mnemonic_offset = BitConverter.ToUInt32(MnemonicArray, movingPointer);
@@ -3305,20 +3305,20 @@ namespace DebugMonitor
                         {
                             // Fills the gap between consecutive records with 0xFF so that offsets
                             // in the packed image follow the addresses.
-                            siSkip = (int)(mnemonic_offset - pos_address);
-                            while (siSkip > 0)
+                            iRecordLength = (int)(mnemonic_offset - pos_address);
+                            while (iRecordLength > 0)
                             {
-                                buffer[acsAddress] = 0xff;
-                                acsAddress++;
-                                siSkip--;
+                                buffer[iDataOffset] = 0xff;
+                                iDataOffset++;
+                                iRecordLength--;
                             }
                         }
-                        siSkip = BitConverter.ToInt32(MnemonicArray, movingPointer);
+                        iRecordLength = BitConverter.ToInt32(MnemonicArray, movingPointer);
                         movingPointer += 4;
-                        Array.Copy(MnemonicArray, movingPointer, buffer, acsAddress, siSkip);
-                        acsAddress += siSkip;
-                        movingPointer += siSkip;
-                        pos_address = mnemonic_offset + (uint)siSkip;
+                        Array.Copy(MnemonicArray, movingPointer, buffer, iDataOffset, iRecordLength);
+                        iDataOffset += iRecordLength;
+                        movingPointer += iRecordLength;
+                        pos_address = mnemonic_offset + (uint)iRecordLength;
                         // A record ending below the library section address resets the position,
                         // so the next record is appended without gap fill.
                         if (ulLibSectAddress > pos_address)//ライブラリー領域の開始アドレスに到着した
@@ -3327,14 +3327,14 @@ namespace DebugMonitor
                         }
                     } while (movingPointer < MnemonicArray.Length);
 
-                    binBuffer = new byte[acsAddress];
-                    Array.Copy(buffer, binBuffer, acsAddress);
+                    binBuffer = new byte[iDataOffset];
+                    Array.Copy(buffer, binBuffer, iDataOffset);
                     RomLibSaveMnemonicBin(binBuffer);
                 }
                 catch
                 {
-                    binBuffer = new byte[acsAddress];
-                    Array.Copy(buffer, binBuffer, acsAddress);
+                    binBuffer = new byte[iDataOffset];
+                    Array.Copy(buffer, binBuffer, iDataOffset);
                     RomLibSaveMnemonicBin(buffer);
 
                 }
