@@ -54,7 +54,7 @@ namespace DebugMonitor
 		private const int		ilongKeyWord_imm		= 2;
 		private const int		iasciKeyWord_imm		= 3;
 		private const int		icommKeyWord_imm		= 4;
-		private const string	ifndef_Condition_imm	= "#ifdef";
+		private const string	ifdef_Condition_imm	= "#ifdef";
 		private const string	endif_Condition_imm	= "#endif";
 		#endregion
 
@@ -364,11 +364,11 @@ namespace DebugMonitor
 		{
 			string[] stElement;
 			string stFileName	= "";
-			string osVer = DBMparentForm.stToolInfoArry[6].ToString();
+			string stToolPrefix = DBMparentForm.stToolInfoArry[6].ToString();
 
 			// If the second '-'-separated field of tool entry 6 is "elf", the tool is taken from the
 			// folder in entry 4 under its own name; otherwise entry 6 is put in front of the name.
-			stElement = osVer.Split('-');
+			stElement = stToolPrefix.Split('-');
 			//windows用
 			if (stElement[1] == "elf")
 			{
@@ -702,7 +702,7 @@ namespace DebugMonitor
 				{
 					// Regex.Split gives an empty first part only when the text starts with the
 					// pattern.
-					stElement = System.Text.RegularExpressions.Regex.Split(aString, ifndef_Condition_imm);
+					stElement = System.Text.RegularExpressions.Regex.Split(aString, ifdef_Condition_imm);
 					if (stElement[0] == "")
 					{
 						iBraceCount1++;
@@ -927,7 +927,7 @@ namespace DebugMonitor
 			bool bNoneElement	= false;
 			string argElement	= "";
 			string argMemberElement = "";
-			int	iSystem			= 0;
+			int	iDimension			= 0;
 			int	iMember			= 0;
 			int	iIndex			= 0;
 
@@ -943,8 +943,8 @@ namespace DebugMonitor
 				{
 					if (argElement != "")
 					{
-						iSystem = ChangeDfineToNumeric(argElement);
-						argMemberElement = argMemberElement + "[" + iSystem.ToString() + "]";
+						iDimension = ChangeDfineToNumeric(argElement);
+						argMemberElement = argMemberElement + "[" + iDimension.ToString() + "]";
 					}
 					else
 					{
@@ -1048,7 +1048,7 @@ namespace DebugMonitor
 			string[] stFormat;
 			int unIndex		= 0;
 			int unOperat	= 0;
-			string stRatord = "";
+			string stFieldValue = "";
 			bool bFoundFlag	= false;
 			string stTemp	= argField;
 			do
@@ -1058,17 +1058,17 @@ namespace DebugMonitor
 				for (unIndex = 1; unIndex < stFormat.Length; unIndex++)
 				{
 						bFoundFlag	= false;
-						stRatord	= stFormat[unIndex];
+						stFieldValue	= stFormat[unIndex];
 						for (unOperat = 0;unOperat < keyArray.Count;unOperat++)
 						{
 							if (keyArray[unOperat].ToString() == stFormat[unIndex])
 							{
-								stRatord = valueArray[unOperat].ToString();
+								stFieldValue = valueArray[unOperat].ToString();
 								bFoundFlag = true;
 								break;
 							}
 						}
-						stTemp = stTemp + "," + stRatord;
+						stTemp = stTemp + "," + stFieldValue;
 						if (bFoundFlag)
 						{
 							for (unOperat = unIndex + 1; unOperat < stFormat.Length; unOperat++)
@@ -1281,7 +1281,7 @@ namespace DebugMonitor
 			string[] stElement;
 			string[] stExtention;
 			int		unIndex			= 0;
-			string	stLingSpecial	= "";
+			string	stNoDefinitionRecord	= "";
 			bool ssFindFlag			= false;
 			label_count	= bssLabelInfoArray.Count;
 			bss_label_index = 0;
@@ -1314,9 +1314,9 @@ namespace DebugMonitor
 						{
 							// No definition was found, so the line and type number fields are both
 							// "0" and the type name is empty.
-							stLingSpecial = "0,0,";
-							stLingSpecial = bssLabelInfoArray[bss_label_index] + "," + stLingSpecial;
-							bssLabelInfoArray[bss_label_index] = stLingSpecial;
+							stNoDefinitionRecord = "0,0,";
+							stNoDefinitionRecord = bssLabelInfoArray[bss_label_index] + "," + stNoDefinitionRecord;
+							bssLabelInfoArray[bss_label_index] = stNoDefinitionRecord;
 						}
 					}
 				}
@@ -1541,13 +1541,13 @@ namespace DebugMonitor
 			string stConstant	= "";
 			int iIndex			= 0;
 			int unArrayMax		= 0;
-			int unWorldEven		= 0;
+			int unKeyWordPos		= 0;
 			int unLine			= 0;
 			int iCount			= 0;
 			bool bTypePos		= false;
 			bool bRealBind		= false;
 			string stSearch		= "";
-			string ststorageClass = "";
+			string stTypeKey = "";
 			int iStorageClass		= -1;
 			string[] stLabel;
 			string[] stElement;
@@ -1565,8 +1565,8 @@ namespace DebugMonitor
 				iCount++;
 				stElement = LineDecomposesToken(stbuffer);
 
-				unWorldEven = IsKeyWordPoint(stElement, stLabel[2]);
-				if (unWorldEven > -1)
+				unKeyWordPos = IsKeyWordPoint(stElement, stLabel[2]);
+				if (unKeyWordPos > -1)
 				{ //バッファから文字列(変数名)を探す
 					//	データタイプ判定
 					try
@@ -1598,7 +1598,7 @@ namespace DebugMonitor
 						unArrayMax = IsKeyWordPoint(stElement, stSingned_imm[0]);
 						if (unArrayMax > -1)
 						{
-							ststorageClass = stSingned_imm[0] + " ";
+							stTypeKey = stSingned_imm[0] + " ";
 						}
 						// long long 対応
 						stConstant = "";
@@ -1619,30 +1619,30 @@ namespace DebugMonitor
 							else if (unArrayMax > 1 && stElement[iIndex] == DBMparentForm.stTypedefType_imm[22])
 							{
 								unArrayMax = 0;
-								ststorageClass = "";
+								stTypeKey = "";
 								break;
 							}
 						}
 						if (unArrayMax > 1)
 						{
-							if (ststorageClass == "")
+							if (stTypeKey == "")
 							{
-								ststorageClass = DBMparentForm.stTypedefType_imm[13];
+								stTypeKey = DBMparentForm.stTypedefType_imm[13];
 							}
 							else
 							{
-								ststorageClass = ststorageClass + stConstant.TrimEnd();
+								stTypeKey = stTypeKey + stConstant.TrimEnd();
 							}
 						}
 						//それ以外はタイプ文字列をそのまま連結出来る
 						else
 						{
-							ststorageClass = ststorageClass + stElement[unWorldEven-1];
+							stTypeKey = stTypeKey + stElement[unKeyWordPos-1];
 						}
 						// A type name that is not a typedef key gives null from the Hashtable, so
 						// ToString throws and the catch tries RealEntityArray. A name at token 0
 						// throws the same way.
-						stbuffer = TypedefHashArray[ststorageClass].ToString();
+						stbuffer = TypedefHashArray[stTypeKey].ToString();
 						bTypePos = true;
 					}
 					catch
@@ -1653,11 +1653,11 @@ namespace DebugMonitor
 						{
 							stConstant = RealEntityArray[unArrayMax].ToString();
 							stElement = stConstant.Split(',');
-							unWorldEven = IsKeyWordPoint(stElement, stLabel[2]);
-							if (unWorldEven != -1)
+							unKeyWordPos = IsKeyWordPoint(stElement, stLabel[2]);
+							if (unKeyWordPos != -1)
 							{//verがどこにあるか検索
-								ststorageClass = stElement[0].Substring(1, stElement[0].Length - 1);
-								stbuffer = TypedefHashArray[ststorageClass].ToString();
+								stTypeKey = stElement[0].Substring(1, stElement[0].Length - 1);
+								stbuffer = TypedefHashArray[stTypeKey].ToString();
 								bTypePos = true;
 								break;
 							}
@@ -1668,7 +1668,7 @@ namespace DebugMonitor
 					{
 						stConstant = stbuffer;
 						stElement = stConstant.Split(',');
-						stConstant = iCount + "," + stElement[0] + "," + ststorageClass;
+						stConstant = iCount + "," + stElement[0] + "," + stTypeKey;
 						stbuffer	= bssLabelInfoArray[bss_label_index].ToString();
 						stElement	= stbuffer.Split(',');
 						stData		= stElement[0] + ",";
@@ -1685,12 +1685,12 @@ namespace DebugMonitor
 					{
 						// The missing-type message appears once per MakeUserAreaLabel run;
 						// bTypeErrMss is reset there.
-						if (ststorageClass.Length > 1)
+						if (stTypeKey.Length > 1)
 						{
 							if (!bTypeErrMss)
 							{
 								bTypeErrMss = true;
-								System.Windows.Forms.DialogResult dr1 = MessageBox.Show(ststorageClass + " データタイプの定義が有りません", "Debug Monitor", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+								System.Windows.Forms.DialogResult dr1 = MessageBox.Show(stTypeKey + " データタイプの定義が有りません", "Debug Monitor", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 							}
 						}
 						break;
@@ -2121,7 +2121,7 @@ namespace DebugMonitor
 		/// <returns>範囲内フラグ</returns>	
 		private bool IsDataBssWord(string strLineData, string strSectionWord)
 		{
-			string[] stigArray;
+			string[] stTokens;
 			int keyAddress = 0;
 			bool strArea = true;
 
@@ -2130,8 +2130,8 @@ namespace DebugMonitor
 			if (strLineData != "" && strLineData != null)
 			{
 				//文字列を単語毎に分解しstigArrayに代入
-				stigArray = LineDecomposesToken(strLineData);
-				keyAddress = IsKeyWordPoint(stigArray, strSectionWord);//dataキーワード検出
+				stTokens = LineDecomposesToken(strLineData);
+				keyAddress = IsKeyWordPoint(stTokens, strSectionWord);//dataキーワード検出
 				if (keyAddress == -1)
 				{//	範囲内外フラグ初期値は範囲内≫発見出来ない場合:範囲外
 					strArea = false;
@@ -2517,7 +2517,7 @@ namespace DebugMonitor
 			ArrayList stRecode							= new ArrayList();
 			string stBuffer								= "";
 			string stData								= "";
-			string stStructource						= "";
+			string stStructName						= "";
 			int operat									= 0;
 			int index									= 0;
 			string[] stFormat							= stFileNmae.Split('\\');
@@ -2528,23 +2528,23 @@ namespace DebugMonitor
 				stRecode = ChangeKeyWordToTypeNo(stRecode);
 				if(type==1)
 				{
-					stStructource = stRecode[stRecode.Count-2].ToString();
+					stStructName = stRecode[stRecode.Count-2].ToString();
 					stRecode.RemoveAt(stRecode.Count-2);
 					stData = stRecode[1].ToString();
 					if(stData != "{")
 					{
-						RealEntityArray.Add("_"+stStructource + "," + stFormat[stFormat.Length - 1] + "," + stFileNmae + "," + iSourceLineCount.ToString() + ",d,"+stRecode[1].ToString());
+						RealEntityArray.Add("_"+stStructName + "," + stFormat[stFormat.Length - 1] + "," + stFileNmae + "," + iSourceLineCount.ToString() + ",d,"+stRecode[1].ToString());
 						stRecode.RemoveAt(1);
 					}
 				}
 				else
 				{
-					stStructource = stRecode[1].ToString();
+					stStructName = stRecode[1].ToString();
 					stRecode.RemoveAt(1);
 					stData = stRecode[stRecode.Count-2].ToString();
 					if(stData != "}")
 					{
-						RealEntityArray.Add("_"+stStructource + "," + stFormat[stFormat.Length - 1] + "," + stFileNmae + "," + iSourceLineCount.ToString() + ",d,"+stRecode[stRecode.Count-2].ToString());
+						RealEntityArray.Add("_"+stStructName + "," + stFormat[stFormat.Length - 1] + "," + stFileNmae + "," + iSourceLineCount.ToString() + ",d,"+stRecode[stRecode.Count-2].ToString());
 						stRecode.RemoveAt(stRecode.Count-2);
 					}
 				}
@@ -2555,7 +2555,7 @@ namespace DebugMonitor
 					stData = stData + stRecode[index].ToString() + ",";
 				}
 				stData = stData + ";";
-				stData = stStructource + " " + stData;
+				stData = stStructName + " " + stData;
 			}
 			else
 			{
@@ -3355,7 +3355,7 @@ namespace DebugMonitor
 			string stDefine		= "";
 			int iCount			= 0;
 			int iNext			= 0;
-			bool bGup			= false;
+			bool bChainEnd			= false;
 			ArrayList argKeyStr	= new ArrayList();
 			ArrayList argValue	= new ArrayList();
 			foreach (String key in defineArray.Keys)
@@ -3380,7 +3380,7 @@ namespace DebugMonitor
 				{
 					if (!IsCalcuTerm(stMemArray[iNext]))
 					{
-						bGup = false;
+						bChainEnd = false;
 						stDefine = stMemArray[iNext];
 						do
 						{
@@ -3391,9 +3391,9 @@ namespace DebugMonitor
 							}
 							else
 							{
-								bGup = true;
+								bChainEnd = true;
 							}
-						} while (!bGup);
+						} while (!bChainEnd);
 					}
 				}
 				stDefine = "";
@@ -3585,7 +3585,7 @@ namespace DebugMonitor
 			// and a later match overrides the return value. The value ends at an empty token, '*'
 			// or ')', and a '(' right after the name is skipped. Example: "#define N (4+1)" stores
 			// "4\t+\t1". A define with no value is not registered.
-			string[] stToolInfoArry	;
+			string[] stPathParts	;
 			string[] stElement;
 			string stReadStr	= "";
 			int iIndex			= 0;
@@ -3595,8 +3595,8 @@ namespace DebugMonitor
 			string stRetern2	= "";
 			for(iIndex=0;iIndex<sourceArray.Count;iIndex++)
 			{
-				stToolInfoArry = sourceArray[iIndex].ToString().Split('.');
-				if (stToolInfoArry[stToolInfoArry.Length - 1] != DBMparentForm.stLExtension && stToolInfoArry[stToolInfoArry.Length - 1] != DBMparentForm.stAExtension)
+				stPathParts = sourceArray[iIndex].ToString().Split('.');
+				if (stPathParts[stPathParts.Length - 1] != DBMparentForm.stLExtension && stPathParts[stPathParts.Length - 1] != DBMparentForm.stAExtension)
 				{
 					FileInfo chkFileInfo = new FileInfo(sourceArray[iIndex].ToString());
 					if(chkFileInfo.Exists)
@@ -4028,22 +4028,22 @@ namespace DebugMonitor
 		private void FunctionCallingDefinSeparate(ref string[] tokenArray)
 		{
 
-			string[] _Temple = new string[3];
+			string[] savedTokens = new string[3];
 			for (int counter = 0; counter < tokenArray.Length; counter++)
 			{
 				if (tokenArray[counter] == "(" && tokenArray[counter + 1] == "*")
 				{
 					//1st word save
-					_Temple[0] = tokenArray[0];
+					savedTokens[0] = tokenArray[0];
 					//2nd word save
-					_Temple[1] = tokenArray[counter + 1];
+					savedTokens[1] = tokenArray[counter + 1];
 					//3rd word save
-					_Temple[2] = tokenArray[counter + 2];
+					savedTokens[2] = tokenArray[counter + 2];
 					//Word remake 4
 					tokenArray = new string[4];
-					tokenArray[0] = _Temple[0];
-					tokenArray[1] = _Temple[1];
-					tokenArray[2] = _Temple[2];
+					tokenArray[0] = savedTokens[0];
+					tokenArray[1] = savedTokens[1];
+					tokenArray[2] = savedTokens[2];
 					tokenArray[3] = ";";
 					return;
 				}
