@@ -195,14 +195,14 @@ namespace DebugMonitor
 			int i=0;
 			int j=0;
 			string strBuf="";
-			int		iDummy=0;
+			int		iBitsBefore=0;
 			int		iKariRawMember=0;
-			int		RawMemberPoint=0;
+			int		iRunWidth=0;
 
-			ArrayList DummyArray = new ArrayList();
+			ArrayList UnusedBitsArray = new ArrayList();
 			ArrayList StartPoint = new ArrayList();
 
-			int		TotalArrayPoint=0;
+			int		iRowsDone=0;
 
 			do{
 				strArray=strStructArray[i].ToString().Split(',');
@@ -210,51 +210,51 @@ namespace DebugMonitor
 					do{
 						// Unused bits for the run are computed as byte size times 8 minus the
 						// summed widths. For 2 bytes with widths 3 and 5, that is 16 - 8 = 8. The
-						// value is queued in DummyArray.
+						// value is queued in UnusedBitsArray.
 						iKariRawMember=short.Parse(strArray[3])*8;
-						RawMemberPoint+=short.Parse(strArray[6]);
+						iRunWidth+=short.Parse(strArray[6]);
 						i++;
 						
 
-						TotalArrayPoint++;
+						iRowsDone++;
 
-						// TotalArrayPoint counts rows consumed by both loops, and this check stops
+						// iRowsDone counts rows consumed by both loops, and this check stops
 						// the inner loop at the last row so index i never passes the end.
-						if(TotalArrayPoint==strStructArray.Count){
-							TotalArrayPoint--;
+						if(iRowsDone==strStructArray.Count){
+							iRowsDone--;
 							break;
 						}
 
 						strArray=strStructArray[i].ToString().Split(',');
 					}while(strArray[6]!="-1");
 
-					iKariRawMember-=RawMemberPoint;
-					DummyArray.Add(iKariRawMember.ToString());
-					RawMemberPoint=0;
+					iKariRawMember-=iRunWidth;
+					UnusedBitsArray.Add(iKariRawMember.ToString());
+					iRunWidth=0;
 				}
 				i++;
 
-				TotalArrayPoint++;
-			}while(TotalArrayPoint!=strStructArray.Count);
+				iRowsDone++;
+			}while(iRowsDone!=strStructArray.Count);
 
-			TotalArrayPoint=0;
+			iRowsDone=0;
 			i=0;
 			do{
 				strArray=strStructArray[i].ToString().Split(',');
 				if(strArray[6]!="-1"){
 					j=StartPoint.Count;
 
-					iDummy=0;
+					iBitsBefore=0;
 					do{
 						//行番号,それまでのビット幅の和
-						StartPoint.Add(i.ToString()+","+iDummy.ToString());
-						iDummy+=short.Parse(strArray[6]);
+						StartPoint.Add(i.ToString()+","+iBitsBefore.ToString());
+						iBitsBefore+=short.Parse(strArray[6]);
 						i++;
 						
 
-						TotalArrayPoint++;
+						iRowsDone++;
 
-						if(TotalArrayPoint==strStructArray.Count){
+						if(iRowsDone==strStructArray.Count){
 							break;
 						}
 						strArray=strStructArray[i].ToString().Split(',');
@@ -267,23 +267,23 @@ namespace DebugMonitor
 						iKariRawMember=short.Parse(strArray[1]);
 						if(DBMparentForm.stDataEndianType=="BIG"){
 							strBuf=strStructArray[short.Parse(strArray[0])].ToString();
-							iKariRawMember=short.Parse(DummyArray[0].ToString())+iDummy-iKariRawMember-short.Parse(strBuf.Split(',')[6]);
+							iKariRawMember=short.Parse(UnusedBitsArray[0].ToString())+iBitsBefore-iKariRawMember-short.Parse(strBuf.Split(',')[6]);
 						}
 						StartPoint[j]=strArray[0]+","+iKariRawMember.ToString();
 					}
-					DummyArray.RemoveAt(0);
+					UnusedBitsArray.RemoveAt(0);
 				}
 
 				// Rows that are not bit members get ",-1" in the start-position column, so every
 				// row ends up with the same number of fields.
-				if(TotalArrayPoint<strStructArray.Count){
+				if(iRowsDone<strStructArray.Count){
 					//-1の付加
 					strStructArray[i]=strStructArray[i].ToString()+",-1";
 				}
 
 				i++;
-				TotalArrayPoint++;
-			}while(TotalArrayPoint<strStructArray.Count);
+				iRowsDone++;
+			}while(iRowsDone<strStructArray.Count);
 			
 			i=0;
 			for(;i<StartPoint.Count;i++){
@@ -826,19 +826,19 @@ namespace DebugMonitor
 
 			string[]	newMemberPar = new string[1];
 
-			int	point=0;
+			int	iOuterType=0;
 			int iMemberType=0;
 			int	iMemberPoint=0;
 			int	iMemberTypeTmp=0;
 			int j=0;
 
-			string strZeroBit="";
+			string strFullName="";
 			
 
 			//返り値用動的配列
 			ArrayList MemberArray=new ArrayList();
 			
-			point = short.Parse(argParameter[0]);
+			iOuterType = short.Parse(argParameter[0]);
 
 	
 			for(int i=2;i<argParameter.Length-2;i++){
@@ -867,14 +867,14 @@ namespace DebugMonitor
 						iMemberType=short.Parse(newMemberPar[0]);
 						newMemberPar=newMemberPar[1].Split(' ');
 						iMemberPoint=short.Parse(newMemberPar[0]);
-						strZeroBit=strType[0]+strType[2];
+						strFullName=strType[0]+strType[2];
 
 						strArray=strType[2].Split(':');
 						if(strArray.Length==2){
 							// A member whose name holds ':' is a bit field. Inside a union (11)
 							// its place is 11; otherwise it comes from the third '\v' part, or
 							// from the second token when that part is missing.
-							switch(point){
+							switch(iOuterType){
 								case 11:
 									//共用体用
 									iMemberPoint=11;
@@ -890,7 +890,7 @@ namespace DebugMonitor
 									break;
 							}
 						}else{
-							switch (point){
+							switch (iOuterType){
 								case 11:
 									// A nested struct (10) takes place 16 when inside a union, or
 									// when CheckUnionNest finds a union in its type chain.
@@ -911,7 +911,7 @@ namespace DebugMonitor
 									break;
 							}
 						}
-						strBuf=strZeroBit +","+ iMemberType.ToString()+","+iMemberPoint.ToString();
+						strBuf=strFullName +","+ iMemberType.ToString()+","+iMemberPoint.ToString();
 					}
 					
 					//	要素数をバイト数に置換
