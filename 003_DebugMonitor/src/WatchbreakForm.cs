@@ -885,7 +885,7 @@ namespace DebugMonitor
 			bool bChkSts = true;
 			// The buffer is sized to the element byte count and passed on only for the float and
 			// double conversion.
-			byte[] bMemoryReset = new byte[iElementByte];
+			byte[] convertedBytes = new byte[iElementByte];
 			try
 			{
 				switch (iDataType)
@@ -1030,7 +1030,7 @@ namespace DebugMonitor
 					case 8:
 					case 9://Float/Double
 						bChkSts = DBMparentForm.DecimalPointToBytes(ref strdata, iDataType,
-						iElementByte, ref bMemoryReset, inputType);
+						iElementByte, ref convertedBytes, inputType);
 						break;
 					case 0x0C://Ulonglong_64
 						if (inputType == Enable_imm)
@@ -1345,7 +1345,7 @@ namespace DebugMonitor
 			string[] strArryTemp;
 			string WatchLabelStrTemp = "";	//比較用変数名
 			int iDataType = 0;
-			int iResetFindExtent = 0;
+			int iMemberIndex = 0;
 			// Accepts either a bare name from the tree or a list item "name operator value"; the
 			// latter also loads the operator and value into the inputs.
 			strArryTemp = SelectName.Split(' ');
@@ -1357,14 +1357,14 @@ namespace DebugMonitor
 			SelectNodeName = strArryTemp[0];
 			if (DBMparentForm.IsConfirmedPresenceVariable(SelectNodeName, ref WatchLabelStrTemp) == true)
 			{
-				iResetFindExtent = BaseMember.BinarySearch(WatchLabelStrTemp);
+				iMemberIndex = BaseMember.BinarySearch(WatchLabelStrTemp);
 				// No exact match leaves no selection, with SelectNodeindex at -1, which the
 				// register button tests.
-				if (iResetFindExtent < 0)
+				if (iMemberIndex < 0)
 				{
 					SelectNodeName = ""; SelectNodeindex = -1; return;
 				}
-				strArryTemp = BaseMember[iResetFindExtent].ToString().Split(',');
+				strArryTemp = BaseMember[iMemberIndex].ToString().Split(',');
 				iDataType = Int16.Parse(strArryTemp[1]);
 				dataTypeLabel.Text = DBMparentForm.stTypedefType_imm[iDataType];
 				dataLengthLabel.Text = strArryTemp[3];					//ｻｲｽﾞ
@@ -1386,7 +1386,7 @@ namespace DebugMonitor
 					BITSIZElabel.Visible = true;
 					OFFSETlabel.Visible = true;
 				}
-				SelectNodeindex = iResetFindExtent;
+				SelectNodeindex = iMemberIndex;
 				return;
 			}
 			SelectNodeName = "";
