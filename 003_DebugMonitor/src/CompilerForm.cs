@@ -99,8 +99,8 @@ namespace DebugMonitor {
 		
 			Process proc = new Process();
 			bool bResult = true;
-			string stErrPath = "";
-			string stMakeName = "";
+			string stEditorPath = "";
+			string stEditorName = "";
 		
 			//リンカスクリプトチェック//
 			//１．使用するリンカスクリプトを選定
@@ -120,19 +120,19 @@ namespace DebugMonitor {
 			// Only a non-empty err.txt is shown. The configured viewer is used if present,
 			// otherwise Notepad.
 			if(fi.Exists && fi.Length != 0 ) {
-				stErrPath = DBMparentForm.stToolInfoArry[0].ToString();
-				stMakeName = DBMparentForm.stToolInfoArry[1].ToString();
+				stEditorPath = DBMparentForm.stToolInfoArry[0].ToString();
+				stEditorName = DBMparentForm.stToolInfoArry[1].ToString();
 				try {
-					fi = new FileInfo(stErrPath + stMakeName);
+					fi = new FileInfo(stEditorPath + stEditorName);
 					if( fi.Exists ) {
-						proc = Process.Start( stErrPath + stMakeName, (DBMparentForm.stTargetPath + "err.txt").Replace('\\', Path.DirectorySeparatorChar) );
+						proc = Process.Start( stEditorPath + stEditorName, (DBMparentForm.stTargetPath + "err.txt").Replace('\\', Path.DirectorySeparatorChar) );
 						proc.EnableRaisingEvents = true;
 					} else {
 						try {
 							proc = Process.Start( System.Environment.SystemDirectory + @"\" + "notepad.exe", DBMparentForm.stTargetPath + "err.txt" );
 							proc.EnableRaisingEvents = true;
 						} catch{
-							MessageBox.Show(stErrPath + stMakeName + "が起動出来ません。", "Debug Monitor", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+							MessageBox.Show(stEditorPath + stEditorName + "が起動出来ません。", "Debug Monitor", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						}
 					}
 
@@ -195,25 +195,25 @@ namespace DebugMonitor {
 			FileInfo fi;
 
 			string[] strTemp;
-			string strBil = "";
+			string strLine = "";
 			int i = 0;
 			bool bROMlibrary = false;
 
-			strBil = "";
+			strLine = "";
 			//セグメントチェック//
 			for( i=0; i<sectionFileName.Count; i++) {
 				sr = new StreamReader(sectionFileName[i].ToString(), System.Text.Encoding.Default);
-				strBil = sr.ReadLine();
+				strLine = sr.ReadLine();
 				sr.Close();
 				// Only the first line is compared, by whole-line equality, so the tabs in the
 				// constants matter.
-				if( strBil == C_Section_LIB_imm ) {
+				if( strLine == C_Section_LIB_imm ) {
 					sw = new StreamWriter(sectionFileName[0].ToString(), false, System.Text.Encoding.Default);
 					sw.WriteLine( C_Section_P_imm );
 					sw.Close();
 					bROMlibrary = true;
 				}
-				if( strBil == ASM_Section_LIB_imm ) {
+				if( strLine == ASM_Section_LIB_imm ) {
 					sw = new StreamWriter(sectionFileName[1].ToString(), false, System.Text.Encoding.Default);
 					sw.WriteLine( ASM_Section_P_imm );
 					sw.Close();
@@ -251,7 +251,7 @@ namespace DebugMonitor {
 			FileInfo fi;
 
 			string[] strTemp;
-			string strBil = "";
+			string strLine = "";
 			int i = 0;
 			uint uiSize = 0;
 			bool bROMlibrary = false;
@@ -263,22 +263,22 @@ namespace DebugMonitor {
 
 			sr = new StreamReader(strFilePath, System.Text.Encoding.Default);
 			while( sr.Peek() > -1) {
-				strBil = sr.ReadLine();
-				strBil = strBil.Replace('\t',' ');
-				strBil = strBil.Trim();
-				if( strBil.CompareTo("MEMORY {") == 0 ) {
+				strLine = sr.ReadLine();
+				strLine = strLine.Replace('\t',' ');
+				strLine = strLine.Trim();
+				if( strLine.CompareTo("MEMORY {") == 0 ) {
 					do {
-						strBil = sr.ReadLine();
-						if( strBil == null ) {
+						strLine = sr.ReadLine();
+						if( strLine == null ) {
 							break;
 						}
 						// This skips lines until one contains "LibraryROM" exactly once.
-						strTemp = Regex.Split(strBil, "LibraryROM");
+						strTemp = Regex.Split(strLine, "LibraryROM");
 					} while(strTemp.Length!= 2);
 					//アドレスをサイズの取得//
 					uiSize = 0;
-					if( strBil != null ) {
-						strTemp = strBil.Split('=');
+					if( strLine != null ) {
+						strTemp = strLine.Split('=');
 						strTemp = strTemp[1].Split(',');
 						strTemp = strTemp[0].Split('x');
 						if( strTemp.Length == 2 ) {
@@ -754,11 +754,11 @@ namespace DebugMonitor {
 			int i=0,c=0;
 			int iDirCount = 0;
 			int iFileMax = 0;
-			string stLextension = "";
+			string stCextension = "";
 			bool bErrorMsg = false;
 
 			DBMparentForm.GetSourceExtension();
-			stLextension  = DBMparentForm.GetSourceCExtension();
+			stCextension  = DBMparentForm.GetSourceCExtension();
 
 			//ツリーの項目//
 			iDirCount = DBMparentForm.sourceTreeDirArray.Length;
@@ -777,7 +777,7 @@ namespace DebugMonitor {
 					strArray = DBMparentForm.sourceTreeData[i,c].Split('.');
 					//ソースファイルのみ実施する//
 					strArray[1] = strArray[1].ToLower();
-					if( strArray[1] == stLextension ) {
+					if( strArray[1] == stCextension ) {
 						//逆アセンブルリストのサーチパス//
 						stFilePath = DBMparentForm.sourceTreeDirArray[i] + strArray[0] + ".lstobj";
 						//ソースファイル名の抽出//

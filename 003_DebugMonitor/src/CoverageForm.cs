@@ -54,7 +54,7 @@ namespace DebugMonitor
         static string cSourceName = "";
         string strObjectName = "";
         string strSourceType = "";
-        static int Valrlength = 0;
+        static int iDataLength = 0;
         static Font textFont = new Font("ＭＳ ゴシック", 10, FontStyle.Regular);
         static Color fontForeColor = Color.White;
         static Color fontBackColor = Color.MidnightBlue;
@@ -884,8 +884,8 @@ namespace DebugMonitor
         //ソース表示
         private void SourceView(int line, string source, bool bMark)
         {
-            Color fFont;
-            Color bFont;
+            Color foreColor;
+            Color backColor;
 
             int index = 0;
             string textLine;
@@ -893,24 +893,24 @@ namespace DebugMonitor
 
             if (bMark)
             {
-                fFont = throughFontForeColor;
-                bFont = throughFontBackColor;
+                foreColor = throughFontForeColor;
+                backColor = throughFontBackColor;
             }
             else
             {
-                fFont = fontForeColor;
-                bFont = fontBackColor;
+                foreColor = fontForeColor;
+                backColor = fontBackColor;
             }
 
             //１行目
-            item1.ForeColor = fFont;
-            item1.BackColor = bFont;
+            item1.ForeColor = foreColor;
+            item1.BackColor = backColor;
             item1.Font = textFont;
             item1.Text = line.ToString();
             // Tabs become four spaces for display, so the saved file contains the spaces and not
             // the tabs.
             textLine = source.Replace("\t", "    ");	// 全ての「\t」を「    」に置き換え
-            item1.SubItems.Add(textLine, fFont, bFont, textFont);
+            item1.SubItems.Add(textLine, foreColor, backColor, textFont);
             listViewCoverage.Items.Add(item1);
             index = listViewCoverage.Items.Count - 1;
             // This must be false, or the sub-item colours and font passed to SubItems.Add are
@@ -958,17 +958,17 @@ namespace DebugMonitor
             ptr++;
 
             SerialReceiveHeadr.btDataLength = DBMparentForm.ConvertEndian(SerialReceiveHeadr.btDataLength);
-            Valrlength = System.BitConverter.ToUInt16(SerialReceiveHeadr.btDataLength,0);
+            iDataLength = System.BitConverter.ToUInt16(SerialReceiveHeadr.btDataLength,0);
 
-            SerialReceiveHeadr.btVariableData = new byte[Valrlength];
+            SerialReceiveHeadr.btVariableData = new byte[iDataLength];
             // The variable part is read straight from the shared br, so each record is 18 header
             // bytes plus the data length. The read loop in CoverageExtraction only stays on record
             // boundaries because this consumes that payload.
-            br.Read(SerialReceiveHeadr.btVariableData, 0, Valrlength);
+            br.Read(SerialReceiveHeadr.btVariableData, 0, iDataLength);
         }
         private void OutCoverageList(string argFileName)
         {
-            Color fFont;
+            Color foreColor;
             string textLine = "";
             int i;
 
@@ -981,13 +981,13 @@ namespace DebugMonitor
             {
                 //文字列
                 textLine = listViewCoverage.Items[i].SubItems[1].Text;
-                fFont = listViewCoverage.Items[i].SubItems[1].BackColor;
+                foreColor = listViewCoverage.Items[i].SubItems[1].BackColor;
                 textLine = "\t" + textLine;
                 // A row counts as passed only if its background equals the current passed
                 // background. If the normal background has the same colour, every row gets the
                 // "*". The line-number column is not written, so each output line is "*\tsource"
                 // or "\tsource".
-                if (throughFontBackColor == fFont)
+                if (throughFontBackColor == foreColor)
                 {
                     textLine = "*" + textLine;
                 }

@@ -331,7 +331,7 @@ namespace DebugMonitor
 
             //基準となるレジスタフォームのサイズ調整
             SetPSWFlag();
-            ResizeRemove();
+            FollowRegisterForm();
 
             DebugMonitor.DBMparentForm.bPswFormStat = true;
         }
@@ -346,7 +346,7 @@ namespace DebugMonitor
             //レジスタフォームの移動追従
             if (DebugMonitor.DBMparentForm.bRegisterFormMoveStat == 0)
             {
-                ResizeRemove();
+                FollowRegisterForm();
 
                 DebugMonitor.DBMparentForm.bRegisterFormMoveStat =(sbyte)-1;
             }
@@ -508,7 +508,7 @@ namespace DebugMonitor
                 IPLValueTextBox.Focus();
             }
         }
-        private void ResizeRemove()
+        private void FollowRegisterForm()
         {
             string[] strOutputRegister;
             int iTargetheight = 0;

@@ -615,7 +615,7 @@ namespace DebugMonitor
 		/// </summary>
 		private void SetRegisterInputLocation()
 		{
-			int x,y, width, height, rowHeight, columnHeight, lx, ly;
+			int x,y, width, height, rowHeight, nameColumnWidth, lx, ly;
 			
 			try
 			{
@@ -637,10 +637,10 @@ namespace DebugMonitor
 
 				width = this.listViewRegister.Items[iSelectIndex].Bounds.Width;
 				height = this.listViewRegister.Items[iSelectIndex].Bounds.Height;
-				columnHeight = this.listViewRegister.Columns[0].Width;
+				nameColumnWidth = this.listViewRegister.Columns[0].Width;
 				// The box spans the row minus the name column and a 10-pixel margin, and is drawn
 				// over the value subitem.
-				width = width - columnHeight - 10;
+				width = width - nameColumnWidth - 10;
 				rowHeight = this.listViewRegister.Items[iSelectIndex].SubItems[1].Bounds.Height + 3;
 
 				x = this.listViewRegister.Items[iSelectIndex].SubItems[0].Bounds.X;

@@ -853,7 +853,7 @@ namespace DebugMonitor
 			private void SaveDefineFile()
 			{
 				int		i;
-				string	strMaketest;
+				string	strCheckFlag;
 				StreamWriter	srFileOut;
 
 				befModuleListArray = new ArrayList();
@@ -866,14 +866,14 @@ namespace DebugMonitor
 				{
 					if (moduleSpecifyListBox.GetItemChecked(i) == false)
 					{
-						strMaketest = "0";
+						strCheckFlag = "0";
 					}
 					else
 					{
-						strMaketest = "1";
+						strCheckFlag = "1";
 					}
 					befModuleListArray.Add(nowModuleListArray[i].ToString());
-					nowModuleListArray[i] = strMaketest + "," + moduleSpecifyListBox.Items[i].ToString();
+					nowModuleListArray[i] = strCheckFlag + "," + moduleSpecifyListBox.Items[i].ToString();
 					srFileOut.WriteLine(nowModuleListArray[i].ToString());
 
 				}
@@ -939,36 +939,36 @@ namespace DebugMonitor
 			/// </summary>
 			private bool IsOperatorSsymbol(string strLine)
 			{
-				byte[] mvBFunctionCode;
+				byte[] lineBytes;
 				int		i;
 				bool	bFlg = false;
 
-				mvBFunctionCode = System.Text.Encoding.Default.GetBytes(strLine);
+				lineBytes = System.Text.Encoding.Default.GetBytes(strLine);
 
-				for (i = 0; i < mvBFunctionCode.Length; i++)
+				for (i = 0; i < lineBytes.Length; i++)
 				{
-					if (mvBFunctionCode[i] < 0x30)
+					if (lineBytes[i] < 0x30)
 					{
 						bFlg = true;
 						break;
 					}
 					//数字
-					else if ((mvBFunctionCode[i] >= 0x30) && (mvBFunctionCode[i] <= 0x39))
+					else if ((lineBytes[i] >= 0x30) && (lineBytes[i] <= 0x39))
 					{
 					}
-					else if ((mvBFunctionCode[i] > 0x39) && (mvBFunctionCode[i] < 0x41))
+					else if ((lineBytes[i] > 0x39) && (lineBytes[i] < 0x41))
 					{
 						bFlg = true;
 						break;
 					}
 					//大文字
-					else if ((mvBFunctionCode[i] >= 0x41) && (mvBFunctionCode[i] <= 0x5a))
+					else if ((lineBytes[i] >= 0x41) && (lineBytes[i] <= 0x5a))
 					{
 					}
 					//アンダースコア
-					else if ((mvBFunctionCode[i] > 0x5a) && (mvBFunctionCode[i] < 0x61))
+					else if ((lineBytes[i] > 0x5a) && (lineBytes[i] < 0x61))
 					{
-						if (mvBFunctionCode[i] == 0x5f)
+						if (lineBytes[i] == 0x5f)
 						{
 							break;
 						}
@@ -979,10 +979,10 @@ namespace DebugMonitor
 						}
 					}
 					//小文字
-					else if ((mvBFunctionCode[i] >= 0x61) && (mvBFunctionCode[i] <= 0x7a))
+					else if ((lineBytes[i] >= 0x61) && (lineBytes[i] <= 0x7a))
 					{
 					}
-					else if (mvBFunctionCode[i] > 0x7a)
+					else if (lineBytes[i] > 0x7a)
 					{
 						bFlg = true;
 						break;

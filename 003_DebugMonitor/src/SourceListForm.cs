@@ -515,7 +515,7 @@ namespace DebugMonitor
 			int iStatus = -1;
 
 			string stSourceFileName = "";
-			string stOldRaster = "";
+			string stRow = "";
 			string stSourceFileNameBreak = "";
 			int iMoveCount = 0;
 
@@ -534,11 +534,11 @@ namespace DebugMonitor
 						{
 // ブレークした行に今まで使用していたカーソルをセットする
 							SourceListBox.SelectedIndex = DBMparentForm.iBreakSourceLine;
-							stOldRaster = SourceListBox.Items[DBMparentForm.iBreakSourceLine].ToString();
+							stRow = SourceListBox.Items[DBMparentForm.iBreakSourceLine].ToString();
 							// Puts the cursor mark in column 0 and keeps the rest of the row.
-							iMoveCount = stOldRaster.Length - stCursorLine_imm.Length;
-							stOldRaster = stOldRaster.Substring(stCursorLine_imm.Length, iMoveCount);
-							SourceListBox.Items[DBMparentForm.iBreakSourceLine] = stCursorLine_imm + stOldRaster;
+							iMoveCount = stRow.Length - stCursorLine_imm.Length;
+							stRow = stRow.Substring(stCursorLine_imm.Length, iMoveCount);
+							SourceListBox.Items[DBMparentForm.iBreakSourceLine] = stCursorLine_imm + stRow;
 // アセンブラリストビューに残っているカーソルを削除する
 							DeleteCursorMark();
 							DBMparentForm.iBreakSourceLine = -1;
@@ -742,10 +742,10 @@ namespace DebugMonitor
 		public bool IsOpenSource(string fileName)
 		{
 			bool isStatus = false;              // 戻り値
-			int idx, PCellCount;
+			int idx, iViewCount;
 
-			PCellCount = DBMparentForm.ViewSourceArry.Count;
-			for(idx=0; idx < PCellCount; idx++)
+			iViewCount = DBMparentForm.ViewSourceArry.Count;
+			for(idx=0; idx < iViewCount; idx++)
 			{
 				if(DBMparentForm.ViewSourceArry[idx].ToString().CompareTo(fileName) == 0)
 				{
@@ -870,7 +870,7 @@ namespace DebugMonitor
 			string[] status;
 			int idx,listItems,cellCount,iBRLine;
 			int iMenuSpaceLength;
-			string viewName="",stBrowser="",setFormat="",endFormat="";
+			string viewName="",stViewLine="",setFormat="",endFormat="";
 
 			int indexView = SourceListBox.SelectedIndex;
 
@@ -891,8 +891,8 @@ namespace DebugMonitor
 					if(status[0].CompareTo(viewName) == 0)
 					{
 						iBRLine = Int32.Parse(status[1]) - 1;
-						stBrowser = SourceListBox.Items[iBRLine].ToString();
-						status = Regex.Split(stBrowser,stBreakEnable_imm);
+						stViewLine = SourceListBox.Items[iBRLine].ToString();
+						status = Regex.Split(stViewLine,stBreakEnable_imm);
 						// Length 2 means the mark occurs exactly once in the row. A row where the
 						// mark also appears in the text is left as it is.
 						if(status.Length == 2)
@@ -901,7 +901,7 @@ namespace DebugMonitor
 						}
 						else
 						{
-							status = Regex.Split(stBrowser,stBreakDisenable_imm);
+							status = Regex.Split(stViewLine,stBreakDisenable_imm);
 							if(status.Length == 2)
 							{
 								SourceListBox.Items[iBRLine] = status[0] + stBreakSpace_imm + status[1];
@@ -926,24 +926,24 @@ namespace DebugMonitor
 					{
 						iMenuSpaceLength = stBreakSpace_imm.Length + stBreakSpace_imm.Length;
 						iBRLine = DBMparentForm.strctPorgBreak[idx].iLineNo - 1;
-						stBrowser = SourceListBox.Items[iBRLine].ToString();
-						setFormat = stBrowser.Substring(0, stBreakSpace_imm.Length);
-						endFormat = stBrowser.Substring(stCursorLine_imm.Length, stBreakSpace_imm.Length);
-						listItems = stBrowser.Length - iMenuSpaceLength;
-						stBrowser = stBrowser.Substring(iMenuSpaceLength, listItems);
+						stViewLine = SourceListBox.Items[iBRLine].ToString();
+						setFormat = stViewLine.Substring(0, stBreakSpace_imm.Length);
+						endFormat = stViewLine.Substring(stCursorLine_imm.Length, stBreakSpace_imm.Length);
+						listItems = stViewLine.Length - iMenuSpaceLength;
+						stViewLine = stViewLine.Substring(iMenuSpaceLength, listItems);
 						if(DBMparentForm.strctPorgBreak[idx].bStat == false)
 						{
 							// A row is rewritten only when its mark differs.
 							if(endFormat.CompareTo(stBreakDisenable_imm) != 0)
 							{
-								SourceListBox.Items[iBRLine] = setFormat + stBreakDisenable_imm + stBrowser;
+								SourceListBox.Items[iBRLine] = setFormat + stBreakDisenable_imm + stViewLine;
 							}
 						}
 						else
 						{
 							if(endFormat.CompareTo(stBreakEnable_imm) != 0)
 							{
-								SourceListBox.Items[iBRLine] = setFormat + stBreakEnable_imm + stBrowser;
+								SourceListBox.Items[iBRLine] = setFormat + stBreakEnable_imm + stViewLine;
 							}
 						}
 					}
@@ -1011,7 +1011,7 @@ namespace DebugMonitor
 			int charIndex = 0;
 			int lineNo = 1;
 			string fileNoChange = "";
-			bool IsCnk = true;
+			bool bListGenerated = true;
 			int iOpenMergeIndex = 0;
 
 			try
@@ -1036,14 +1036,14 @@ namespace DebugMonitor
 // ※アッセンブラリストを生成していない場合においての処理
 							if(fStream.Peek() == -1)
 							{
-								IsCnk = false;
+								bListGenerated = false;
 								MessageBox.Show(sourceName + "のアッセンブラ リスト生成をして下さい。",
 												"Debug Monitor", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 								break;
 							}
 						}
 					}
-					if(IsCnk)
+					if(bListGenerated)
 					{
 						iOpenMergeIndex = 1;
 // ソース行番号を付加する。
@@ -1121,7 +1121,7 @@ namespace DebugMonitor
 		{
 			byte[] changeArray;                                             // 変換する文字列のバイト配列
 			// The expanded line plus its end mark must fit in these 1024 bytes.
-			byte[] spaceStatue = new byte[1024];                            // 変換した文字を収めるバイト配列
+			byte[] expandedBytes = new byte[1024];                            // 変換した文字を収めるバイト配列
 
 			string fixChar = "";
 			int pRow = 0;
@@ -1146,7 +1146,7 @@ namespace DebugMonitor
 					iSpaceIndex = 4 - iAllSpace;
 					for(; iSpaceIndex > 0; iSpaceIndex--)
 					{
-						spaceStatue[pRow] = 32;     // スペース
+						expandedBytes[pRow] = 32;     // スペース
 						pRow ++;
 					}
 					// After a tab the column sits on a stop, so restarting the count at 0 keeps
@@ -1155,7 +1155,7 @@ namespace DebugMonitor
 				}
 				else	// タブ以外
 				{
-					spaceStatue[pRow] = changeArray[lineIndex];
+					expandedBytes[pRow] = changeArray[lineIndex];
 					lineIndex ++;
 					pRow ++;
 					iSpaceCount ++;
@@ -1163,8 +1163,8 @@ namespace DebugMonitor
 			}
 			// The byte 10 marks where the converted text ends. Splitting on '\n' then drops the
 			// unused zero bytes left in the buffer.
-			spaceStatue[pRow] = 10;        // 改行
-			fixChar = System.Text.Encoding.Default.GetString(spaceStatue);
+			expandedBytes[pRow] = 10;        // 改行
+			fixChar = System.Text.Encoding.Default.GetString(expandedBytes);
 			result = fixChar.Split('\n');
 			fixChar = result[0];
 

@@ -560,7 +560,7 @@ namespace DebugMonitor
         //ドラッグアンドドロップ
         private void listViewSource_DragDrop(object sender, DragEventArgs e)
         {
-            string[] wordstop;
+            string[] recordFields;
             string[] filelist;
             int i, j;
 
@@ -571,8 +571,8 @@ namespace DebugMonitor
                 // field of a recorded source entry. The first match ends both loops.
                 for (j = 0; j < DBMparentForm.RecordSourceNameArray.Count; j++)
                 {
-                    wordstop = DBMparentForm.RecordSourceNameArray[j].ToString().Split(',');
-                    if (filelist[i].ToLower() == wordstop[0].ToLower())
+                    recordFields = DBMparentForm.RecordSourceNameArray[j].ToString().Split(',');
+                    if (filelist[i].ToLower() == recordFields[0].ToLower())
                     {
                         fileName = filelist[i];
                         // 対象ファイルを表示

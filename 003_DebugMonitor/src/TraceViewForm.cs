@@ -182,7 +182,7 @@ namespace DebugMonitor
         private void MainTraceView()
         {
             byte[] b;
-            byte[] stAddress;
+            byte[] valueBytes;
             string strMessage = "";
             string[] difinedMemberValue;
             int iDataType = 0;
@@ -220,19 +220,19 @@ namespace DebugMonitor
             // Records are fixed size: 18 header bytes plus the payload. For a payload of 100 bytes
             // each record is 118 bytes, so a 1180-byte file gives 10 records. A trailing partial
             // record is dropped by the integer division.
-            int headSize = 18 + iMessageLength;
-            int cnt = (int)size / headSize;
+            int recordSize = 18 + iMessageLength;
+            int cnt = (int)size / recordSize;
 
             // The static header buffer is replaced by a full-record buffer and keeps that size.
             // Later refreshes still read only 18 bytes into it at the first read.
-            traceHeadData = new byte[headSize];
+            traceHeadData = new byte[recordSize];
             SerialReceiveHeadr.btVariableData = new byte[iMessageLength];
             // Rewinds so the first record, whose header was already consumed, is read again in
             // full.
             fs.Seek(0, SeekOrigin.Begin);
             for (int i = 0; i < cnt; i++)
             {
-                br.Read(traceHeadData, 0, headSize);
+                br.Read(traceHeadData, 0, recordSize);
                 MakeTraceData(traceHeadData);
 
                 Array.Copy(traceHeadData, 18, SerialReceiveHeadr.btVariableData, 0, iMessageLength);
@@ -408,9 +408,9 @@ namespace DebugMonitor
                                             {
                                                 iDataPos += k;
                                             }
-                                            stAddress = new byte[8];
-                                            Array.Copy(SerialReceiveHeadr.btVariableData, iDataPos, stAddress, 0, iLength);
-                                            DBMparentForm.MakeBitMemberValue(difinedMemberValue[0], iDataType, iLength, m, ref stAddress);
+                                            valueBytes = new byte[8];
+                                            Array.Copy(SerialReceiveHeadr.btVariableData, iDataPos, valueBytes, 0, iLength);
+                                            DBMparentForm.MakeBitMemberValue(difinedMemberValue[0], iDataType, iLength, m, ref valueBytes);
                                         }
                                         else
                                         {
@@ -421,12 +421,12 @@ namespace DebugMonitor
                                                 // matched a label directly.
                                                 iDataPos += k;
                                             }
-                                            stAddress = new byte[iLength];
-                                            Array.Copy(SerialReceiveHeadr.btVariableData, iDataPos, stAddress, 0, iLength);
+                                            valueBytes = new byte[iLength];
+                                            Array.Copy(SerialReceiveHeadr.btVariableData, iDataPos, valueBytes, 0, iLength);
                                         }
 
                                         stStringBuffer = "";
-                                        DBMparentForm.MakeViewValue(iViewType, iDataType, iLength, stAddress, ref stStringBuffer);
+                                        DBMparentForm.MakeViewValue(iViewType, iDataType, iLength, valueBytes, ref stStringBuffer);
                                         TraceViewStandard(true, " ", " ", "          " + difinedMemberValue[0] + " = " + stStringBuffer);
 
                                         iStructUnionIndex++;
@@ -454,8 +454,8 @@ namespace DebugMonitor
                                             iDataPos += k;
                                         }
 
-                                        stAddress = new byte[iLength];
-                                        Array.Copy(SerialReceiveHeadr.btVariableData, iDataPos, stAddress, 0, iLength);
+                                        valueBytes = new byte[iLength];
+                                        Array.Copy(SerialReceiveHeadr.btVariableData, iDataPos, valueBytes, 0, iLength);
 
                                         stStringBuffer = "";
                                         // Character display applies only to data types 0, 1 and
@@ -474,7 +474,7 @@ namespace DebugMonitor
                                                     break;
                                             }
                                         }
-                                        DBMparentForm.MakeViewValue(iViewType, iDataType, iLength, stAddress, ref stStringBuffer);
+                                        DBMparentForm.MakeViewValue(iViewType, iDataType, iLength, valueBytes, ref stStringBuffer);
                                         TraceViewStandard(true, " ", " ", "          " + difinedMemberValue[0] + " = " + stStringBuffer);
 
                                         iStructUnionIndex++;

@@ -468,7 +468,7 @@ namespace DebugMonitor {
 		private void GetAftBreakLabel() {
 			int intCnt		= 0;				/// intCnt:BreakLabelArry配列数
 			int i			= 0;
-			string stFresh	= "";				/// stFresh:ファイル読込用
+			string stLine	= "";				/// stLine:ファイル読込用
 			string[] stItem	= null;
 			bool bBstat		= false;			/// BreakLabelArry項目チェック
 			string stFname	= "__break_.info";
@@ -477,8 +477,8 @@ namespace DebugMonitor {
 				// the caller cleared them.
 				StreamReader sr = new StreamReader(stDebugPath+stFname, Encoding.Default);									/// Debugディレクトリ配下の__break_.infoファイルのオープン
 				while (sr.Peek() > -1) {																		/// __break_.infoファイルが終了でなかったら繰り返し
-					stFresh = sr.ReadLine();																	/// __break_.infoファイルから1行読み込む
-					BreakLabelArry.Add(stFresh);																/// BreakLabelArry配列に読込んだデータを格納
+					stLine = sr.ReadLine();																	/// __break_.infoファイルから1行読み込む
+					BreakLabelArry.Add(stLine);																/// BreakLabelArry配列に読込んだデータを格納
 					intCnt++;																					/// BreakLabelArry配列数をインクリメント
 				}
 				sr.Close();																						/// Debugディレクトリ配下の__break_.infoファイルのクローズ
@@ -487,8 +487,8 @@ namespace DebugMonitor {
 					stItem = BreakLabelArry[i].ToString().Split(',');									/// stItem:BreakLabelArry配列の移動先領域
 					NoticeBreakChange();																	/// ブレーク情報変更通知
 					HeaderDataTransmit(i, "bs");															/// ブレークポイント設定コマンド送信処理
-					stFresh = stItem[0] + "," + stItem[1];													/// BaseLabelArry配列からBreakLabelArry配列の同じデータを削除
-					BaseLabelArry.Remove(stFresh);
+					stLine = stItem[0] + "," + stItem[1];													/// BaseLabelArry配列からBreakLabelArry配列の同じデータを削除
+					BaseLabelArry.Remove(stLine);
 					if (stItem[2].CompareTo("True")==0) { bBstat = true; } else { bBstat = false; }			/// BreakLabelArry配列のブレークポイント設定ならば
 					breakCheckedListBox.Items.Add(stItem[0]);												/// BreakLabelArry配列のラベルをブレークポイントボックスに入力
 					breakCheckedListBox.SetItemChecked(i, bBstat);											/// BreakLabelArry配列のブレークポイント項目ステータスを反映
@@ -547,12 +547,12 @@ namespace DebugMonitor {
 				// The first field of the first line is the start of the text area, and the first
 				// field of the last line is its end. With a single line both are the same. An
 				// empty file throws before either is set.
-				string stFresh = sr.ReadLine().ToString();					/// __Usertext_.nmファイルの読取り
-				stItem = stFresh.Split(',');								/// __Usertext_.nmファイルの記述内容先頭アドレスをstItem[0]へ代入
+				string stLine = sr.ReadLine().ToString();					/// __Usertext_.nmファイルの読取り
+				stItem = stLine.Split(',');								/// __Usertext_.nmファイルの記述内容先頭アドレスをstItem[0]へ代入
 				TextTopAddress = stItem[0];									/// stItem[0]をテキスト領域先頭アドレスへコピー
 				while (sr.Peek() > -1) {									/// __Usertext_.nmファイルの記述内容をファイル終了まで繰返し
-					stFresh = sr.ReadLine().ToString();						/// __Usertext_.nmファイルの読込
-					stItem = stFresh.Split(',');							/// stItem:テキスト領域最終行アドレスをstItem[0]へ代入
+					stLine = sr.ReadLine().ToString();						/// __Usertext_.nmファイルの読込
+					stItem = stLine.Split(',');							/// stItem:テキスト領域最終行アドレスをstItem[0]へ代入
 				}
 				TextBottomAddress = stItem[0];								/// stItem[0]をテキスト領域最終行アドレスへコピー
 				sr.Close();													/// __Usertext_.nmファイルのクローズ

@@ -169,9 +169,9 @@ namespace DebugMonitor
         private void startAddressTextBox_TextChanged(object sender, System.EventArgs e)
         {
             int cursol = 0;
-            string addstns;
-            addstns = DBMparentForm.CheckHexKeyData(startAddressTextBox.Text);
-            startAddressTextBox.Text = addstns;
+            string hexText;
+            hexText = DBMparentForm.CheckHexKeyData(startAddressTextBox.Text);
+            startAddressTextBox.Text = hexText;
 
             cursol = startAddressTextBox.Text.Length;
             // Replacing Text moves the caret to the start. Putting it back at the end lets typing
@@ -190,9 +190,9 @@ namespace DebugMonitor
         private void endAddressTextBox_TextChanged(object sender, System.EventArgs e)
         {
             int cursol = 0;
-            string addstns;
-            addstns = DBMparentForm.CheckHexKeyData(endAddressTextBox.Text);
-            endAddressTextBox.Text = addstns;
+            string hexText;
+            hexText = DBMparentForm.CheckHexKeyData(endAddressTextBox.Text);
+            endAddressTextBox.Text = hexText;
 
             cursol = endAddressTextBox.Text.Length;
             endAddressTextBox.SelectionStart = cursol; //カーソルを文字の末尾に移動する
@@ -201,7 +201,7 @@ namespace DebugMonitor
         private void CheckStartAddress()
         {
             int lfDataLength = 0;
-            string talstAddress = "";
+            string stStartHex = "";
 
             //テキスト開始アドレス入力値を16進数の数値文字列に変換する。
             lstartAddress = DBMparentForm.IsAddress(startAddressTextBox.Text);
@@ -209,8 +209,8 @@ namespace DebugMonitor
             if (lstartAddress != -1)                //0からFFFFFFFFの範囲に収まった場合 
             {
                 //変換した16進数の数値文字列をテキストの開始アドレス入力へ上書きする。
-                talstAddress = lstartAddress.ToString("X");
-                startAddressTextBox.Text = talstAddress.ToLower();
+                stStartHex = lstartAddress.ToString("X");
+                startAddressTextBox.Text = stStartHex.ToLower();
 
                 //データ数からデータ長を算出する
                 lfDataLength = IsMaxLength(byteType);
@@ -309,7 +309,7 @@ namespace DebugMonitor
         private void CheckDataSize()
         {
             int lfDataLength = 0;
-            string talstAddress = "";
+            string stStartHex = "";
 
             try
             {
@@ -327,8 +327,8 @@ namespace DebugMonitor
                         lstartAddress = lendAddress - lfDataLength + 1;
                         //デフォルトの開始アドレスを表示
                         startAddress = BitConverter.GetBytes(lstartAddress);
-                        talstAddress = lstartAddress.ToString("X");
-                        startAddressTextBox.Text = talstAddress.ToLower();
+                        stStartHex = lstartAddress.ToString("X");
+                        startAddressTextBox.Text = stStartHex.ToLower();
                         lfDataLength = lfDataLength / byteType;
                         LengthTextBox.Text = lfDataLength.ToString("D");
                     }
@@ -401,8 +401,8 @@ namespace DebugMonitor
             // The entry is in the shared list before the DumpForm is created and shown.
             DBMparentForm.DumpFormAddressInfo.Add(data);
 
-            DumpForm frmefine = new DumpForm();
-            frmefine.Show();
+            DumpForm dumpForm = new DumpForm();
+            dumpForm.Show();
         }
 
         public string ToDumpAddress()
@@ -445,14 +445,14 @@ namespace DebugMonitor
         {
 
             int nCurDumpFormIndex = -1;
-            int nEmpNumber, i;
+            int iEntryCount, i;
             string tmpInfo;
             string[] dataArray;
             string curAddress = "";
 
             //リストの有効アドレスをすべて検索
-            nEmpNumber = DBMparentForm.DumpFormAddressInfo.Count;
-            for (i = 0; i < nEmpNumber; i++)
+            iEntryCount = DBMparentForm.DumpFormAddressInfo.Count;
+            for (i = 0; i < iEntryCount; i++)
             {
                 tmpInfo = DBMparentForm.DumpFormAddressInfo[i].ToString();
 
