@@ -246,7 +246,7 @@ namespace DebugMonitor {
 					DelaetBreak();
 					DBMparentForm.iBreakPointCount--;
 
-					DBMparentForm.strBreakListChangeInfo = 1.ToString() + "," + DBMparentForm.strBreakListAddress.ToUpper() + "," + DBMparentForm.strBreakListFileName.ToLower() + "," + "Delete";
+					DBMparentForm.strBreakListChangeInfo = "1" + "," + DBMparentForm.strBreakListAddress.ToUpper() + "," + DBMparentForm.strBreakListFileName.ToLower() + "," + "Delete";
 					DBMparentForm.breakListChangeStatusBALF = 1;
 					try {
 						SourceListForm SLTfm = (SourceListForm)System.Windows.Forms.Application.OpenForms["SourceListForm"];
@@ -293,7 +293,7 @@ namespace DebugMonitor {
 			if (breakAddresslistView.FocusedItem == null) {
 				return;
 			}
-			int index = int.Parse(breakAddresslistView.FocusedItem.Index.ToString());
+			int index = breakAddresslistView.FocusedItem.Index;
 
 			DBMparentForm.moveListCursorAddress = breakAddresslistView.Items[index].SubItems[1].Text;
 			DBMparentForm.bBreakSourceMoveReq = true;
@@ -313,7 +313,7 @@ namespace DebugMonitor {
 
 					DelaetBreak();
 					DBMparentForm.iBreakPointCount--;
-					DBMparentForm.strBreakListChangeInfo = 1.ToString() + "," + DBMparentForm.strBreakListAddress.ToUpper() + "," + DBMparentForm.strBreakListFileName.ToLower() + "," + "Delete";
+					DBMparentForm.strBreakListChangeInfo = "1" + "," + DBMparentForm.strBreakListAddress.ToUpper() + "," + DBMparentForm.strBreakListFileName.ToLower() + "," + "Delete";
 					DBMparentForm.breakListChangeStatusBALF = 1;
 
 					try {
@@ -614,8 +614,8 @@ namespace DebugMonitor {
 
 			// Negative coordinates are clamped to 0 before saving. Location (-5,30) at 788x220 is
 			// stored as "0,30,788,220".
-			moveX = int.Parse(Location.X.ToString());
-			moveY = int.Parse(Location.Y.ToString());
+			moveX = Location.X;
+			moveY = Location.Y;
 
 			// 位置
 			if (moveX < 0) {
@@ -684,7 +684,7 @@ namespace DebugMonitor {
 				RemakeBreakPointInfo();
 				DBMparentForm.BreakDataTransmit(DBMparentForm.iBreakListIndex, "bs");
 
-				DBMparentForm.strBreakListChangeInfo = 2.ToString() + "," + DBMparentForm.strBreakListAddress.ToUpper() + "," + DBMparentForm.strBreakListFileName.ToLower() + "," + stBreakStat;
+				DBMparentForm.strBreakListChangeInfo = "2" + "," + DBMparentForm.strBreakListAddress.ToUpper() + "," + DBMparentForm.strBreakListFileName.ToLower() + "," + stBreakStat;
 				DBMparentForm.breakListChangeStatusBALF = 2;
 
 				try {

@@ -404,8 +404,8 @@ namespace DebugMonitor
 			int y;
 
 			// 画面外移動禁止
-			x = int.Parse(Location.X.ToString());
-			y = int.Parse(Location.Y.ToString());
+			x = Location.X;
+			y = Location.Y;
 			if (x < 0) x = 0;
 			if (y < 0) y = 0;
 			// A changed Location raises Move, which re-enters this method. After clamping, both

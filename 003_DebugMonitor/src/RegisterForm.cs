@@ -857,8 +857,8 @@ namespace DebugMonitor
 		{
 			int x, y;
 			
-			x = int.Parse(Location.X.ToString());
-			y = int.Parse(Location.Y.ToString());
+			x = Location.X;
+			y = Location.Y;
 			if (x < 0)
 				x = 0;
 			if (y < 0)

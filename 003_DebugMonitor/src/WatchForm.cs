@@ -2646,7 +2646,7 @@ namespace DebugMonitor
             num = 1;
             for (num2 = 0; num < listViewWatch.Columns.Count; num++)
             {
-                num3 = int.Parse(listViewWatch.Columns[num2].Width.ToString());
+                num3 = listViewWatch.Columns[num2].Width;
                 listViewWatchColumnsPos[num] = listViewWatchColumnsPos[num2] + num3;
                 num2++;
             }

@@ -1252,8 +1252,8 @@ namespace DebugMonitor
 		private void GetLocation_Size(ref string data)
 		{
 			int x_move, y_move;
-			x_move = Int32.Parse(Location.X.ToString());
-			y_move = Int32.Parse(Location.Y.ToString());
+			x_move = Location.X;
+			y_move = Location.Y;
 			// Negative positions are clamped to 0 and written back to the form. The result is
 			// saved as "x,y,width,height".
 			if (x_move < 0) { x_move = 0; }
