@@ -48,7 +48,7 @@ namespace DebugMonitor
         /// reference files. The value is static, so it is shared by all instances.
         /// </summary>
         static int JobNo = -1;
-        static byte[] traceHeadData = new byte[18];
+        static byte[] traceHeadData = new byte[DBMparentForm.TransmitHeadLength_imm];
         string stTargetPath = "";
         string stErrMss = "";
         static string cSourceName = "";
@@ -677,7 +677,7 @@ namespace DebugMonitor
             while (true)
             {
                 //１行よみこみ
-                retsize = br.Read(traceHeadData, 0, 18);
+                retsize = br.Read(traceHeadData, 0, DBMparentForm.TransmitHeadLength_imm);
                 if (retsize <= 0)
                 {
                     break;

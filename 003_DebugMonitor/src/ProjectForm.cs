@@ -497,11 +497,11 @@ namespace DebugMonitor
 		{
 			switch(DBMparentForm.MCUno[0])
 			{
-				case 9:
+				case DBMparentForm.H8S:
 					iTreeFileIndex++;
 					break;
 					
-				case 11:
+				case DBMparentForm.RX:
 					iTreeFileIndex++;
 					if(CopydefaultFunc("Interrupt\\", "FixInterrupt.c", "固定割り込み関数ソース"))
 					{
@@ -532,13 +532,13 @@ namespace DebugMonitor
 			{						
 				switch(DBMparentForm.MCUno[0])
 				{
-					case 9:
+					case DBMparentForm.H8S:
 						DBMparentForm.stMpuModelType	= DBMparentForm.H8_MCUModel_imm[DBMparentForm.MCUno[1]];
 						DBMparentForm.stdistMCUTypeFile = DBMparentForm.stMpuModelType;
 						
 						stSourcePath					= DBMparentForm.strTargetInfoPath + "config\\" + DBMparentForm.stMpuModelType + ".lds";
 						break;
-					case 11:
+					case DBMparentForm.RX:
 						DBMparentForm.stMpuModelType	= DBMparentForm.RX_MCUModel_imm[DBMparentForm.MCUno[1]];
 						
 						// RX models 2 and 3 share the file name of entry 3, and models 6 and 7
@@ -639,9 +639,9 @@ namespace DebugMonitor
 			}
 			else
 			{
-				// Missing templates are reported for every family except 9, and all of them return
+				// Missing templates are reported for every family except H8 (9), and all of them return
 				// false.
-				if(DBMparentForm.MCUno[0] != 9)
+				if(DBMparentForm.MCUno[0] != DBMparentForm.H8S)
 				{
 					MessageBox.Show(stMessage + "がコピー出来ない時を参照して下さい。", "Debug Monitor", 
 							MessageBoxButtons.OK, MessageBoxIcon.Exclamation);

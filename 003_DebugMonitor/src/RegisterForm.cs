@@ -708,7 +708,7 @@ namespace DebugMonitor
 			{
 				switch (DBMparentForm.MCUno[0])
 				{
-				case 11:
+				case DBMparentForm.RX:
 					if (DBMparentForm.iInputType == 1) // BigEndian指定
                     {
                         // ConvertEndian reads stDataEndianType, so "BIG" is forced only for this
@@ -737,12 +737,12 @@ namespace DebugMonitor
 				wkstr = wkstr.ToUpper();
 				switch (DBMparentForm.MCUno[0])
 				{
-					case 9:
+					case DBMparentForm.H8S:
 						InstComponent Inst = new InstComponent();
 						DBMparentForm.RegisterNmaeArray = Inst.H8_RemakeRegisterValue(i, DBMparentForm.RegisterNmaeArray, wkstr);
 						H8_WriteRegisterData("rw");
 						break;
-					case 11:
+					case DBMparentForm.RX:
 						RX_RemakeRegisterValue(i, ref  DBMparentForm.RegisterNmaeArray, wkstr);
 						RX_WriteRegisterData("rw");
 						break;

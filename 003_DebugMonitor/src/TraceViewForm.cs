@@ -22,7 +22,7 @@ namespace DebugMonitor
         private static DBMparentForm.SerialDataHeadrStrct SerialReceiveHeadr;
         private static ArrayList cSouceImageArray;
         private static ArrayList AsmImageArray;
-        private static byte[] traceHeadData = new byte[18];
+        private static byte[] traceHeadData = new byte[DBMparentForm.TransmitHeadLength_imm];
         private static int iAddressLength = 0;
         private static int bMixingListFlag = 0;
         private static string stSouceFileName = "";
@@ -210,7 +210,7 @@ namespace DebugMonitor
 
             // The first 18 bytes are read only to learn the payload length. Every record in the
             // file is assumed to have that same length.
-            br.Read(traceHeadData, 0, 18);
+            br.Read(traceHeadData, 0, DBMparentForm.TransmitHeadLength_imm);
             MakeTraceData(traceHeadData);
             // Reads the data length after MakeTraceData has passed it through ConvertEndian.
             // BitConverter uses the machine's byte order.
@@ -220,7 +220,7 @@ namespace DebugMonitor
             // Records are fixed size: 18 header bytes plus the payload. For a payload of 100 bytes
             // each record is 118 bytes, so a 1180-byte file gives 10 records. A trailing partial
             // record is dropped by the integer division.
-            int recordSize = 18 + iMessageLength;
+            int recordSize = DBMparentForm.TransmitHeadLength_imm + iMessageLength;
             int cnt = (int)size / recordSize;
 
             // The static header buffer is replaced by a full-record buffer and keeps that size.
@@ -235,7 +235,7 @@ namespace DebugMonitor
                 br.Read(traceHeadData, 0, recordSize);
                 MakeTraceData(traceHeadData);
 
-                Array.Copy(traceHeadData, 18, SerialReceiveHeadr.btVariableData, 0, iMessageLength);
+                Array.Copy(traceHeadData, DBMparentForm.TransmitHeadLength_imm, SerialReceiveHeadr.btVariableData, 0, iMessageLength);
 
                 TextInfo = GetSourceInfo(ref sourceIndex);
                 if (sourceIndex > -1)

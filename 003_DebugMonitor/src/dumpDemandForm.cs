@@ -123,7 +123,7 @@ namespace DebugMonitor
                 // The range is inclusive, so start 0x1000 and end 0x17FF give 2048 bytes, the
                 // largest accepted. An end below the start gives zero or less and is rejected.
                 idataLength = (int)(lendAddress - lstartAddress + 1);
-                if ((idataLength > 0) && (idataLength < 2049))
+                if ((idataLength > 0) && (idataLength <= iLengthMax_imm))
                 {
                     LengthTextBox.Text = idataLength.ToString();
                     // Recorded as decimal "start,end,length,byteType,addressLength". GetFormIndex
@@ -159,8 +159,8 @@ namespace DebugMonitor
 
         private void startAddressTextBox_PreviewKeyDown(object sender, System.Windows.Forms.PreviewKeyDownEventArgs e)
         {
-            // KeyValue 13 is Enter. The address is checked only then, not on each keystroke.
-            if (e.KeyValue == 13)
+            // The address is checked only on Enter, not on each keystroke.
+            if (e.KeyValue == (int)Keys.Return)
             {
                 CheckStartAddress();
             }
@@ -181,7 +181,7 @@ namespace DebugMonitor
 
         private void endAddressTextBox_PreviewKeyDown(object sender, System.Windows.Forms.PreviewKeyDownEventArgs e)
         {
-            if (e.KeyValue == 13)
+            if (e.KeyValue == (int)Keys.Return)
             {
                 CheckEndAddress();
             }
@@ -564,10 +564,10 @@ namespace DebugMonitor
                     }
                 }
 
-                // Accepts 1 to 2048 items, the same bound as iLengthMax_imm. With a start, the end
+                // Accepts 1 to iLengthMax_imm items. With a start, the end
                 // follows from it: start 0x1000 and count 16 give end 0x100F. Otherwise the start
                 // is worked back from the end. Either result must stay within 0 to FFFFFFFF.
-                if ((idataLength > 0) && (idataLength < 2049))
+                if ((idataLength > 0) && (idataLength <= iLengthMax_imm))
                 {
                     if (lstartAddress > -1)
                     {

@@ -456,8 +456,8 @@ namespace DebugMonitor
 
         private void sourceStartAddressTextBox_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
         {
-            // KeyValue 13 is Enter. Enter and focus loss run the same normalisation.
-            if (e.KeyValue == 13)
+            // Enter and focus loss run the same normalisation.
+            if (e.KeyValue == (int)Keys.Return)
             {
                 strStartHex = CutHexPrefix(sourceStartAddressTextBox.Text);
                 strEndHex = CutHexPrefix(sourceEndAddressTextBox.Text);
@@ -497,7 +497,7 @@ namespace DebugMonitor
 
         private void sourceEndAddressTextBox_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
         {
-            if (e.KeyValue == 13)
+            if (e.KeyValue == (int)Keys.Return)
             {
                 strStartHex = CutHexPrefix(sourceStartAddressTextBox.Text);
                 strEndHex = CutHexPrefix(sourceEndAddressTextBox.Text);
@@ -548,7 +548,7 @@ namespace DebugMonitor
 
         private void distStartAddressTextBox_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
         {
-            if (e.KeyValue == 13)
+            if (e.KeyValue == (int)Keys.Return)
             {
                 strStartHex = CutHexPrefix(distStartAddressTextBox.Text);
                 strEndHex = "";
@@ -597,7 +597,7 @@ namespace DebugMonitor
 
         private void LengthTextBox_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
         {
-            if (e.KeyValue == 13)
+            if (e.KeyValue == (int)Keys.Return)
             {
                 CheckDataSize(sourceStartAddressTextBox.Text, sourceEndAddressTextBox.Text);
             }
@@ -908,7 +908,7 @@ namespace DebugMonitor
 
         private void EmbedTextBox_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyValue == 13)
+            if (e.KeyValue == (int)Keys.Return)
             {
                 EmbedBayt = 0x00;
                 if(!EmbedTextConv(EmbedTextBox.Text,ref EmbedBayt))        //整数型チェック

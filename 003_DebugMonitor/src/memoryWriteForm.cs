@@ -244,10 +244,10 @@ namespace DebugMonitor
             Array.Copy(memDataByteArray, iCopyPos, VariableData, 0, iSendbyte);//変数データの中から残りの変数データをコピー
             // A frame is an 18-byte header from MakeTransHead followed by the chunk, so the data
             // starts at offset 18.
-            bTrans = new byte[18 + iSendbyte];
+            bTrans = new byte[DBMparentForm.TransmitHeadLength_imm + iSendbyte];
             bHeader = DBMparentForm.MakeTransHead("mw", stAddress, iElementByte, iDataType, iSendbyte);
             bHeader.CopyTo(bTrans, 0);
-            VariableData.CopyTo(bTrans, 18);
+            VariableData.CopyTo(bTrans, DBMparentForm.TransmitHeadLength_imm);
             DBMparentForm.SetTransmitRequest(bTrans);
         }
 
@@ -466,10 +466,10 @@ namespace DebugMonitor
                 }
                 iSendBytes = VariableData.Length;
 
-                bTrans = new byte[18 + iSendBytes];
+                bTrans = new byte[DBMparentForm.TransmitHeadLength_imm + iSendBytes];
                 bHeader = DBMparentForm.MakeTransHead("mw", preStAddress, iElementByte, iDataType, iSendBytes);
                 bHeader.CopyTo(bTrans, 0);
-                VariableData.CopyTo(bTrans, 18);
+                VariableData.CopyTo(bTrans, DBMparentForm.TransmitHeadLength_imm);
                 DBMparentForm.SetTransmitRequest(bTrans);
             }
             else
