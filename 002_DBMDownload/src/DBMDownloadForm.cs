@@ -34,9 +34,9 @@ namespace DBMDownload
         private const int TransmitVariablePos_imm = 16;
 
         /// --- Constant ---
-        private const string stDebugStringCount_imm = "Debug Monitor";
+        private const string stMessageCaption_imm = "Debug Monitor";
         private const string stDebugDirectory_imm = "__Debug_\\";
-        private const string stMotFileExe_imm = ".mot";
+        private const string stMotFileExt_imm = ".mot";
         private const string stDownLoadInfo_imm = "downloadinfo_DOWN_";
         private const string stSerialFile_imm = "__Serial_.debug";
 
@@ -116,7 +116,7 @@ namespace DBMDownload
         SerialStrct strctSelial;
         private int iTimeOutCount = 0;
         private string stProject = "";
-        private string stDebugPath = "";
+        private string stProjectPath = "";
         private string stDownloadNmae = "";
         private string stEndianType = "";
         private StreamWriter wtStream;
@@ -200,7 +200,7 @@ namespace DBMDownload
                 // argument in Int32.Parse lands here too.
                 try
                 {
-                    FileInfo _file = new FileInfo(stDebugPath + stDownloadNmae);
+                    FileInfo _file = new FileInfo(stProjectPath + stDownloadNmae);
                     // Only the .mot file's existence is checked; the blocks sent are read from
                     // Mnemonic.bin in the debug folder.
                     if (_file.Exists)
@@ -277,7 +277,7 @@ namespace DBMDownload
                             // afterwards closes the form on the next tick.
                             JobNo = -1;
                             MessageBox.Show("ターゲットからの応答が有りません。"
-                                            , stDebugStringCount_imm
+                                            , stMessageCaption_imm
                                             , MessageBoxButtons.OK
                                             , MessageBoxIcon.Error);
                             JobNo = 2;
@@ -296,14 +296,14 @@ namespace DBMDownload
                     this.Close();//ダイアログの終了
                     break;
 
-                case 8:// ●".rct ファイルが存在しない場合のエラー「非プロジェクトファイル指定あるいはデータファイルの不正形式」
+                case NonProjectFile_imm:// ●".rct ファイルが存在しない場合のエラー「非プロジェクトファイル指定あるいはデータファイルの不正形式」
                     SCINolabel.Text = "PN";
 
                     WriteEndMessage("can");
 
                     JobNo = -1;
                     MessageBox.Show(stProject + "が在りません。"
-                                    , stDebugStringCount_imm
+                                    , stMessageCaption_imm
                                     , MessageBoxButtons.OK
                                     , MessageBoxIcon.Error);
                     JobNo = 2;
@@ -316,7 +316,7 @@ namespace DBMDownload
 
                     JobNo = -1;
                     MessageBox.Show("シリアルポートが使用出来ません。"
-                                    , stDebugStringCount_imm
+                                    , stMessageCaption_imm
                                     , MessageBoxButtons.OK
                                     , MessageBoxIcon.Error);
                     JobNo = 2;
@@ -328,8 +328,8 @@ namespace DBMDownload
                     WriteEndMessage("can");
 
                     JobNo = -1;
-                    MessageBox.Show(stDebugPath + stDownloadNmae + "が在りません。"
-                                    , stDebugStringCount_imm
+                    MessageBox.Show(stProjectPath + stDownloadNmae + "が在りません。"
+                                    , stMessageCaption_imm
                                     , MessageBoxButtons.OK
                                     , MessageBoxIcon.Error);
                     JobNo = 2;
@@ -383,7 +383,7 @@ namespace DBMDownload
         {
             try
             {
-                string _stFileName = stDebugPath + stDebugDirectory_imm + stSerialFile_imm;
+                string _stFileName = stProjectPath + stDebugDirectory_imm + stSerialFile_imm;
                 StreamReader _readStream = new StreamReader(_stFileName, System.Text.Encoding.Default);
 
                 strctSelial.stPortName = _readStream.ReadLine();
@@ -590,8 +590,8 @@ namespace DBMDownload
             {
                 if (iTotalReceivelCount >= TransmitHeadLength_imm)
                 {
-                    byteWork[0] = ReceiveBuff[16];
-                    byteWork[1] = ReceiveBuff[17];
+                    byteWork[0] = ReceiveBuff[TransmitVariablePos_imm];
+                    byteWork[1] = ReceiveBuff[TransmitVariablePos_imm + 1];
                     byteWork = ConvertEndian(byteWork);
                     iReceiveVariableCount = BitConverter.ToInt16(byteWork, 0);
 
@@ -782,10 +782,10 @@ namespace DBMDownload
 
                 StreamReader _readStream = new StreamReader(stProject, System.Text.Encoding.Default);
 
-                _readStream.ReadLine();// project_path
+                _readStream.ReadLine();// header
                 // Paths are built by plain concatenation, so this path needs its trailing
                 // separator.
-                stDebugPath = _readStream.ReadLine();// debug_path
+                stProjectPath = _readStream.ReadLine();// project folder
 
                 string _String = _readStream.ReadLine();// output_file name
                 char[] _SplitKey = new char[] { '.' };
@@ -793,7 +793,7 @@ namespace DBMDownload
                 _ReadString = _String.Split(_SplitKey);
                 // Keeps the text before the first dot and adds ".mot", so "prog.abs" gives
                 // "prog.mot" and "a.b.abs" gives "a.mot".
-                stDownloadNmae = _ReadString[0]; stDownloadNmae += stMotFileExe_imm;
+                stDownloadNmae = _ReadString[0]; stDownloadNmae += stMotFileExt_imm;
 
                 string _String3 = _readStream.ReadLine();// choice_cpu
                 char[] _SplitKey2 = new char[] { ',' };
@@ -822,7 +822,7 @@ namespace DBMDownload
         {
             try
             {
-                string _stWorkFile = stDebugPath + stDebugDirectory_imm + stDownLoadInfo_imm;
+                string _stWorkFile = stProjectPath + stDebugDirectory_imm + stDownLoadInfo_imm;
 
                 wtStream = new StreamWriter(_stWorkFile, false, System.Text.Encoding.Default);
 
@@ -948,7 +948,7 @@ namespace DBMDownload
         {
             iMnemonicGetPos = 0;
             // A missing file gives an empty array and leaves iMnemonicAllLength unchanged.
-            MnemonicArray = ReadMnemonicFile(stDebugPath + stDebugDirectory_imm + @"Mnemonic.bin");
+            MnemonicArray = ReadMnemonicFile(stProjectPath + stDebugDirectory_imm + @"Mnemonic.bin");
 
             progressBar.Minimum = 0;
             progressBar.Maximum = iMnemonicAllLength;
