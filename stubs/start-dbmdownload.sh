@@ -1,7 +1,7 @@
 #!/usr/bin/env bash
 # Starts 002 DBMDownload on the sample project (stubs/sample) for an H8 board (argument 5 = 9).
 # Stand-ins: a socat pseudo-terminal pair is the serial line, stubs/board/board.py is the board,
-# and stubs/ptyserial/libptyserial.so (preloaded) lets Mono's SerialPort open the pty.
+# and bin/libptyserial.so (built from stubs/ptyserial, preloaded) lets Mono's SerialPort open the pty.
 # Work files go to /tmp/dbm; after the window closes the board's memory and the result file are shown.
 set -euo pipefail
 cd "$(dirname "$0")/.."

@@ -4,7 +4,7 @@
 # project menu as dmsample.proj.
 # Stand-ins: a socat pseudo-terminal pair is the serial line (/tmp/dbm/prog, as the project's
 # __Debug_/__Serial_.debug names it), stubs/board/board.py is the board, and
-# stubs/ptyserial/libptyserial.so (preloaded) lets Mono's SerialPort open the pty.
+# bin/libptyserial.so (built from stubs/ptyserial, preloaded) lets Mono's SerialPort open the pty.
 # With --no-board neither socat nor the board is started (the program's own messages); with --rx
 # the board answers with RX registers.
 # After the window closes the board's memory is shown and socat and the board are stopped.

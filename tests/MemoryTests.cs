@@ -76,7 +76,7 @@ public class MemoryTests : IDisposable
     static void LoadH8Registers()
     {
         new InstComponent().GetRegisterInfo(Path.Combine(Application.StartupPath, "H8", "DAT", "H8Register.dat"));
-        DBMparentForm.MCUno = new byte[] { 9, 0 };
+        DBMparentForm.MCUno = new byte[] { DBMparentForm.H8S, 0 };
         DBMparentForm.stDataEndianType = "BIG";
     }
 
