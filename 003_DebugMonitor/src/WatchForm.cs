@@ -295,14 +295,14 @@ namespace DebugMonitor
             // the designer size.
             if (DBMparentForm.strWatchFormViewPoint != "0, 0, -1, -1")
             {
-                string[] array = DBMparentForm.strWatchFormViewPoint.Split(new char[1]
+                string[] viewPoint = DBMparentForm.strWatchFormViewPoint.Split(new char[1]
                 {
                     ','
                 });
-                Location = new System.Drawing.Point(int.Parse(array[0]), int.Parse(array[1]));
-                if (int.Parse(array[2]) > 0)
+                Location = new System.Drawing.Point(int.Parse(viewPoint[0]), int.Parse(viewPoint[1]));
+                if (int.Parse(viewPoint[2]) > 0)
                 {
-                    Size = new Size(int.Parse(array[2]), int.Parse(array[3]));
+                    Size = new Size(int.Parse(viewPoint[2]), int.Parse(viewPoint[3]));
                 }
             }
 
@@ -356,7 +356,7 @@ namespace DebugMonitor
 
         private void watchTimer_Tick(object sender, EventArgs e)
         {
-            int num = 0;
+            int A2Lindex = 0;
             string strAddress = "";
             switch (JobNo)
             {
@@ -364,13 +364,13 @@ namespace DebugMonitor
                     strAddress = "";
                     // A value reply has arrived. While a drop is pending the reply belongs to the
                     // dropped member; otherwise it is a top-level variable found by its address.
-                    // num is -1 when the address matches no symbol or the reply carries no data.
-                    num = GetReceiveWatchData(ref strAddress);
+                    // A2Lindex is -1 when the address matches no symbol or the reply carries no data.
+                    A2Lindex = GetReceiveWatchData(ref strAddress);
                     if (DragDropLabelArray.Count == 0)
                     {
-                        if (num != -1)
+                        if (A2Lindex != -1)
                         {
-                            TagLabelWatchValue(num);
+                            TagLabelWatchValue(A2Lindex);
                             ReregistViewEndCheck();
                         }
                         else
@@ -511,12 +511,12 @@ namespace DebugMonitor
 
         private void toolStripComboBox変数_KeyPress(object sender, KeyPressEventArgs e)
         {
-            string s = "";
+            string strLabelName = "";
             int index = 0;
             if (!DBMparentForm.bTargetRunStatus && e.KeyChar == '\r')
             {
-                s = toolStripComboBox変数.Text;
-                index = toolStripComboBox変数.Items.IndexOf(s);
+                strLabelName = toolStripComboBox変数.Text;
+                index = toolStripComboBox変数.Items.IndexOf(strLabelName);
                 InsertWatchItem(index);
             }
         }
@@ -554,8 +554,8 @@ namespace DebugMonitor
 
         private void toolStripButton表示形式_Click(object sender, EventArgs e)
         {
-            int num = 0;
-            int num2 = 0;
+            int nowViewType = 0;
+            int afterViewType = 0;
             int dataType = 0;
             // FocusedItem is null when no row has focus, and a missing or malformed record throws;
             // the catch turns the command into a no-op.
@@ -564,26 +564,26 @@ namespace DebugMonitor
                 if (!DBMparentForm.bTargetRunStatus)
                 {
                     int focusedItemIndex = listViewWatch.FocusedItem.Index;
-                    string[] array = DBMparentForm.viewLabelArray[focusedItemIndex].ToString().Split(new char[1]
+                    string[] fields = DBMparentForm.viewLabelArray[focusedItemIndex].ToString().Split(new char[1]
                     {
                         ','
                     });
-                    num = int.Parse(array[3]);
-                    dataType = DBMparentForm.GetDataType(array[9]);
+                    nowViewType = int.Parse(fields[3]);
+                    dataType = DBMparentForm.GetDataType(fields[9]);
                     // Cycles the view type 0 → 1 → 2 → 3 → 0. Character view (0) is offered only
                     // for types 0, 1 and 17, so other types wrap from 3 to 1.
-                    num2 = num + 1;
-                    if (num2 > 3)
+                    afterViewType = nowViewType + 1;
+                    if (afterViewType > 3)
                     {
-                        num2 = 0;
+                        afterViewType = 0;
                     }
 
-                    if (num2 == 0)
+                    if (afterViewType == 0)
                     {
                         switch (dataType)
                         {
                             default:
-                                num2 = 1;
+                                afterViewType = 1;
                                 break;
                             case 0:
                             case 1:
@@ -592,11 +592,11 @@ namespace DebugMonitor
                         }
                     }
 
-                    if (ReviewLavelValue(focusedItemIndex, num, num2))
+                    if (ReviewLavelValue(focusedItemIndex, nowViewType, afterViewType))
                     {
                         AutoResize();
-                        SaveWatchViewType(num2);
-                        SetViewTypeCheckOn(num2);
+                        SaveWatchViewType(afterViewType);
+                        SetViewTypeCheckOn(afterViewType);
                     }
                 }
             }
@@ -607,39 +607,39 @@ namespace DebugMonitor
 
         private void ToolStripMenuItem文字_Click(object sender, EventArgs e)
         {
-            int num = 0;
-            int num2 = 0;
+            int nowViewType = 0;
+            int afterViewType = 0;
             int dataType = 0;
-            int num3 = -1;
+            int focusedItemIndex = -1;
             try
             {
                 if (!DBMparentForm.bTargetRunStatus)
                 {
-                    num3 = listViewWatch.FocusedItem.Index;
-                    string[] array = DBMparentForm.viewLabelArray[num3].ToString().Split(new char[1]
+                    focusedItemIndex = listViewWatch.FocusedItem.Index;
+                    string[] fields = DBMparentForm.viewLabelArray[focusedItemIndex].ToString().Split(new char[1]
                     {
                         ','
                     });
-                    num = int.Parse(array[3]);
-                    dataType = DBMparentForm.GetDataType(array[9]);
+                    nowViewType = int.Parse(fields[3]);
+                    dataType = DBMparentForm.GetDataType(fields[9]);
                     // Types other than 0, 1 and 17 fall back to decimal.
                     switch (dataType)
                     {
                         default:
-                            num2 = 1;
+                            afterViewType = 1;
                             break;
                         case 0:
                         case 1:
                         case 17:
-                            num2 = 0;
+                            afterViewType = 0;
                             break;
                     }
 
-                    if (ReviewLavelValue(num3, num, num2))
+                    if (ReviewLavelValue(focusedItemIndex, nowViewType, afterViewType))
                     {
                         AutoResize();
-                        SaveWatchViewType(num2);
-                        SetViewTypeCheckOn(num2);
+                        SaveWatchViewType(afterViewType);
+                        SetViewTypeCheckOn(afterViewType);
                     }
                 }
             }
@@ -650,24 +650,24 @@ namespace DebugMonitor
 
         private void ToolStripMenuItem10進_Click(object sender, EventArgs e)
         {
-            int num = 0;
-            int num2 = 0;
+            int nowViewType = 0;
+            int afterViewType = 0;
             try
             {
                 if (!DBMparentForm.bTargetRunStatus)
                 {
                     int focusedItemIndex = listViewWatch.FocusedItem.Index;
-                    string[] array = DBMparentForm.viewLabelArray[focusedItemIndex].ToString().Split(new char[1]
+                    string[] fields = DBMparentForm.viewLabelArray[focusedItemIndex].ToString().Split(new char[1]
                     {
                         ','
                     });
-                    num = int.Parse(array[3]);
-                    num2 = 1;
-                    if (ReviewLavelValue(focusedItemIndex, num, num2))
+                    nowViewType = int.Parse(fields[3]);
+                    afterViewType = 1;
+                    if (ReviewLavelValue(focusedItemIndex, nowViewType, afterViewType))
                     {
                         AutoResize();
-                        SaveWatchViewType(num2);
-                        SetViewTypeCheckOn(num2);
+                        SaveWatchViewType(afterViewType);
+                        SetViewTypeCheckOn(afterViewType);
                     }
                 }
             }
@@ -678,24 +678,24 @@ namespace DebugMonitor
 
         private void ToolStripMenuItem16進_Click(object sender, EventArgs e)
         {
-            int num = 0;
-            int num2 = 0;
+            int nowViewType = 0;
+            int afterViewType = 0;
             try
             {
                 if (!DBMparentForm.bTargetRunStatus)
                 {
                     int focusedItemIndex = listViewWatch.FocusedItem.Index;
-                    string[] array = DBMparentForm.viewLabelArray[focusedItemIndex].ToString().Split(new char[1]
+                    string[] fields = DBMparentForm.viewLabelArray[focusedItemIndex].ToString().Split(new char[1]
                     {
                         ','
                     });
-                    num = int.Parse(array[3]);
-                    num2 = 2;
-                    if (ReviewLavelValue(focusedItemIndex, num, num2))
+                    nowViewType = int.Parse(fields[3]);
+                    afterViewType = 2;
+                    if (ReviewLavelValue(focusedItemIndex, nowViewType, afterViewType))
                     {
                         AutoResize();
-                        SaveWatchViewType(num2);
-                        SetViewTypeCheckOn(num2);
+                        SaveWatchViewType(afterViewType);
+                        SetViewTypeCheckOn(afterViewType);
                     }
                 }
             }
@@ -706,24 +706,24 @@ namespace DebugMonitor
 
         private void ToolStripMenuItem2進_Click(object sender, EventArgs e)
         {
-            int num = 0;
-            int num2 = 0;
+            int nowViewType = 0;
+            int afterViewType = 0;
             try
             {
                 if (!DBMparentForm.bTargetRunStatus)
                 {
                     int focusedItemIndex = listViewWatch.FocusedItem.Index;
-                    string[] array = DBMparentForm.viewLabelArray[focusedItemIndex].ToString().Split(new char[1]
+                    string[] fields = DBMparentForm.viewLabelArray[focusedItemIndex].ToString().Split(new char[1]
                     {
                         ','
                     });
-                    num = int.Parse(array[3]);
-                    num2 = 3;
-                    if (ReviewLavelValue(focusedItemIndex, num, num2))
+                    nowViewType = int.Parse(fields[3]);
+                    afterViewType = 3;
+                    if (ReviewLavelValue(focusedItemIndex, nowViewType, afterViewType))
                     {
                         AutoResize();
-                        SaveWatchViewType(num2);
-                        SetViewTypeCheckOn(num2);
+                        SaveWatchViewType(afterViewType);
+                        SetViewTypeCheckOn(afterViewType);
                     }
                 }
             }
@@ -743,19 +743,19 @@ namespace DebugMonitor
 
         private void listViewWatch_ItemSelectionChanged(object sender, ListViewItemSelectionChangedEventArgs e)
         {
-            int num = 0;
+            int iViewType = 0;
             int itemIndex = e.ItemIndex;
             if (!DBMparentForm.bTargetRunStatus)
             {
                 try
                 {
-                    string[] array = DBMparentForm.viewLabelArray[itemIndex].ToString().Split(new char[1]
+                    string[] fields = DBMparentForm.viewLabelArray[itemIndex].ToString().Split(new char[1]
                     {
                         ','
                     });
                     // Shows the selected row's view type in the status bar.
-                    num = short.Parse(array[3]);
-                    SetViewTypeCheckOn(num);
+                    iViewType = short.Parse(fields[3]);
+                    SetViewTypeCheckOn(iViewType);
                 }
                 catch
                 {
@@ -765,7 +765,7 @@ namespace DebugMonitor
 
         private void listViewWatch_MouseUp(object sender, MouseEventArgs e)
         {
-            int num = 0;
+            int focusedItemIndex = 0;
             if (!DBMparentForm.bTargetRunStatus)
             {
                 switch (e.Button)
@@ -786,17 +786,17 @@ namespace DebugMonitor
                     case MouseButtons.Left:
                         try
                         {
-                            num = listViewWatch.FocusedItem.Index;
+                            focusedItemIndex = listViewWatch.FocusedItem.Index;
                             // The first left click records the focused row's position, which
                             // ColumnHeaderSizeCal uses as the base for column edges.
                             if (!ItemInitialStat)
                             {
-                                ItemBasePos = listViewWatch.Items[num].Position;
+                                ItemBasePos = listViewWatch.Items[focusedItemIndex].Position;
                                 ItemInitialStat = true;
                             }
                             else
                             {
-                                ItemMovePos = listViewWatch.Items[num].Position;
+                                ItemMovePos = listViewWatch.Items[focusedItemIndex].Position;
                             }
 
                             switch (e.Clicks)
@@ -903,15 +903,15 @@ namespace DebugMonitor
 
         private void FormMoveMouseMove(object sender, MouseEventArgs e)
         {
-            int num = Left + e.X - mousePoint.X;
-            int num2 = Top + e.Y - mousePoint.Y;
+            int iLeft = Left + e.X - mousePoint.X;
+            int iTop = Top + e.Y - mousePoint.Y;
             if ((e.Button & MouseButtons.Left) == MouseButtons.Left)
             {
                 try
                 {
                     // ClientAreaCheck keeps the form inside the MDI client area (its Parent).
-                    Left = ((DBMparentForm)Application.OpenForms["DBMparentForm"]).ClientAreaCheck(Parent.ClientSize.Width - Width, num);
-                    Top = ((DBMparentForm)Application.OpenForms["DBMparentForm"]).ClientAreaCheck(Parent.ClientSize.Height - Height, num2);
+                    Left = ((DBMparentForm)Application.OpenForms["DBMparentForm"]).ClientAreaCheck(Parent.ClientSize.Width - Width, iLeft);
+                    Top = ((DBMparentForm)Application.OpenForms["DBMparentForm"]).ClientAreaCheck(Parent.ClientSize.Height - Height, iTop);
                     GetLocation_Size(ref DBMparentForm.strWatchFormViewPoint);
                 }
                 catch
@@ -922,24 +922,24 @@ namespace DebugMonitor
 
         private void FormMoveMouseUp(object sender, MouseEventArgs e)
         {
-            int num = 0;
-            int num2 = 0;
-            int num3 = Left;
-            int num4 = Top;
+            int iWidthDelta = 0;
+            int iHeightDelta = 0;
+            int iLeft = Left;
+            int iTop = Top;
             if ((e.Button & MouseButtons.Left) == MouseButtons.Left)
             {
                 try
                 {
                     // When NeighborMovePoint moves the form, it then grows by the deltas from
                     // GetChangeFormSize, and the placement is published again after the resize.
-                    if (((DBMparentForm)Application.OpenForms["DBMparentForm"]).NeighborMovePoint(4, DBMparentForm.strWatchFormViewPoint, ref num3, ref num4))
+                    if (((DBMparentForm)Application.OpenForms["DBMparentForm"]).NeighborMovePoint(4, DBMparentForm.strWatchFormViewPoint, ref iLeft, ref iTop))
                     {
-                        Left = num3;
-                        Top = num4;
+                        Left = iLeft;
+                        Top = iTop;
                         GetLocation_Size(ref DBMparentForm.strWatchFormViewPoint);
-                        ((DBMparentForm)Application.OpenForms["DBMparentForm"]).GetChangeFormSize(4, DBMparentForm.strWatchFormViewPoint, ref num, ref num2);
-                        Width += num;
-                        Height += num2;
+                        ((DBMparentForm)Application.OpenForms["DBMparentForm"]).GetChangeFormSize(4, DBMparentForm.strWatchFormViewPoint, ref iWidthDelta, ref iHeightDelta);
+                        Width += iWidthDelta;
+                        Height += iHeightDelta;
                         GetLocation_Size(ref DBMparentForm.strWatchFormViewPoint);
                     }
                 }
@@ -951,36 +951,36 @@ namespace DebugMonitor
 
         private void listViewWatch_DragDrop(object sender, DragEventArgs e)
         {
-            string text = "";
+            string strDropText = "";
             DragDropLabelArray = new System.Collections.ArrayList();
             if (!DBMparentForm.bTargetRunStatus)
             {
-                text = e.Data.GetData(DataFormats.Text).ToString();
+                strDropText = e.Data.GetData(DataFormats.Text).ToString();
                 // Lines end in "\r\n". Turning '\n' into '\v' and splitting on '\r' leaves every
                 // line after the first starting with '\v'. For "a\r\nb" the pieces are "a" and
                 // "\vb", and "\vb" splits into "" and "b", so "b" is kept. A piece that is only
                 // "\v" is an empty line and is skipped. Spaces become tabs so that one split
                 // separates the name from what follows it.
-                text = text.Replace('\n', '\v');
-                text = text.Replace(' ', '\t');
-                string[] source = text.Split(new char[1]
+                strDropText = strDropText.Replace('\n', '\v');
+                strDropText = strDropText.Replace(' ', '\t');
+                string[] lines = strDropText.Split(new char[1]
                 {
                     '\r'
                 });
-                int num2 = 0;
+                int iDetailCount = 0;
                 System.Collections.ArrayList reviceLabel = new System.Collections.ArrayList();
                 int i;
-                for (i = 0; i < source.Length; i++)
+                for (i = 0; i < lines.Length; i++)
                 {
-                    if (!(source[i] == "\v"))
+                    if (!(lines[i] == "\v"))
                     {
-                        string[] array = source[i].Split(new char[1] { '\v' });
-                        if (array.Length == 2)
+                        string[] parts = lines[i].Split(new char[1] { '\v' });
+                        if (parts.Length == 2)
                         {
-                            array[0] = array[1];
+                            parts[0] = parts[1];
                         }
 
-                        reviceLabel.Add(array[0]);
+                        reviceLabel.Add(parts[0]);
                     }
                 }
 
@@ -989,18 +989,19 @@ namespace DebugMonitor
                     // Reduces the entry to its top-level name. For "*obj.m[2]\tint", the tab cut
                     // gives "*obj.m[2]", removing '*' gives "obj.m[2]", and cutting at '[' and
                     // then '.' leaves "obj".
-                    string[] array = reviceLabel[i].ToString().Split(new char[1] { ' ' });
-                    array = array[0].Split(new char[1] { '\t' });
-                    array[0] = array[0].Replace("*", string.Empty);
-                    array = array[0].ToString().Split(new char[1] { '[' });
-                    array = array[0].ToString().Split(new char[1] { '.' });
-                    string s = "";
+                    string[] parts = reviceLabel[i].ToString().Split(new char[1] { ' ' });
+                    parts = parts[0].Split(new char[1] { '\t' });
+                    parts[0] = parts[0].Replace("*", string.Empty);
+                    parts = parts[0].ToString().Split(new char[1] { '[' });
+                    parts = parts[0].ToString().Split(new char[1] { '.' });
+                    string strDetailInfo = "";
                     // Returns the number of detail entries, or 0 when there is no detail file or
-                    // matching member. s receives the member entry followed by the symbol index.
-                    num2 = GetDropDetailLabel(array[0], reviceLabel[i].ToString(), ref s);
-                    if (s != "")
+                    // matching member. strDetailInfo receives the member entry followed by the symbol
+                    // index.
+                    iDetailCount = GetDropDetailLabel(parts[0], reviceLabel[i].ToString(), ref strDetailInfo);
+                    if (strDetailInfo != "")
                     {
-                        DragDropLabelArray.Add((object)(s + "," + num2));
+                        DragDropLabelArray.Add((object)(strDetailInfo + "," + iDetailCount));
                     }
                 }
 
@@ -1009,12 +1010,12 @@ namespace DebugMonitor
                     // A count of 2 is treated as the variable itself, which is added through the
                     // combo like a typed name. Otherwise only the first dropped entry is
                     // registered.
-                    if (num2 == 2)
+                    if (iDetailCount == 2)
                     {
-                        string[] item = DragDropLabelArray[0].ToString().Split(new char[1] { ',' });
+                        string[] fields = DragDropLabelArray[0].ToString().Split(new char[1] { ',' });
                         for (i = 0; i < toolStripComboBox変数.Items.Count; i++)
                         {
-                            if (item[0] == toolStripComboBox変数.Items[i].ToString())
+                            if (fields[0] == toolStripComboBox変数.Items[i].ToString())
                             {
                                 InsertWatchItem(i);
                                 ItemInitialStat = true;
@@ -1061,21 +1062,21 @@ namespace DebugMonitor
         /// </summary>
         private void pasteToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            string text = "";
-            int num = 0;
+            string strClipText = "";
+            int iComboIndex = 0;
             if (!DBMparentForm.bTargetRunStatus)
             {
                 IDataObject dataObject = Clipboard.GetDataObject();
                 if (dataObject.GetDataPresent(DataFormats.Text))
                 {
-                    text = (string)dataObject.GetData(DataFormats.Text);
-                    if (text != "")
+                    strClipText = (string)dataObject.GetData(DataFormats.Text);
+                    if (strClipText != "")
                     {
-                        for (num = 0; num < toolStripComboBox変数.Items.Count; num++)
+                        for (iComboIndex = 0; iComboIndex < toolStripComboBox変数.Items.Count; iComboIndex++)
                         {
-                            if (toolStripComboBox変数.Items[num].ToString() == text)
+                            if (toolStripComboBox変数.Items[iComboIndex].ToString() == strClipText)
                             {
-                                InsertWatchItem(num);
+                                InsertWatchItem(iComboIndex);
                                 break;
                             }
                         }
@@ -1172,10 +1173,10 @@ namespace DebugMonitor
         private void listViewWatch_ItemChecked(object sender, ItemCheckedEventArgs e)
         {
             int index = 0;
-            string text = string.Empty;
-            byte id = 0;
-            string text2 = "";
-            string text3 = "";
+            string strLabelInfo = string.Empty;
+            byte byCheckState = 0;
+            string strName = "";
+            string strAddress = "";
             if (!DBMparentForm.bTargetRunStatus)
             {
                 // Rows inserted by code set registraFlag, so their Checked state is shown without
@@ -1187,10 +1188,10 @@ namespace DebugMonitor
                         // Beyond three traces, the new check is undone.
                         if (TraceWatchCount < 3)
                         {
-                            text = DBMparentForm.viewLabelArray[e.Item.Index].ToString();
-                            WatchTraceLabelArray.Add((object)text);
+                            strLabelInfo = DBMparentForm.viewLabelArray[e.Item.Index].ToString();
+                            WatchTraceLabelArray.Add((object)strLabelInfo);
                             TraceWatchCount = WatchTraceLabelArray.Count;
-                            id = 1;
+                            byCheckState = 1;
                         }
                         else
                         {
@@ -1199,24 +1200,24 @@ namespace DebugMonitor
                     }
                     else
                     {
-                        string[] array = DBMparentForm.viewLabelArray[e.Item.Index].ToString().Split(new char[1]
+                        string[] labelFields = DBMparentForm.viewLabelArray[e.Item.Index].ToString().Split(new char[1]
                         {
                             ','
                         });
-                        text2 = array[0];
-                        text3 = array[1];
+                        strName = labelFields[0];
+                        strAddress = labelFields[1];
                         for (index = 0; index < TraceWatchCount; index++)
                         {
-                            array = WatchTraceLabelArray[index].ToString().Split(new char[1]
+                            labelFields = WatchTraceLabelArray[index].ToString().Split(new char[1]
                             {
                                 ','
                             });
-                            if (text2 == array[0] && text3 == array[1])
+                            if (strName == labelFields[0] && strAddress == labelFields[1])
                             {
-                                text = WatchTraceLabelArray[index].ToString();
+                                strLabelInfo = WatchTraceLabelArray[index].ToString();
                                 WatchTraceLabelArray.RemoveAt(index);
                                 TraceWatchCount = WatchTraceLabelArray.Count;
-                                id = 0;
+                                byCheckState = 0;
                                 break;
                             }
                         }
@@ -1224,22 +1225,22 @@ namespace DebugMonitor
 
                     // Field 4 of the row record mirrors the check. The loop re-joins the fields
                     // with commas.
-                    string[] array2 = DBMparentForm.viewLabelArray[e.Item.Index].ToString().Split(new char[1]
+                    string[] rowFields = DBMparentForm.viewLabelArray[e.Item.Index].ToString().Split(new char[1]
                     {
                         ','
                     });
-                    array2[4] = id.ToString();
-                    for (index = 1; index < array2.Length; index++)
+                    rowFields[4] = byCheckState.ToString();
+                    for (index = 1; index < rowFields.Length; index++)
                     {
-                        array2[0] = array2[0] + "," + array2[index];
+                        rowFields[0] = rowFields[0] + "," + rowFields[index];
                     }
 
-                    DBMparentForm.viewLabelArray[e.Item.Index] = (object)array2[0];
+                    DBMparentForm.viewLabelArray[e.Item.Index] = (object)rowFields[0];
                 }
 
                 // text stays empty when no trace changed, and VariableWatchTraceSend then sends
                 // nothing.
-                VariableWatchTraceSend(text, id);
+                VariableWatchTraceSend(strLabelInfo, byCheckState);
                 registraFlag = false;
             }
             else if (!bCheckRevert)
@@ -1306,30 +1307,30 @@ namespace DebugMonitor
         /// </summary>
         private void ClosetoolStripButton_Click(object sender, EventArgs e)
         {
-            string[] array = null;
-            System.Collections.ArrayList arrayList = new System.Collections.ArrayList();
-            System.Collections.ArrayList arrayList2 = new System.Collections.ArrayList();
+            string[] fields = null;
+            System.Collections.ArrayList topLabelList = new System.Collections.ArrayList();
+            System.Collections.ArrayList topValueList = new System.Collections.ArrayList();
             if (DBMparentForm.viewLabelArray.Count != 0)
             {
                 for (int i = 0; i < DBMparentForm.viewLabelArray.Count; i++)
                 {
-                    array = DBMparentForm.viewLabelArray[i].ToString().Split(new char[1]
+                    fields = DBMparentForm.viewLabelArray[i].ToString().Split(new char[1]
                     {
                         ','
                     });
-                    if (array[5] != " -")
+                    if (fields[5] != " -")
                     {
-                        arrayList.Add((object)DBMparentForm.viewLabelArray[i].ToString());
-                        arrayList2.Add(DBMparentForm.BaselValueArray[i].ToString());
+                        topLabelList.Add((object)DBMparentForm.viewLabelArray[i].ToString());
+                        topValueList.Add(DBMparentForm.BaselValueArray[i].ToString());
                     }
                 }
 
                 DBMparentForm.viewLabelArray.Clear();
                 DBMparentForm.BaselValueArray.Clear();
-                for (int i = 0; i < arrayList.Count; i++)
+                for (int i = 0; i < topLabelList.Count; i++)
                 {
-                    DBMparentForm.viewLabelArray.Add(arrayList[i].ToString());
-                    DBMparentForm.BaselValueArray.Add(arrayList2[i].ToString());
+                    DBMparentForm.viewLabelArray.Add(topLabelList[i].ToString());
+                    DBMparentForm.BaselValueArray.Add(topValueList[i].ToString());
                 }
             }
 
@@ -1371,27 +1372,27 @@ namespace DebugMonitor
         private void VariableWatchTraceSend(string strLabelInfo, byte bCheckStatus)
         {
             byte[] array = null;
-            string[] array2 = null;
+            string[] fields = null;
             int bAddressLength = 0;
             if (strLabelInfo != string.Empty)
             {
-                array2 = strLabelInfo.Split(new char[1]
+                fields = strLabelInfo.Split(new char[1]
                 {
                     ','
                 });
-                if (array2[5] == " -")
+                if (fields[5] == " -")
                 {
-                    array = DBMparentForm.HexStringToByteArray(array2[1]);
+                    array = DBMparentForm.HexStringToByteArray(fields[1]);
                     array[0] = (byte)(array[0] | 0x80u);
-                    array2[1] = BitConverter.ToString(array).Replace("-", string.Empty);
+                    fields[1] = BitConverter.ToString(array).Replace("-", string.Empty);
                 }
 
-                bAddressLength = short.Parse(array2[10]);
-                array = DBMparentForm.MakeTransHead("tw", array2[1], bAddressLength, 0, 1);
-                byte[] array3 = new byte[array.Length + 1];
-                array.CopyTo(array3, 0);
-                array3[array3.Length - 1] = bCheckStatus;
-                DBMparentForm.SetTransmitRequest(array3);
+                bAddressLength = short.Parse(fields[10]);
+                array = DBMparentForm.MakeTransHead("tw", fields[1], bAddressLength, 0, 1);
+                byte[] sendData = new byte[array.Length + 1];
+                array.CopyTo(sendData, 0);
+                sendData[sendData.Length - 1] = bCheckStatus;
+                DBMparentForm.SetTransmitRequest(sendData);
             }
         }
 
@@ -1402,37 +1403,37 @@ namespace DebugMonitor
         /// </summary>
         private int GetReceiveWatchData(ref string strAddress)
         {
-            byte[] array = new byte[0];
-            uint num = 0u;
-            int num2 = -1;
+            byte[] valueBytes = new byte[0];
+            uint uiDataLength = 0u;
+            int iA2LIndex = -1;
             string revAddress = "";
             string dammy = "";
-            uint num3 = 0u;
-            uint num4 = 0u;
+            uint uiAddressLow = 0u;
+            uint uiAddressHigh = 0u;
             try
             {
-                DBMparentForm.Make64to32x2_Address(DBMparentForm.SerialReceiveHeadr.btAddress, ref revAddress, ref num3, ref dammy, ref num4);
+                DBMparentForm.Make64to32x2_Address(DBMparentForm.SerialReceiveHeadr.btAddress, ref revAddress, ref uiAddressLow, ref dammy, ref uiAddressHigh);
                 strAddress = revAddress.ToLower();
-                num2 = DBMparentForm.GetLabelIndex(revAddress);
+                iA2LIndex = DBMparentForm.GetLabelIndex(revAddress);
                 // The data length is two bytes read as a UInt16 in host byte order.
-                num = BitConverter.ToUInt16(DBMparentForm.SerialReceiveHeadr.btDataLength, 0);
-                if (num > 0)
+                uiDataLength = BitConverter.ToUInt16(DBMparentForm.SerialReceiveHeadr.btDataLength, 0);
+                if (uiDataLength > 0)
                 {
-                    if (DragDropLabelArray.Count == 0 && num2 != -1)
+                    if (DragDropLabelArray.Count == 0 && iA2LIndex != -1)
                     {
-                        Array.Copy(DBMparentForm.SerialReceiveHeadr.btVariableData, DBMparentForm.strctLabelA2L[num2].bValue, (long)num);
+                        Array.Copy(DBMparentForm.SerialReceiveHeadr.btVariableData, DBMparentForm.strctLabelA2L[iA2LIndex].bValue, (long)uiDataLength);
                     }
 
-                    array = new byte[num];
-                    Array.Copy(DBMparentForm.SerialReceiveHeadr.btVariableData, array, (long)num);
-                    strLabelTempValue = BitConverter.ToString(array).Replace("-", string.Empty);
+                    valueBytes = new byte[uiDataLength];
+                    Array.Copy(DBMparentForm.SerialReceiveHeadr.btVariableData, valueBytes, (long)uiDataLength);
+                    strLabelTempValue = BitConverter.ToString(valueBytes).Replace("-", string.Empty);
                 }
                 else
                 {
-                    num2 = -1;
+                    iA2LIndex = -1;
                 }
 
-                return num2;
+                return iA2LIndex;
             }
             catch
             {
@@ -1446,23 +1447,23 @@ namespace DebugMonitor
         /// </summary>
         public void SetA2LLabeNameToBox変数()
         {
-            string text = "";
-            int num = 0;
+            string strLabelName = "";
+            int iA2LIndex = 0;
             WatchLabelIndex = new short[DBMparentForm.strctLabelA2L.Length];
             LavelNameArray = new System.Collections.ArrayList();
             toolStripComboBox変数.Items.Clear();
-            for (num = 0; num < DBMparentForm.strctLabelA2L.Length; num++)
+            for (iA2LIndex = 0; iA2LIndex < DBMparentForm.strctLabelA2L.Length; iA2LIndex++)
             {
-                text = DBMparentForm.strctLabelA2L[num].stLabel;
-                text = text.Substring(1, text.Length - 1);
-                if (DBMparentForm.strctLabelA2L[num].stArrangement != "[1]")
+                strLabelName = DBMparentForm.strctLabelA2L[iA2LIndex].stLabel;
+                strLabelName = strLabelName.Substring(1, strLabelName.Length - 1);
+                if (DBMparentForm.strctLabelA2L[iA2LIndex].stArrangement != "[1]")
                 {
-                    text += DBMparentForm.strctLabelA2L[num].stArrangement;
+                    strLabelName += DBMparentForm.strctLabelA2L[iA2LIndex].stArrangement;
                 }
 
-                LavelNameArray.Add((object)(text + "," + num.ToString()));
-                TotalElementCalculation(num);
-                toolStripComboBox変数.Items.Add((object)text);
+                LavelNameArray.Add((object)(strLabelName + "," + iA2LIndex.ToString()));
+                TotalElementCalculation(iA2LIndex);
+                toolStripComboBox変数.Items.Add((object)strLabelName);
             }
 
             toolStripComboBox変数.Text = "";
@@ -1476,7 +1477,7 @@ namespace DebugMonitor
         /// </summary>
         private void InsertWatchItem(int index)
         {
-            byte[] array = null;
+            byte[] transHead = null;
             // A name typed into the combo that is not a symbol of the program has no entry.
             if (index < 0)
             {
@@ -1487,30 +1488,30 @@ namespace DebugMonitor
             if (iWaticRecCount < 64)
             {
                 registraFlag = true;
-                string[] array2 = LavelNameArray[index].ToString().Split(new char[1]
+                string[] fields = LavelNameArray[index].ToString().Split(new char[1]
                 {
                     ','
                 });
-                int num = Convert.ToUInt16(array2[1]);
-                string key = array2[0];
-                string text = array2[0];
-                key = key + "," + DBMparentForm.strctLabelA2L[num].stAddrerss;
-                bool flag = false;
+                int iA2LIndex = Convert.ToUInt16(fields[1]);
+                string key = fields[0];
+                string strLabelName = fields[0];
+                key = key + "," + DBMparentForm.strctLabelA2L[iA2LIndex].stAddrerss;
+                bool bNewEntry = false;
                 if (DBMparentForm.WatchLabelTable[key] == null)
                 {
-                    flag = true;
+                    bNewEntry = true;
                 }
 
-                if (flag)
+                if (bNewEntry)
                 {
-                    array = DBMparentForm.MakeTransHead("wr", DBMparentForm.strctLabelA2L[num].stAddrerss, DBMparentForm.strctLabelA2L[num].iLength, DBMparentForm.strctLabelA2L[num].iDataType, 0);
-                    DBMparentForm.SetTransmitRequest(array);
-                    string value = DBMparentForm.WatchLabelTable.Count.ToString() + "," + num + "," + iWaticRecCount;
+                    transHead = DBMparentForm.MakeTransHead("wr", DBMparentForm.strctLabelA2L[iA2LIndex].stAddrerss, DBMparentForm.strctLabelA2L[iA2LIndex].iLength, DBMparentForm.strctLabelA2L[iA2LIndex].iDataType, 0);
+                    DBMparentForm.SetTransmitRequest(transHead);
+                    string value = DBMparentForm.WatchLabelTable.Count.ToString() + "," + iA2LIndex + "," + iWaticRecCount;
                     DBMparentForm.WatchLabelTable.Add((object)key, (object)value);
                     iWaticRecCount++;
                     try
                     {
-                        ((LoggingForm)Application.OpenForms["LoggingForm"]).LogView("変数ウォッチ " + text + "\r\n");
+                        ((LoggingForm)Application.OpenForms["LoggingForm"]).LogView("変数ウォッチ " + strLabelName + "\r\n");
                         JobNo = 3;
                     }
                     catch
@@ -1533,36 +1534,36 @@ namespace DebugMonitor
         /// </summary>
         private void LabelDetailView(bool spreadFlag)
         {
-            string[] array = null;
-            byte[] array2 = null;
-            byte[] array5 = null;
-            int num = -1;
+            string[] parts = null;
+            byte[] parentBytes = null;
+            byte[] memberBytes = null;
+            int iA2LIndex = -1;
             int num2 = 0;
-            int num3 = 0;
-            int num4 = 0;
-            int num5 = 0;
-            int num6 = 0;
-            int num7 = 0;
-            int num8 = 0;
-            System.Collections.ArrayList arrayList = new System.Collections.ArrayList();
-            System.Collections.ArrayList arrayList2 = new System.Collections.ArrayList();
-            int[] array3 = new int[1];
-            int num9 = 0;
-            string text = "";
-            int num10 = 0;
-            int num11 = 0;
-            int num12 = -1;
+            int iMemberLine = 0;
+            int iByteOffset = 0;
+            int iMemberType = 0;
+            int iMemberLength = 0;
+            int iViewType = 0;
+            int iTopLineKind = 0;
+            System.Collections.ArrayList memberList = new System.Collections.ArrayList();
+            System.Collections.ArrayList rowList = new System.Collections.ArrayList();
+            int[] insertLines = new int[1];
+            int iInsertIndex = 0;
+            string strValue = "";
+            int iBitOffset = 0;
+            int iLastItem = 0;
+            int iTraceIndex = -1;
             // A dropped member is appended after the last row and takes its bytes from the latest
             // reply rather than from a parent row.
             if (DragDropLabelArray.Count == 0)
             {
                 num2 = listViewWatch.FocusedItem.Index;
-                array2 = DBMparentForm.HexStringToByteArray(DBMparentForm.BaselValueArray[num2].ToString());
-                num8 = IsTopLabelLine(num2, ref num, ref num7);
+                parentBytes = DBMparentForm.HexStringToByteArray(DBMparentForm.BaselValueArray[num2].ToString());
+                iTopLineKind = IsTopLabelLine(num2, ref iA2LIndex, ref iViewType);
             }
             else
             {
-                array2 = DBMparentForm.HexStringToByteArray(strLabelTempValue);
+                parentBytes = DBMparentForm.HexStringToByteArray(strLabelTempValue);
                 if (listViewWatch.Items.Count == 0)
                 {
                     num2 = -1;
@@ -1572,74 +1573,74 @@ namespace DebugMonitor
                     num2 = listViewWatch.Items.Count - 1;
                 }
 
-                num8 = 1;
+                iTopLineKind = 1;
             }
 
-            num9 = num2 + 1;
-            num3 = num9;
-            if (num8 != 0)
+            iInsertIndex = num2 + 1;
+            iMemberLine = iInsertIndex;
+            if (iTopLineKind != 0)
             {
                 if (DragDropLabelArray.Count == 0)
                 {
-                    int dataType = DBMparentForm.strctLabelA2L[num].iDataType;
-                    array = listViewWatch.Items[num2].SubItems[2].Text.Split(new char[1]
+                    int dataType = DBMparentForm.strctLabelA2L[iA2LIndex].iDataType;
+                    parts = listViewWatch.Items[num2].SubItems[2].Text.Split(new char[1]
                     {
                         '['
                     });
-                    array = array[0].Split(new char[1]
+                    parts = parts[0].Split(new char[1]
                     {
                         '.'
                     });
                     // The loops below skip entry 0 of the detail list. The drop path pads index 0
                     // with a blank so both lists have the same shape.
-                    DBMparentForm.GetDetailMember(array[0], ref arrayList);
+                    DBMparentForm.GetDetailMember(parts[0], ref memberList);
                 }
                 else
                 {
-                    array = DragDropLabelArray[0].ToString().Split(new char[1]
+                    parts = DragDropLabelArray[0].ToString().Split(new char[1]
                     {
                         ','
                     });
-                    num = int.Parse(array[9]);
-                    arrayList.Add((object)" ");
-                    arrayList.Add((object)DragDropLabelArray[0].ToString());
+                    iA2LIndex = int.Parse(parts[9]);
+                    memberList.Add((object)" ");
+                    memberList.Add((object)DragDropLabelArray[0].ToString());
                 }
 
-                if (num8 == 1)
+                if (iTopLineKind == 1)
                 {
                     if (spreadFlag)
                     {
-                        string[] array4 = new string[9];
+                        string[] itemTexts = new string[9];
                         // With a single member entry the parent row keeps its mark.
-                        if (DragDropLabelArray.Count == 0 && arrayList.Count != 2)
+                        if (DragDropLabelArray.Count == 0 && memberList.Count != 2)
                         {
                             listViewWatch.Items[num2].SubItems[1].Text = "－";
                         }
 
-                        array3 = new int[arrayList.Count];
+                        insertLines = new int[memberList.Count];
                         num2 = 1;
-                        while (num2 < arrayList.Count)
+                        while (num2 < memberList.Count)
                         {
-                            array = arrayList[num2].ToString().Split(new char[1]
+                            parts = memberList[num2].ToString().Split(new char[1]
                             {
                                 ','
                             });
                             // Member entry fields used here: 0 name, 1 type, 3 byte length, 5
                             // address, 6 bit count, 7 bit offset, 8 byte offset in the parent's
                             // value.
-                            num5 = short.Parse(array[1]);
-                            num6 = short.Parse(array[3]);
-                            bCheckStat = IsTraceWatchCheck(array[0], array[5], (DragDropLabelArray.Count == 0) ? " -" : "\u3000", ref num12);
-                            string text3;
+                            iMemberType = short.Parse(parts[1]);
+                            iMemberLength = short.Parse(parts[3]);
+                            bCheckStat = IsTraceWatchCheck(parts[0], parts[5], (DragDropLabelArray.Count == 0) ? " -" : "\u3000", ref iTraceIndex);
+                            string strCheck;
                             if (!bCheckStat)
                             {
-                                text3 = "0";
-                                array4[0] = text3;
+                                strCheck = "0";
+                                itemTexts[0] = strCheck;
                             }
                             else
                             {
-                                text3 = "1";
-                                array4[0] = text3;
+                                strCheck = "1";
+                                itemTexts[0] = strCheck;
                             }
 
                             if (DragDropLabelArray.Count == 0)
@@ -1647,89 +1648,89 @@ namespace DebugMonitor
                                 // Each member's bytes start at its own offset in the parent value.
                                 // A dropped member's reply holds only that member, so its bytes
                                 // start at 0.
-                                num4 = short.Parse(array[8]);
-                                array4[1] = " -";
+                                iByteOffset = short.Parse(parts[8]);
+                                itemTexts[1] = " -";
                             }
                             else
                             {
-                                num4 = 0;
-                                array4[1] = "\u3000";
+                                iByteOffset = 0;
+                                itemTexts[1] = "\u3000";
                             }
 
-                            array4[2] = array[0];
-                            array4[4] = array[5];
-                            array4[5] = DBMparentForm.stTypedefType_imm[num5];
-                            array4[6] = array[3];
-                            array4[7] = "";
-                            if (array[6].Trim() != "-1")
+                            itemTexts[2] = parts[0];
+                            itemTexts[4] = parts[5];
+                            itemTexts[5] = DBMparentForm.stTypedefType_imm[iMemberType];
+                            itemTexts[6] = parts[3];
+                            itemTexts[7] = "";
+                            if (parts[6].Trim() != "-1")
                             {
-                                array4[7] = array[6];
+                                itemTexts[7] = parts[6];
                             }
 
-                            if (array[7].Trim() != "-1")
+                            if (parts[7].Trim() != "-1")
                             {
-                                array4[8] = array[7];
+                                itemTexts[8] = parts[7];
                             }
 
                             // Bit-field members keep their raw bytes in BaselValueArray. The value
                             // text is made from a copy after MakeBitMemberValue has worked on it.
-                            if (short.Parse(array[7]) != -1)
+                            if (short.Parse(parts[7]) != -1)
                             {
-                                array5 = new byte[num6];
-                                byte[] array6 = new byte[num6];
-                                Array.Copy(array2, num4, array5, 0, num6);
-                                Array.Copy(array2, num4, array6, 0, num6);
-                                num10 = int.Parse(array4[8]);
-                                DBMparentForm.MakeBitMemberValue(array[0], num5, num6, num10, ref array6);
-                                DBMparentForm.MakeViewValue(num7, num5, num6, array6, ref text);
-                                array4[3] = text;
+                                memberBytes = new byte[iMemberLength];
+                                byte[] bitBytes = new byte[iMemberLength];
+                                Array.Copy(parentBytes, iByteOffset, memberBytes, 0, iMemberLength);
+                                Array.Copy(parentBytes, iByteOffset, bitBytes, 0, iMemberLength);
+                                iBitOffset = int.Parse(itemTexts[8]);
+                                DBMparentForm.MakeBitMemberValue(parts[0], iMemberType, iMemberLength, iBitOffset, ref bitBytes);
+                                DBMparentForm.MakeViewValue(iViewType, iMemberType, iMemberLength, bitBytes, ref strValue);
+                                itemTexts[3] = strValue;
                             }
                             else
                             {
-                                array5 = new byte[num6];
-                                Array.Copy(array2, num4, array5, 0, num6);
-                                array4[3] = DBMparentForm.EditWatchValue(num5, num6, array5, num7);
+                                memberBytes = new byte[iMemberLength];
+                                Array.Copy(parentBytes, iByteOffset, memberBytes, 0, iMemberLength);
+                                itemTexts[3] = DBMparentForm.EditWatchValue(iMemberType, iMemberLength, memberBytes, iViewType);
                             }
 
-                            if (array4[7] == "")
+                            if (itemTexts[7] == "")
                             {
-                                arrayList2.Add(array4[0] + "," + array4[1] + "," + array4[2] + "," + array4[3] + "," + array4[4] + "," + array4[5] + "," + array4[6] + ",-1,-1");
+                                rowList.Add(itemTexts[0] + "," + itemTexts[1] + "," + itemTexts[2] + "," + itemTexts[3] + "," + itemTexts[4] + "," + itemTexts[5] + "," + itemTexts[6] + ",-1,-1");
                             }
                             else
                             {
-                                arrayList2.Add(array4[0] + "," + array4[1] + "," + array4[2] + "," + array4[3] + "," + array4[4] + "," + array4[5] + "," + array4[6] + "," + array4[7] + "," + array4[8]);
+                                rowList.Add(itemTexts[0] + "," + itemTexts[1] + "," + itemTexts[2] + "," + itemTexts[3] + "," + itemTexts[4] + "," + itemTexts[5] + "," + itemTexts[6] + "," + itemTexts[7] + "," + itemTexts[8]);
                             }
 
-                            array3[num2 - 1] = num3;
-                            if (array[6].Trim() == "-1")
+                            insertLines[num2 - 1] = iMemberLine;
+                            if (parts[6].Trim() == "-1")
                             {
-                                num4 += num6;
+                                iByteOffset += iMemberLength;
                             }
 
-                            array = arrayList[num2].ToString().Split(new char[1]
+                            parts = memberList[num2].ToString().Split(new char[1]
                             {
                                 ','
                             });
                             // Same field layout as the top-level record in TagLabelWatchValue.
                             // Field 13 is the member's byte offset, which ChangeVariableValue uses
                             // to write an edit back into the parent's value.
-                            DBMparentForm.viewLabelArray.Insert(num9, array4[2] + "," + array4[4] + "," + num + "," + num7 + "," + arrayList2[arrayList2.Count - 1] + "," + array[8]);
-                            text = BitConverter.ToString(array5).Replace("-", string.Empty);
-                            DBMparentForm.BaselValueArray.Insert(num9, (object)text);
-                            num9++;
+                            DBMparentForm.viewLabelArray.Insert(iInsertIndex, itemTexts[2] + "," + itemTexts[4] + "," + iA2LIndex + "," + iViewType + "," + rowList[rowList.Count - 1] + "," + parts[8]);
+                            strValue = BitConverter.ToString(memberBytes).Replace("-", string.Empty);
+                            DBMparentForm.BaselValueArray.Insert(iInsertIndex, (object)strValue);
+                            iInsertIndex++;
                             num2++;
-                            num3++;
+                            iMemberLine++;
                         }
 
-                        iNowViewType = num7;
+                        iNowViewType = iViewType;
                         num2 = 0;
-                        while (num2 < arrayList2.Count)
+                        while (num2 < rowList.Count)
                         {
-                            array = arrayList2[num2].ToString().Split(new char[1]
+                            parts = rowList[num2].ToString().Split(new char[1]
                             {
                                 ','
                             });
-                            if (array[0] == "0")
+                            if (parts[0] == "0")
                             {
                                 bCheckStat = false;
                             }
@@ -1738,24 +1739,24 @@ namespace DebugMonitor
                                 bCheckStat = true;
                             }
 
-                            array[0] = "";
-                            if (array[7].Trim() == "-1")
+                            parts[0] = "";
+                            if (parts[7].Trim() == "-1")
                             {
-                                array[7] = " ";
+                                parts[7] = " ";
                             }
 
-                            if (array[8].Trim() == "-1")
+                            if (parts[8].Trim() == "-1")
                             {
-                                array[8] = " ";
+                                parts[8] = " ";
                             }
 
                             // Setting Checked raises ItemChecked, and the handler clears
                             // registraFlag on each call, so the flag is set again for every
                             // inserted row.
                             registraFlag = true;
-                            listViewWatch.Items.Insert(array3[num2], new ListViewItem(array));
-                            num11 = listViewWatch.Items.Count - 1;
-                            listViewWatch.Items[num11].Checked = bCheckStat;
+                            listViewWatch.Items.Insert(insertLines[num2], new ListViewItem(parts));
+                            iLastItem = listViewWatch.Items.Count - 1;
+                            listViewWatch.Items[iLastItem].Checked = bCheckStat;
                             num2++;
                         }
                     }
@@ -1768,19 +1769,19 @@ namespace DebugMonitor
                     // 4 and 5 switch their trace off.
                     listViewWatch.Items[num2].SubItems[1].Text = "＋";
                     AnEliminableItemArray = new System.Collections.ArrayList();
-                    num3 = num2 + 1;
-                    // Each RemoveAt shifts the next member up into num3, so the index stays fixed
+                    iMemberLine = num2 + 1;
+                    // Each RemoveAt shifts the next member up into iMemberLine, so the index stays fixed
                     // while the loop runs.
-                    for (num2 = 1; num2 < arrayList.Count; num2++)
+                    for (num2 = 1; num2 < memberList.Count; num2++)
                     {
-                        if (listViewWatch.Items[num3].Checked)
+                        if (listViewWatch.Items[iMemberLine].Checked)
                         {
-                            AnEliminableItemArray.Add((object)DBMparentForm.viewLabelArray[num3].ToString());
+                            AnEliminableItemArray.Add((object)DBMparentForm.viewLabelArray[iMemberLine].ToString());
                         }
 
-                        listViewWatch.Items.RemoveAt(num3);
-                        DBMparentForm.viewLabelArray.RemoveAt(num3);
-                        DBMparentForm.BaselValueArray.RemoveAt(num3);
+                        listViewWatch.Items.RemoveAt(iMemberLine);
+                        DBMparentForm.viewLabelArray.RemoveAt(iMemberLine);
+                        DBMparentForm.BaselValueArray.RemoveAt(iMemberLine);
                     }
                 }
             }
@@ -1795,10 +1796,10 @@ namespace DebugMonitor
         /// </summary>
         private void TagLabelWatchValue(int A2Lindex)
         {
-            byte[] array = null;
-            string text = "";
-            int num = 0;
-            string text2 = "";
+            byte[] valueBytes = null;
+            string strLabelName = "";
+            int iKeyIndex = 0;
+            string strValue = "";
             string stAddrerss = DBMparentForm.strctLabelA2L[A2Lindex].stAddrerss;
             int iDataType = DBMparentForm.strctLabelA2L[A2Lindex].iDataType;
             int iLength = DBMparentForm.strctLabelA2L[A2Lindex].iLength;
@@ -1806,19 +1807,19 @@ namespace DebugMonitor
             string strMark = "＋";
             DBMparentForm.iMemberBitCount = -1;
             DBMparentForm.iBitStartPos = -1;
-            num = 0;
+            iKeyIndex = 0;
             // The row name is taken from the WatchLabelTable key whose address part equals the
             // symbol's address.
             foreach (string key in DBMparentForm.WatchLabelTable.Keys)
             {
-                string[] array2 = key.Split(new char[1] { ',' });
-                if (stAddrerss == array2[1])
+                string[] keyParts = key.Split(new char[1] { ',' });
+                if (stAddrerss == keyParts[1])
                 {
-                    text = array2[0];
+                    strLabelName = keyParts[0];
                     break;
                 }
 
-                num++;
+                iKeyIndex++;
             }
 
             strAddressItem = DBMparentForm.strctLabelA2L[A2Lindex].stAddrerss.ToUpper();
@@ -1826,14 +1827,14 @@ namespace DebugMonitor
             strByteLengthItem = DBMparentForm.strctLabelA2L[A2Lindex].iLength.ToString();
             strBitCountItem = "";
             strBitOffsetItem = "";
-            array = new byte[iLength];
+            valueBytes = new byte[iLength];
             switch (iDataType)
             {
                 case 0:
                 case 1:
                 case 17:
-                    Array.Copy(DBMparentForm.strctLabelA2L[A2Lindex].bValue, 0, array, 0, iLength);
-                    text2 = DBMparentForm.EditWatchValue(iDataType, iLength, array, iNowViewType);
+                    Array.Copy(DBMparentForm.strctLabelA2L[A2Lindex].bValue, 0, valueBytes, 0, iLength);
+                    strValue = DBMparentForm.EditWatchValue(iDataType, iLength, valueBytes, iNowViewType);
                     if (iLength == 1)
                     {
                         strMark = "\u3000";
@@ -1848,8 +1849,8 @@ namespace DebugMonitor
                 default:
                     if (stArrangement == "[1]")
                     {
-                        Array.Copy(DBMparentForm.strctLabelA2L[A2Lindex].bValue, 0, array, 0, iLength);
-                        text2 = DBMparentForm.EditWatchValue(iDataType, iLength, array, iNowViewType);
+                        Array.Copy(DBMparentForm.strctLabelA2L[A2Lindex].bValue, 0, valueBytes, 0, iLength);
+                        strValue = DBMparentForm.EditWatchValue(iDataType, iLength, valueBytes, iNowViewType);
                         strMark = "\u3000";
                     }
 
@@ -1875,9 +1876,9 @@ namespace DebugMonitor
             // built in LabelDetailView use the same positions. Field 10 carries a trailing space,
             // which short.Parse accepts. Top-level rows always get -1, -1 and 0 in fields 11 to
             // 13.
-            DBMparentForm.viewLabelArray.Add((object)(text + "," + strAddressItem + "," + A2Lindex + "," + iNowViewType + "," + strVlaue + "," + strMark + "," + text + ",," + strAddressItem + "," + strDataTypeItem + "," + strByteLengthItem + " ,-1,-1,0"));
+            DBMparentForm.viewLabelArray.Add((object)(strLabelName + "," + strAddressItem + "," + A2Lindex + "," + iNowViewType + "," + strVlaue + "," + strMark + "," + strLabelName + ",," + strAddressItem + "," + strDataTypeItem + "," + strByteLengthItem + " ,-1,-1,0"));
             DBMparentForm.BaselValueArray.Add((object)strLabelTempValue);
-            WatchDataView(text, strMark, text2, bCheckStat);
+            WatchDataView(strLabelName, strMark, strValue, bCheckStat);
             // Mono raises no ItemChecked for an added row, so the flag set by InsertWatchItem is
             // cleared here, as LabelDetailView does after its rows.
             registraFlag = false;
@@ -1964,13 +1965,13 @@ namespace DebugMonitor
         private int IsTopLabelLine(int LineIndex, ref int A2Lindex, ref int iViewType)
         {
             int result = 0;
-            string text = listViewWatch.Items[LineIndex].SubItems[1].Text;
-            if (text == "＋" || text == "－")
+            string strMark = listViewWatch.Items[LineIndex].SubItems[1].Text;
+            if (strMark == "＋" || strMark == "－")
             {
-                string[] array = DBMparentForm.viewLabelArray[LineIndex].ToString().Split(new char[1] { ',' });
-                A2Lindex = short.Parse(array[2]);
-                iViewType = short.Parse(array[3]);
-                if (text == "＋")
+                string[] fields = DBMparentForm.viewLabelArray[LineIndex].ToString().Split(new char[1] { ',' });
+                A2Lindex = short.Parse(fields[2]);
+                iViewType = short.Parse(fields[3]);
+                if (strMark == "＋")
                 {
                     result = 1;
                 }
@@ -2013,19 +2014,19 @@ namespace DebugMonitor
         /// </summary>
         private void SaveWatchViewType(int afterViewType)
         {
-            string text = "";
+            string strRecord = "";
             int focusedItemIndex = 0;
             focusedItemIndex = listViewWatch.FocusedItem.Index;
-            string[] array2 = DBMparentForm.viewLabelArray[focusedItemIndex].ToString().Split(new char[1] { ',' });
-            short.Parse(array2[3]);
-            array2[3] = afterViewType.ToString();
-            text = array2[0];
-            for (int i = 1; i < array2.Length; i++)
+            string[] fields = DBMparentForm.viewLabelArray[focusedItemIndex].ToString().Split(new char[1] { ',' });
+            short.Parse(fields[3]);
+            fields[3] = afterViewType.ToString();
+            strRecord = fields[0];
+            for (int i = 1; i < fields.Length; i++)
             {
-                text = text + "," + array2[i];
+                strRecord = strRecord + "," + fields[i];
             }
 
-            DBMparentForm.viewLabelArray[focusedItemIndex] = (object)text;
+            DBMparentForm.viewLabelArray[focusedItemIndex] = (object)strRecord;
             listViewWatch.Items[focusedItemIndex].Selected = true;
         }
 
@@ -2036,61 +2037,61 @@ namespace DebugMonitor
         /// </summary>
         private bool ReviewLavelValue(int iChangeLine, int nowViewType, int afterViewType)
         {
-            byte[] array = null;
+            byte[] valueBytes = null;
             string strVlaue = "";
-            int iIndex = 0;
-            int iNum = 0;
+            int iType = 0;
+            int iByteLength = 0;
             bool result = false;
             int strHexValue = 0;
-            bool flag = false;
-            int num = 0;
-            array = DBMparentForm.HexStringToByteArray(DBMparentForm.BaselValueArray[iChangeLine].ToString());
-            string[] array3 = DBMparentForm.viewLabelArray[iChangeLine].ToString().Split(new char[1] { ',' });
-            num = int.Parse(array3[2]);
-            _ = DBMparentForm.strctLabelA2L[num].iDataType;
-            iIndex = DBMparentForm.GetDataType(array3[9]);
-            if (array3[5] == "\u3000" || array3[5] == " -")
+            bool bShowValue = false;
+            int iA2LIndex = 0;
+            valueBytes = DBMparentForm.HexStringToByteArray(DBMparentForm.BaselValueArray[iChangeLine].ToString());
+            string[] rowFields = DBMparentForm.viewLabelArray[iChangeLine].ToString().Split(new char[1] { ',' });
+            iA2LIndex = int.Parse(rowFields[2]);
+            _ = DBMparentForm.strctLabelA2L[iA2LIndex].iDataType;
+            iType = DBMparentForm.GetDataType(rowFields[9]);
+            if (rowFields[5] == "\u3000" || rowFields[5] == " -")
             {
-                flag = true;
+                bShowValue = true;
             }
-            else if (iIndex == 0 || iIndex == 1 || iIndex == 17)
+            else if (iType == 0 || iType == 1 || iType == 17)
             {
-                flag = true;
+                bShowValue = true;
             }
             else
             {
-                array3[3] = afterViewType.ToString();
-                for (int i = 1; i < array3.Length; i++)
+                rowFields[3] = afterViewType.ToString();
+                for (int i = 1; i < rowFields.Length; i++)
                 {
-                    array3[0] = array3[0] + "," + array3[i];
+                    rowFields[0] = rowFields[0] + "," + rowFields[i];
                 }
 
-                DBMparentForm.viewLabelArray[iChangeLine] = (object)array3[0];
+                DBMparentForm.viewLabelArray[iChangeLine] = (object)rowFields[0];
                 result = true;
-                flag = false;
+                bShowValue = false;
             }
 
             // MakeBitMemberValue is given field 0 while it still holds the bare name. The re-join
             // below appends the other fields to field 0, which is why only one of the two re-join
             // paths may run for a call.
-            if (flag)
+            if (bShowValue)
             {
-                iNum = short.Parse(array3[10]);
-                if (short.Parse(array3[12]) != -1)
+                iByteLength = short.Parse(rowFields[10]);
+                if (short.Parse(rowFields[12]) != -1)
                 {
-                    strHexValue = int.Parse(array3[12]);
-                    DBMparentForm.MakeBitMemberValue(array3[0], iIndex, iNum, strHexValue, ref array);
+                    strHexValue = int.Parse(rowFields[12]);
+                    DBMparentForm.MakeBitMemberValue(rowFields[0], iType, iByteLength, strHexValue, ref valueBytes);
                 }
 
-                DBMparentForm.MakeViewValue(afterViewType, iIndex, iNum, array, ref strVlaue);
+                DBMparentForm.MakeViewValue(afterViewType, iType, iByteLength, valueBytes, ref strVlaue);
                 listViewWatch.Items[iChangeLine].SubItems[3].Text = strVlaue;
-                array3[3] = afterViewType.ToString();
-                for (int i = 1; i < array3.Length; i++)
+                rowFields[3] = afterViewType.ToString();
+                for (int i = 1; i < rowFields.Length; i++)
                 {
-                    array3[0] = array3[0] + "," + array3[i];
+                    rowFields[0] = rowFields[0] + "," + rowFields[i];
                 }
 
-                DBMparentForm.viewLabelArray[iChangeLine] = (object)array3[0];
+                DBMparentForm.viewLabelArray[iChangeLine] = (object)rowFields[0];
                 result = true;
             }
 
@@ -2114,25 +2115,25 @@ namespace DebugMonitor
         /// </summary>
         private int GetDropDetailLabel(string strTopName, string strDropName, ref string strDetailInfo)
         {
-            string[] array = null;
-            System.Collections.ArrayList arrayList = new System.Collections.ArrayList();
+            string[] fields = null;
+            System.Collections.ArrayList memberList = new System.Collections.ArrayList();
             int result = 0;
-            string str = DBMparentForm.stDebugPath + strTopName + ".detail";
-            FileInfo fileInfo = new FileInfo(str);
+            string strDetailPath = DBMparentForm.stDebugPath + strTopName + ".detail";
+            FileInfo fileInfo = new FileInfo(strDetailPath);
             if (fileInfo.Exists)
             {
-                DBMparentForm.GetDetailMember(strTopName, ref arrayList);
-                for (int i = 0; i < arrayList.Count; i++)
+                DBMparentForm.GetDetailMember(strTopName, ref memberList);
+                for (int i = 0; i < memberList.Count; i++)
                 {
-                    array = arrayList[i].ToString().Split(new char[1] { ',' });
-                    if (strDropName == array[0])
+                    fields = memberList[i].ToString().Split(new char[1] { ',' });
+                    if (strDropName == fields[0])
                     {
                         for (int j = 0; j < DBMparentForm.strctLabelA2L.Length; j++)
                         {
                             if ("_" + strTopName == DBMparentForm.strctLabelA2L[j].stLabel)
                             {
-                                strDetailInfo = arrayList[i].ToString() + "," + j;
-                                result = arrayList.Count;
+                                strDetailInfo = memberList[i].ToString() + "," + j;
+                                result = memberList.Count;
                                 break;
                             }
                         }
@@ -2152,26 +2153,26 @@ namespace DebugMonitor
         /// </summary>
         private void RecordDropLabel(string recLabel)
         {
-            bool flag = false;
-            byte[] array = null;
+            bool bNewEntry = false;
+            byte[] transHead = null;
             string value = "";
             int iIndex = 0;
-            string[] array2 = recLabel.Split(new char[1] { ',' });
-            iIndex = int.Parse(array2[9]);
-            string key = array2[0] + "," + array2[5].ToLower();
+            string[] fields = recLabel.Split(new char[1] { ',' });
+            iIndex = int.Parse(fields[9]);
+            string key = fields[0] + "," + fields[5].ToLower();
             try
             {
                 DBMparentForm.WatchLabelTable[key].ToString();
             }
             catch
             {
-                flag = true;
+                bNewEntry = true;
             }
 
-            if (flag)
+            if (bNewEntry)
             {
-                array = DBMparentForm.MakeTransHead("wr", array2[5], int.Parse(array2[3]), int.Parse(array2[1]), 0);
-                DBMparentForm.SetTransmitRequest(array);
+                transHead = DBMparentForm.MakeTransHead("wr", fields[5], int.Parse(fields[3]), int.Parse(fields[1]), 0);
+                DBMparentForm.SetTransmitRequest(transHead);
                 value = DBMparentForm.WatchLabelTable.Count.ToString() + "," + iIndex + "," + iWaticRecCount;
                 DBMparentForm.WatchLabelTable.Add((object)key, (object)value);
                 iWaticRecCount++;
@@ -2188,51 +2189,51 @@ namespace DebugMonitor
         /// </summary>
         private void ChangeVariableValue()
         {
-            string[] array = null;
-            byte[] array2 = null;
+            string[] fields = null;
+            byte[] parentBytes = null;
             int focusLabelIndex = 0;
             int nowViewType = 0;
             string strVlaue = "";
-            System.Collections.ArrayList arrayList = new System.Collections.ArrayList();
-            int num = 0;
+            System.Collections.ArrayList changedRowList = new System.Collections.ArrayList();
+            int iIndex = 0;
             int dataType = -1;
-            int num2 = 0;
-            bool flag = false;
-            int num3 = 0;
+            int iChangeLine = 0;
+            bool bEditable = false;
+            int A2Lindex = 0;
             int strHexValue = 0;
-            string a = "";
-            int num4 = 0;
+            string strAddress = "";
+            int iLabelDataType = 0;
             try
             {
-                num = listViewWatch.FocusedItem.Index;
-                focusLabelIndex = num;
-                array = DBMparentForm.viewLabelArray[num].ToString().Split(new char[1] { ',' });
-                a = array[1];
-                num3 = int.Parse(array[2]);
-                nowViewType = int.Parse(array[3]);
-                num4 = DBMparentForm.strctLabelA2L[num3].iDataType;
-                dataType = DBMparentForm.GetDataType(array[9]);
-                strHexValue = int.Parse(array[13]);
-                if (array[5] == "\u3000" || array[5] == " -")
+                iIndex = listViewWatch.FocusedItem.Index;
+                focusLabelIndex = iIndex;
+                fields = DBMparentForm.viewLabelArray[iIndex].ToString().Split(new char[1] { ',' });
+                strAddress = fields[1];
+                A2Lindex = int.Parse(fields[2]);
+                nowViewType = int.Parse(fields[3]);
+                iLabelDataType = DBMparentForm.strctLabelA2L[A2Lindex].iDataType;
+                dataType = DBMparentForm.GetDataType(fields[9]);
+                strHexValue = int.Parse(fields[13]);
+                if (fields[5] == "\u3000" || fields[5] == " -")
                 {
-                    flag = true;
+                    bEditable = true;
                 }
                 else if (dataType == 0 || dataType == 1 || dataType == 17)
                 {
-                    flag = true;
+                    bEditable = true;
                 }
 
-                if (flag)
+                if (bEditable)
                 {
-                    DBMparentForm.strWatchLabelInfo = DBMparentForm.viewLabelArray[num].ToString();
-                    DBMparentForm.byteWatchLabelValue = DBMparentForm.HexStringToByteArray(DBMparentForm.BaselValueArray[num].ToString());
+                    DBMparentForm.strWatchLabelInfo = DBMparentForm.viewLabelArray[iIndex].ToString();
+                    DBMparentForm.byteWatchLabelValue = DBMparentForm.HexStringToByteArray(DBMparentForm.BaselValueArray[iIndex].ToString());
                     if (DBMparentForm.WatchChangeStat)
                     {
                         DBMparentForm.strWatchChangeValue = changeWatchValueTextBox.Text;
                     }
                     else
                     {
-                        DBMparentForm.strWatchChangeValue = listViewWatch.Items[num].SubItems[3].Text;
+                        DBMparentForm.strWatchChangeValue = listViewWatch.Items[iIndex].SubItems[3].Text;
                     }
 
                     WatchChangeValueForm watchChangeValueForm = new WatchChangeValueForm();
@@ -2240,91 +2241,91 @@ namespace DebugMonitor
                     if (DBMparentForm.WatchChangeFlag)
                     {
                         strVlaue = BitConverter.ToString(DBMparentForm.byteWatchLabelValue).Replace("-", string.Empty);
-                        DBMparentForm.BaselValueArray[num] = (object)strVlaue;
-                        arrayList.Add((object)num.ToString());
+                        DBMparentForm.BaselValueArray[iIndex] = (object)strVlaue;
+                        changedRowList.Add((object)iIndex.ToString());
                         // For types 10, 11 and 16, all rows with the same address are contiguous.
                         // The loops walk up to the first of them (below the parent's own row, "＋"
                         // in its record) and down past the last, giving each one the new value.
-                        if (num4 == 10 || num4 == 11 || num4 == 16)
+                        if (iLabelDataType == 10 || iLabelDataType == 11 || iLabelDataType == 16)
                         {
-                            while (num > -1)
+                            while (iIndex > -1)
                             {
-                                array = DBMparentForm.viewLabelArray[num].ToString().Split(new char[1] { ',' });
-                                if (a != array[1] || array[5] == "＋")
+                                fields = DBMparentForm.viewLabelArray[iIndex].ToString().Split(new char[1] { ',' });
+                                if (strAddress != fields[1] || fields[5] == "＋")
                                 {
                                     break;
                                 }
 
-                                num--;
+                                iIndex--;
                             }
 
-                            num++;
+                            iIndex++;
 
-                            while (num < DBMparentForm.viewLabelArray.Count)
+                            while (iIndex < DBMparentForm.viewLabelArray.Count)
                             {
-                                array = DBMparentForm.viewLabelArray[num].ToString().Split(new char[1] { ',' });
-                                if (a != array[1])
+                                fields = DBMparentForm.viewLabelArray[iIndex].ToString().Split(new char[1] { ',' });
+                                if (strAddress != fields[1])
                                 {
                                     break;
                                 }
 
-                                DBMparentForm.BaselValueArray[num] = (object)strVlaue;
-                                num++;
+                                DBMparentForm.BaselValueArray[iIndex] = (object)strVlaue;
+                                iIndex++;
                             }
 
-                            num = int.Parse(arrayList[arrayList.Count - 1].ToString());
+                            iIndex = int.Parse(changedRowList[changedRowList.Count - 1].ToString());
                         }
 
                         // A member edit is spliced into the nearest "－" row above, at field 13's
                         // byte offset, with two hex digits per byte. For example, parent
                         // "AABBCCDD" with offset 1 and new value "1234" gives "AA" + "1234" + "DD"
                         // = "AA1234DD".
-                        if (listViewWatch.Items[num].SubItems[1].Text == " -")
+                        if (listViewWatch.Items[iIndex].SubItems[1].Text == " -")
                         {
-                            DBMparentForm.BaselValueArray[num] = (object)strVlaue;
-                            while (num > -1)
+                            DBMparentForm.BaselValueArray[iIndex] = (object)strVlaue;
+                            while (iIndex > -1)
                             {
-                                if (listViewWatch.Items[num].SubItems[1].Text == "－")
+                                if (listViewWatch.Items[iIndex].SubItems[1].Text == "－")
                                 {
-                                    string text = DBMparentForm.BaselValueArray[num].ToString();
-                                    string text2 = text.Substring(0, strHexValue * 2);
+                                    string strParentValue = DBMparentForm.BaselValueArray[iIndex].ToString();
+                                    string strHead = strParentValue.Substring(0, strHexValue * 2);
                                     int startIndex = strHexValue * 2 + strVlaue.Length;
-                                    int length = text.Length - strHexValue * 2 - strVlaue.Length;
-                                    string value = text.Substring(startIndex, length);
-                                    string text3 = text2 + strVlaue + value;
-                                    DBMparentForm.BaselValueArray[num] = (object)text3;
-                                    array2 = DBMparentForm.HexStringToByteArray(text3);
-                                    Array.Copy(array2, 0, DBMparentForm.strctLabelA2L[num3].bValue, 0, array2.Length);
-                                    strVlaue = DBMparentForm.EditWatchValue(dataType, array2.Length, array2, iNowViewType);
+                                    int length = strParentValue.Length - strHexValue * 2 - strVlaue.Length;
+                                    string value = strParentValue.Substring(startIndex, length);
+                                    string strNewParentValue = strHead + strVlaue + value;
+                                    DBMparentForm.BaselValueArray[iIndex] = (object)strNewParentValue;
+                                    parentBytes = DBMparentForm.HexStringToByteArray(strNewParentValue);
+                                    Array.Copy(parentBytes, 0, DBMparentForm.strctLabelA2L[A2Lindex].bValue, 0, parentBytes.Length);
+                                    strVlaue = DBMparentForm.EditWatchValue(dataType, parentBytes.Length, parentBytes, iNowViewType);
                                     if (dataType == 0 || dataType == 1 || dataType == 17)
                                     {
-                                        listViewWatch.Items[num].SubItems[3].Text = strVlaue;
+                                        listViewWatch.Items[iIndex].SubItems[3].Text = strVlaue;
                                     }
 
                                     break;
                                 }
 
-                                num--;
+                                iIndex--;
                             }
                         }
 
                         listViewWatch.BeginUpdate();
                         // Collapsing and then expanding rebuilds the member rows from the updated
                         // parent bytes.
-                        if (num4 == 10 || num4 == 11 || num4 == 16)
+                        if (iLabelDataType == 10 || iLabelDataType == 11 || iLabelDataType == 16)
                         {
-                            listViewWatch.Items[num].Focused = true;
+                            listViewWatch.Items[iIndex].Focused = true;
                             LabelDetailView(false);
                             LabelDetailView(true);
                         }
                         else
                         {
-                            num = 0;
-                            while (num < arrayList.Count)
+                            iIndex = 0;
+                            while (iIndex < changedRowList.Count)
                             {
-                                num2 = short.Parse(arrayList[num].ToString());
-                                ReviewLavelValue(num2, nowViewType, nowViewType);
-                                num++;
+                                iChangeLine = short.Parse(changedRowList[iIndex].ToString());
+                                ReviewLavelValue(iChangeLine, nowViewType, nowViewType);
+                                iIndex++;
                             }
                         }
 
@@ -2360,96 +2361,96 @@ namespace DebugMonitor
         /// </summary>
         private void WatchChangeValueLocation()
         {
-            string[] array = null;
-            bool flag = false;
-            bool flag2 = false;
-            int num = afterViewWatchPos[0];
+            string[] fields = null;
+            bool bRelocate = false;
+            bool bEditable = false;
+            int iRow = afterViewWatchPos[0];
             int focusedItemIndex = listViewWatch.FocusedItem.Index;
             DBMparentForm.HexStringToByteArray(DBMparentForm.BaselValueArray[focusedItemIndex].ToString());
-            array = DBMparentForm.viewLabelArray[focusedItemIndex].ToString().Split(new char[1]
+            fields = DBMparentForm.viewLabelArray[focusedItemIndex].ToString().Split(new char[1]
             {
                 ','
             });
-            int num2 = DBMparentForm.GetDataType(array[9]);
-            if (array[5] == "\u3000" || array[5] == " -")
+            int dataType = DBMparentForm.GetDataType(fields[9]);
+            if (fields[5] == "\u3000" || fields[5] == " -")
             {
-                flag2 = true;
+                bEditable = true;
             }
-            else if (num2 == 0 || num2 == 1 || num2 == 17)
+            else if (dataType == 0 || dataType == 1 || dataType == 17)
             {
-                flag2 = true;
+                bEditable = true;
             }
 
-            if (flag2)
+            if (bEditable)
             {
                 changeWatchValueTextBox.Visible = true;
                 changeWatchValueTextBox.Enabled = true;
-                string[] array2 = DBMparentForm.strWatchFormViewPoint.Split(new char[1]
+                string[] parts = DBMparentForm.strWatchFormViewPoint.Split(new char[1]
                 {
                     ','
                 });
-                short.Parse(array2[0]);
-                short.Parse(array2[1]);
-                short.Parse(array2[2]);
-                short.Parse(array2[3]);
+                short.Parse(parts[0]);
+                short.Parse(parts[1]);
+                short.Parse(parts[2]);
+                short.Parse(parts[3]);
                 try
                 {
-                    if (afterViewWatchPos[1] != listViewWatch.Items[num].SubItems[3].Bounds.X)
+                    if (afterViewWatchPos[1] != listViewWatch.Items[iRow].SubItems[3].Bounds.X)
                     {
-                        flag = true;
+                        bRelocate = true;
                     }
-                    else if (afterViewWatchPos[2] != listViewWatch.Items[num].SubItems[3].Bounds.Y)
+                    else if (afterViewWatchPos[2] != listViewWatch.Items[iRow].SubItems[3].Bounds.Y)
                     {
-                        flag = true;
+                        bRelocate = true;
                     }
                     else if (afterViewWatchPos[3] != listViewWatchColumnsPos[3] - listViewWatchColumnsPos[2])
                     {
-                        flag = true;
+                        bRelocate = true;
                     }
                 }
                 catch
                 {
                     WatchChangeValueIndex = -1;
-                    flag = true;
+                    bRelocate = true;
                 }
 
-                if (flag)
+                if (bRelocate)
                 {
                     try
                     {
                         DBMparentForm.bVariableChangeState = true;
-                        num = listViewWatch.FocusedItem.Index;
+                        iRow = listViewWatch.FocusedItem.Index;
                         if (WatchChangeValueIndex == -1)
                         {
-                            WatchChangeValueIndex = num;
-                            changeWatchValueTextBox.Text = listViewWatch.Items[num].SubItems[3].Text;
+                            WatchChangeValueIndex = iRow;
+                            changeWatchValueTextBox.Text = listViewWatch.Items[iRow].SubItems[3].Text;
                         }
                         else
                         {
-                            num = WatchChangeValueIndex;
+                            iRow = WatchChangeValueIndex;
                         }
 
                         System.Drawing.Point location = listViewWatch.Location;
-                        int num3 = location.Y;
+                        int iListTop = location.Y;
                         int width = listViewWatchColumnsPos[4] - listViewWatchColumnsPos[3];
                         int height = listViewWatchHeight;
-                        System.Drawing.Point point = listViewWatch.Items[num].SubItems[3].Bounds.Location;
-                        int num4 = point.X;
-                        point = listViewWatch.Items[num].SubItems[3].Bounds.Location;
-                        int num5 = point.Y;
+                        System.Drawing.Point point = listViewWatch.Items[iRow].SubItems[3].Bounds.Location;
+                        int iCellX = point.X;
+                        point = listViewWatch.Items[iRow].SubItems[3].Bounds.Location;
+                        int iCellY = point.Y;
                         changeWatchValueTextBox.BackColor = listViewWatch.BackColor;
                         changeWatchValueTextBox.ForeColor = listViewWatch.ForeColor;
                         changeWatchValueTextBox.Font = listViewWatch.Font;
                         // Cell bounds are relative to the list. Adding the list's Y offset below
                         // the menu strip gives form coordinates.
-                        changeWatchValueTextBox.Location = new System.Drawing.Point(num4, num5 + num3);
+                        changeWatchValueTextBox.Location = new System.Drawing.Point(iCellX, iCellY + iListTop);
                         changeWatchValueTextBox.Size = new Size(width, height);
                         changeWatchValueTextBox.Visible = true;
                         changeWatchValueTextBox.Focus();
                         changeWatchValueTextBox.BringToFront();
-                        afterViewWatchPos[0] = num;
-                        afterViewWatchPos[1] = listViewWatch.Items[num].SubItems[3].Bounds.X;
-                        afterViewWatchPos[2] = listViewWatch.Items[num].SubItems[3].Bounds.Y;
+                        afterViewWatchPos[0] = iRow;
+                        afterViewWatchPos[1] = listViewWatch.Items[iRow].SubItems[3].Bounds.X;
+                        afterViewWatchPos[2] = listViewWatch.Items[iRow].SubItems[3].Bounds.Y;
                         afterViewWatchPos[3] = listViewWatchColumnsPos[3] - listViewWatchColumnsPos[2];
                     }
                     catch
@@ -2483,37 +2484,37 @@ namespace DebugMonitor
         /// </summary>
         private void TotalElementCalculation(int A2Lindex)
         {
-            string[] array = null;
-            string[] array2 = null;
-            int num = 0;
+            string[] dims = null;
+            string[] elementNames = null;
+            int iLabelDataType = 0;
             int iDataType = 0;
-            int num2 = 1;
-            int num3 = 0;
-            uint num4 = 0u;
-            string text = "";
+            int iElementCount = 1;
+            int i = 0;
+            uint uiAddress = 0u;
+            string strAddress = "";
             // iDataType first holds the label length and later the element byte size.
             iDataType = DBMparentForm.strctLabelA2L[A2Lindex].stLabel.Length;
-            num = DBMparentForm.strctLabelA2L[A2Lindex].iDataType;
+            iLabelDataType = DBMparentForm.strctLabelA2L[A2Lindex].iDataType;
             string bLabelBase = DBMparentForm.strctLabelA2L[A2Lindex].stLabel.Substring(1, iDataType - 1);
-            array = DBMparentForm.strctLabelA2L[A2Lindex].stArrangement.Replace(']', ' ').Split(new char[1] { '[' });
-            for (num3 = 0; num3 < array.Length; num3++)
+            dims = DBMparentForm.strctLabelA2L[A2Lindex].stArrangement.Replace(']', ' ').Split(new char[1] { '[' });
+            for (i = 0; i < dims.Length; i++)
             {
-                array[num3] = array[num3].Trim();
-                if (array[num3] != string.Empty)
+                dims[i] = dims[i].Trim();
+                if (dims[i] != string.Empty)
                 {
-                    num2 *= short.Parse(array[num3]);
+                    iElementCount *= short.Parse(dims[i]);
                 }
             }
 
-            array2 = DBMparentForm.MakeElementNo(array, bLabelBase, DBMparentForm.strctLabelA2L[A2Lindex].iDataType, num2);
-            num4 = Convert.ToUInt32(DBMparentForm.strctLabelA2L[A2Lindex].stAddrerss, 16);
+            elementNames = DBMparentForm.MakeElementNo(dims, bLabelBase, DBMparentForm.strctLabelA2L[A2Lindex].iDataType, iElementCount);
+            uiAddress = Convert.ToUInt32(DBMparentForm.strctLabelA2L[A2Lindex].stAddrerss, 16);
             iDataType = DBMparentForm.strctLabelA2L[A2Lindex].iElementByte;
-            for (num3 = 0; num3 < array2.Length; num3++)
+            for (i = 0; i < elementNames.Length; i++)
             {
-                text = num4.ToString("X");
-                text = DBMparentForm.AddStringForeZero(text, DBMparentForm.iAddressLength << 1);
-                DetailArrangementArrayt.Add((object)(array2[num3] + "," + text + "," + iDataType + "," + num + ",0"));
-                num4 += (uint)iDataType;
+                strAddress = uiAddress.ToString("X");
+                strAddress = DBMparentForm.AddStringForeZero(strAddress, DBMparentForm.iAddressLength << 1);
+                DetailArrangementArrayt.Add((object)(elementNames[i] + "," + strAddress + "," + iDataType + "," + iLabelDataType + ",0"));
+                uiAddress += (uint)iDataType;
             }
         }
 
@@ -2526,7 +2527,7 @@ namespace DebugMonitor
         /// </summary>
         private bool IsCommmandNo()
         {
-            string[] array = null;
+            string[] fields = null;
             int focusedItemIndex = 0;
             bool result = false;
             if (!DBMparentForm.ProjInitStat)
@@ -2550,8 +2551,8 @@ namespace DebugMonitor
                 {
                     for (focusedItemIndex = 0; focusedItemIndex < DBMparentForm.viewLabelArray.Count; focusedItemIndex++)
                     {
-                        array = DBMparentForm.viewLabelArray[focusedItemIndex].ToString().Split(new char[1] { ',' });
-                        if (array[5] != " -")
+                        fields = DBMparentForm.viewLabelArray[focusedItemIndex].ToString().Split(new char[1] { ',' });
+                        if (fields[5] != " -")
                         {
                             Temp_viewLabelArray.Add((object)(DBMparentForm.viewLabelArray[focusedItemIndex].ToString() + "," + focusedItemIndex));
                         }
@@ -2583,23 +2584,23 @@ namespace DebugMonitor
         /// </summary>
         private int IsLabelTopIndex(string ArgLabel, int argIndex)
         {
-            string[] array = null;
-            string text = "";
-            int num = argIndex;
+            string[] fields = null;
+            string strLabelKey = "";
+            int iRow = argIndex;
             do
             {
-                num--;
-                if (num < 0)
+                iRow--;
+                if (iRow < 0)
                 {
                     break;
                 }
 
-                array = DBMparentForm.viewLabelArray[num].ToString().Split(new char[1] { ',' });
-                text = array[0] + "," + array[1];
+                fields = DBMparentForm.viewLabelArray[iRow].ToString().Split(new char[1] { ',' });
+                strLabelKey = fields[0] + "," + fields[1];
             }
-            while (ArgLabel == text);
-            num++;
-            return num;
+            while (ArgLabel == strLabelKey);
+            iRow++;
+            return iRow;
         }
 
         /// <summary>
@@ -2609,20 +2610,20 @@ namespace DebugMonitor
         /// </summary>
         private void GetLocation_Size(ref string data)
         {
-            int num = Location.X;
-            int num2 = Location.Y;
-            if (num < 0)
+            int iX = Location.X;
+            int iY = Location.Y;
+            if (iX < 0)
             {
-                num = 0;
+                iX = 0;
             }
 
-            if (num2 < 0)
+            if (iY < 0)
             {
-                num2 = 0;
+                iY = 0;
             }
 
-            Location = new System.Drawing.Point(num, num2);
-            data = num + "," + num2 + "," + Size.Width + "," + Size.Height;
+            Location = new System.Drawing.Point(iX, iY);
+            data = iX + "," + iY + "," + Size.Width + "," + Size.Height;
             try
             {
                 ((DBMparentForm)Application.OpenForms["DBMparentForm"]).PositionalCalculation(ref data);
@@ -2638,17 +2639,17 @@ namespace DebugMonitor
         /// </summary>
         private void ColumnHeaderSizeCal()
         {
-            int num = 0;
-            int num2 = 0;
-            int num3 = 0;
+            int iColumn = 0;
+            int iPrevColumn = 0;
+            int iWidth = 0;
             listViewWatchColumnsPos = new int[listViewWatch.Columns.Count];
             listViewWatchColumnsPos[0] = Math.Abs(ItemBasePos.X);
-            num = 1;
-            for (num2 = 0; num < listViewWatch.Columns.Count; num++)
+            iColumn = 1;
+            for (iPrevColumn = 0; iColumn < listViewWatch.Columns.Count; iColumn++)
             {
-                num3 = listViewWatch.Columns[num2].Width;
-                listViewWatchColumnsPos[num] = listViewWatchColumnsPos[num2] + num3;
-                num2++;
+                iWidth = listViewWatch.Columns[iPrevColumn].Width;
+                listViewWatchColumnsPos[iColumn] = listViewWatchColumnsPos[iPrevColumn] + iWidth;
+                iPrevColumn++;
             }
         }
 
@@ -2660,8 +2661,8 @@ namespace DebugMonitor
         {
             int traceIndex = -1;
             VariableWatchTraceSend(AnEliminableItemArray[0].ToString(), 0);
-            string[] array = AnEliminableItemArray[0].ToString().Split(',');
-            IsTraceWatchCheck(array[0], array[1], array[5], ref traceIndex);
+            string[] fields = AnEliminableItemArray[0].ToString().Split(',');
+            IsTraceWatchCheck(fields[0], fields[1], fields[5], ref traceIndex);
             if (traceIndex != -1)
             {
                 WatchTraceLabelArray.RemoveAt(traceIndex);
@@ -2683,13 +2684,13 @@ namespace DebugMonitor
             int cptrPos = -1;
             int dropItemIndex = 0;
             string strDetailInfo = "";
-            string text = "";
-            string text2 = "";
-            bool flag = false;
-            string[] array = ReregistVariableArray[0].ToString().Split(new char[1] { ',' });
-            text = array[0];
-            iNowViewType = int.Parse(array[3]);
-            if (array[4] == "0")
+            string strLabel = "";
+            string strAddress = "";
+            bool bRegistered = false;
+            string[] fields = ReregistVariableArray[0].ToString().Split(new char[1] { ',' });
+            strLabel = fields[0];
+            iNowViewType = int.Parse(fields[3]);
+            if (fields[4] == "0")
             {
                 bCheckStat = false;
             }
@@ -2698,18 +2699,18 @@ namespace DebugMonitor
                 bCheckStat = true;
             }
 
-            string[] array2 = array[0].ToString().Split(new char[1] { '[' });
-            array2 = array2[0].ToString().Split(new char[1] { '.' });
-            DBMparentForm.GetLabelAddress(array2[0], ref text2, ref cptrPos);
-            if (text2 != "")
+            string[] nameParts = fields[0].ToString().Split(new char[1] { '[' });
+            nameParts = nameParts[0].ToString().Split(new char[1] { '.' });
+            DBMparentForm.GetLabelAddress(nameParts[0], ref strAddress, ref cptrPos);
+            if (strAddress != "")
             {
                 for (dropItemIndex = 0; dropItemIndex < toolStripComboBox変数.Items.Count; dropItemIndex++)
                 {
-                    if (toolStripComboBox変数.Items[dropItemIndex].ToString() == text)
+                    if (toolStripComboBox変数.Items[dropItemIndex].ToString() == strLabel)
                     {
                         InsertWatchItem(dropItemIndex);
                         ItemInitialStat = true;
-                        flag = true;
+                        bRegistered = true;
                         break;
                     }
                 }
@@ -2717,21 +2718,21 @@ namespace DebugMonitor
 
             // The count is appended so the entry has the same "info,count" shape that
             // listViewWatch_DragDrop builds.
-            if (!flag)
+            if (!bRegistered)
             {
                 DragDropLabelArray = new System.Collections.ArrayList();
-                dropItemIndex = GetDropDetailLabel(array2[0], text, ref strDetailInfo);
+                dropItemIndex = GetDropDetailLabel(nameParts[0], strLabel, ref strDetailInfo);
                 if (strDetailInfo != "")
                 {
                     strDetailInfo = strDetailInfo + "," + dropItemIndex;
                     DragDropLabelArray.Add((object)strDetailInfo);
                     RecordDropLabel(strDetailInfo);
-                    flag = true;
+                    bRegistered = true;
                 }
             }
 
             ReregistVariableArray.RemoveAt(0);
-            return flag;
+            return bRegistered;
         }
 
         /// <summary>
@@ -2740,14 +2741,14 @@ namespace DebugMonitor
         /// </summary>
         private void SendRefreshAddress()
         {
-            byte[] array = null;
-            string[] array2 = Temp_viewLabelArray[0].ToString().Split(new char[1] { ',' });
-            if (array2[5] != " -")
+            byte[] transHead = null;
+            string[] fields = Temp_viewLabelArray[0].ToString().Split(new char[1] { ',' });
+            if (fields[5] != " -")
             {
-                int bAddressLength = short.Parse(array2[10]);
-                int iIndex = DBMparentForm.GetDataType(array2[9]);
-                array = DBMparentForm.MakeTransHead("wr", array2[1], bAddressLength, iIndex, 0);
-                DBMparentForm.SetTransmitRequest(array);
+                int bAddressLength = short.Parse(fields[10]);
+                int iIndex = DBMparentForm.GetDataType(fields[9]);
+                transHead = DBMparentForm.MakeTransHead("wr", fields[1], bAddressLength, iIndex, 0);
+                DBMparentForm.SetTransmitRequest(transHead);
             }
         }
 
@@ -2760,70 +2761,70 @@ namespace DebugMonitor
         /// </summary>
         private void ChangeRefreshValue()
         {
-            string[] array = null;
+            string[] parts = null;
             string revAddress = "";
-            int num = 0;
+            int A2Lindex = 0;
             int focusLabelIndex = 0;
-            int num2 = 0;
+            int iRow = 0;
             int iDataType = 0;
-            int num3 = 0;
-            int num4 = 1;
-            num = GetReceiveWatchData(ref revAddress);
+            int iFirstDim = 0;
+            int iRedrawMode = 1;
+            A2Lindex = GetReceiveWatchData(ref revAddress);
             // A dropped member's address is no symbol's: its row carries the symbol index and is
             // redrawn as a plain row.
-            bool bDropMember = num == -1;
+            bool bDropMember = A2Lindex == -1;
             if (bDropMember)
             {
-                num = short.Parse(Temp_viewLabelArray[0].ToString().Split(',')[2]);
+                A2Lindex = short.Parse(Temp_viewLabelArray[0].ToString().Split(',')[2]);
             }
 
-            iDataType = DBMparentForm.strctLabelA2L[num].iDataType;
-            array = Temp_viewLabelArray[0].ToString().Split(new char[1] { ',' });
-            focusLabelIndex = short.Parse(array[3]);
-            num2 = short.Parse(array[14]);
-            DBMparentForm.BaselValueArray[num2] = (object)strLabelTempValue;
+            iDataType = DBMparentForm.strctLabelA2L[A2Lindex].iDataType;
+            parts = Temp_viewLabelArray[0].ToString().Split(new char[1] { ',' });
+            focusLabelIndex = short.Parse(parts[3]);
+            iRow = short.Parse(parts[14]);
+            DBMparentForm.BaselValueArray[iRow] = (object)strLabelTempValue;
             Temp_viewLabelArray.RemoveAt(0);
-            array = DBMparentForm.strctLabelA2L[num].stArrangement.Split(new char[1] { '[' });
-            array = array[1].Split(new char[1] { ']' });
-            num3 = short.Parse(array[0]);
-            if (num3 != 1)
+            parts = DBMparentForm.strctLabelA2L[A2Lindex].stArrangement.Split(new char[1] { '[' });
+            parts = parts[1].Split(new char[1] { ']' });
+            iFirstDim = short.Parse(parts[0]);
+            if (iFirstDim != 1)
             {
-                num4 = 2;
+                iRedrawMode = 2;
             }
 
             if (iDataType == 10 || iDataType == 11 || iDataType == 16)
             {
-                num4 = 2;
+                iRedrawMode = 2;
             }
 
-            if (num4 == 2)
+            if (iRedrawMode == 2)
             {
                 try
                 {
-                    array = DBMparentForm.viewLabelArray[num2 + 1].ToString().Split(new char[1] { ',' });
-                    if (array[5] != " -")
+                    parts = DBMparentForm.viewLabelArray[iRow + 1].ToString().Split(new char[1] { ',' });
+                    if (parts[5] != " -")
                     {
-                        num4 = 0;
+                        iRedrawMode = 0;
                     }
                 }
                 catch
                 {
-                    num4 = 0;
+                    iRedrawMode = 0;
                 }
             }
 
             if (bDropMember)
             {
-                num4 = 1;
+                iRedrawMode = 1;
             }
 
-            switch (num4)
+            switch (iRedrawMode)
             {
                 case 1:
-                    ReviewLavelValue(num2, focusLabelIndex, focusLabelIndex);
+                    ReviewLavelValue(iRow, focusLabelIndex, focusLabelIndex);
                     break;
                 case 2:
-                    listViewWatch.Items[num2].Focused = true;
+                    listViewWatch.Items[iRow].Focused = true;
                     LabelDetailView(spreadFlag: false);
                     LabelDetailView(spreadFlag: true);
                     break;
@@ -2836,13 +2837,13 @@ namespace DebugMonitor
         /// </summary>
         private bool IsTraceWatchCheck(string strLabel, string strAddress, string strDetailedMark, ref int traceIndex)
         {
-            string[] array = null;
+            string[] fields = null;
             bool result = false;
             traceIndex = -1;
             for (int i = 0; i < WatchTraceLabelArray.Count; i++)
             {
-                array = WatchTraceLabelArray[i].ToString().Split(new char[1] { ',' });
-                if (array[0] == strLabel && array[1] == strAddress && array[5] == strDetailedMark)
+                fields = WatchTraceLabelArray[i].ToString().Split(new char[1] { ',' });
+                if (fields[0] == strLabel && fields[1] == strAddress && fields[5] == strDetailedMark)
                 {
                     traceIndex = i;
                     result = true;
@@ -2862,44 +2863,44 @@ namespace DebugMonitor
         private void WatchLabelRemove()
         {
             string[] array = null;
-            int num = -1;
-            int num4 = -1;
-            int num2 = 0;
-            string text = "";
-            int num3 = -1;
-            bool flag = false;
+            int A2Lindex = -1;
+            int iViewType = -1;
+            int iTopLineKind = 0;
+            string strTableKey = "";
+            int iRow = -1;
+            bool bRemovable = false;
             if (!DBMparentForm.bTargetRunStatus && iWaticRecCount > 0)
             {
-                num3 = listViewWatch.FocusedItem.Index;
-                num2 = IsTopLabelLine(num3, ref num, ref num4);
-                if (num2 != 0)
+                iRow = listViewWatch.FocusedItem.Index;
+                iTopLineKind = IsTopLabelLine(iRow, ref A2Lindex, ref iViewType);
+                if (iTopLineKind != 0)
                 {
-                    flag = true;
+                    bRemovable = true;
                 }
-                else if (listViewWatch.Items[num3].SubItems[1].Text == "\u3000")
+                else if (listViewWatch.Items[iRow].SubItems[1].Text == "\u3000")
                 {
-                    flag = true;
+                    bRemovable = true;
                 }
 
-                if (flag)
+                if (bRemovable)
                 {
-                    string[] array2 = DBMparentForm.viewLabelArray[num3].ToString().Split(new char[1] { ',' });
-                    num = short.Parse(array2[2]);
+                    string[] fields = DBMparentForm.viewLabelArray[iRow].ToString().Split(new char[1] { ',' });
+                    A2Lindex = short.Parse(fields[2]);
                     listViewWatch.BeginUpdate();
                     LabelDetailView(spreadFlag: false);
                     listViewWatch.EndUpdate();
                     AutoResize();
-                    if (listViewWatch.Items[num3].Checked)
+                    if (listViewWatch.Items[iRow].Checked)
                     {
-                        AnEliminableItemArray.Add((object)DBMparentForm.viewLabelArray[num3].ToString());
+                        AnEliminableItemArray.Add((object)DBMparentForm.viewLabelArray[iRow].ToString());
                     }
 
-                    DBMparentForm.viewLabelArray.RemoveAt(num3);
-                    DBMparentForm.BaselValueArray.RemoveAt(num3);
-                    text = listViewWatch.Items[num3].SubItems[2].Text;
-                    text = text + "," + listViewWatch.Items[num3].SubItems[4].Text.ToLower();
-                    DBMparentForm.WatchLabelTable.Remove((object)text);
-                    listViewWatch.Items.RemoveAt(num3);
+                    DBMparentForm.viewLabelArray.RemoveAt(iRow);
+                    DBMparentForm.BaselValueArray.RemoveAt(iRow);
+                    strTableKey = listViewWatch.Items[iRow].SubItems[2].Text;
+                    strTableKey = strTableKey + "," + listViewWatch.Items[iRow].SubItems[4].Text.ToLower();
+                    DBMparentForm.WatchLabelTable.Remove((object)strTableKey);
+                    listViewWatch.Items.RemoveAt(iRow);
                     iWaticRecCount--;
                     watchTimer.Interval = 1;
                     DBMparentForm.iReceiveCommandNo = -1;
