@@ -920,26 +920,26 @@ namespace DebugMonitor
 		private byte[] PSWReorganization(ref string strPSWHex)
 		{
 			byte[] ret = new byte[4];
-			int num=0;
+			int iFlagBits=0;
 
 			// Packs the flags into 4 bytes, with byte 3 as IPL and byte 2 as PM<<4 | U<<1 | I.
 			// Byte 0 is O<<3 | S<<2 | Z<<1 | C. Example: IPL=1, PM=1, I=1, C=1 reads little-endian
 			// as 0x01110001 and gives "0x01110001".
 			ret[3] =  (byte)DBMparentForm.RX_PSW.PSW_IPL;
-			num = ((byte)DBMparentForm.RX_PSW.PSW_PM) << 4;
-			ret[2] =  (byte)num;
+			iFlagBits = ((byte)DBMparentForm.RX_PSW.PSW_PM) << 4;
+			ret[2] =  (byte)iFlagBits;
 
-			num = ((byte)DBMparentForm.RX_PSW.PSW_U) << 1;
-			ret[2] |= (byte)num;
+			iFlagBits = ((byte)DBMparentForm.RX_PSW.PSW_U) << 1;
+			ret[2] |= (byte)iFlagBits;
 
 			ret[2] |= DBMparentForm.RX_PSW.PSW_I;
 			ret[1] = 0;
-			num = ((byte)DBMparentForm.RX_PSW.PSW_O) << 3;
-			ret[0] = (byte)num;
-			num = ((byte)DBMparentForm.RX_PSW.PSW_S) << 2;
-			ret[0] |= (byte)num;
-			num = ((byte)DBMparentForm.RX_PSW.PSW_Z) << 1;
-			ret[0] |= (byte)num;
+			iFlagBits = ((byte)DBMparentForm.RX_PSW.PSW_O) << 3;
+			ret[0] = (byte)iFlagBits;
+			iFlagBits = ((byte)DBMparentForm.RX_PSW.PSW_S) << 2;
+			ret[0] |= (byte)iFlagBits;
+			iFlagBits = ((byte)DBMparentForm.RX_PSW.PSW_Z) << 1;
+			ret[0] |= (byte)iFlagBits;
 			ret[0] |= DBMparentForm.RX_PSW.PSW_C;
 			uint ii= BitConverter.ToUInt32(ret, 0);
 			strPSWHex = "0x0" + ii.ToString("X");

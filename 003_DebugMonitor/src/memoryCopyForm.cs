@@ -922,7 +922,7 @@ namespace DebugMonitor
         private bool EmbedTextConv(string data,ref byte Embedbyte)      //string文字をコード化する。           
         {
             byte[] byData;
-            ushort num=65535;
+            ushort usValue=65535;
             bool check=true;
 
             // Empty text returns false and leaves Embedbyte as it was.
@@ -937,22 +937,22 @@ namespace DebugMonitor
                     // The fill value is read as hex: "ff" gives 255 and "100" gives 256, which is
                     // rejected. Text that is not hex, or is above ffff, falls back to 65535 so the
                     // range test rejects it.
-                    num = Convert.ToUInt16(data, 16);//16進数で変換
+                    usValue = Convert.ToUInt16(data, 16);//16進数で変換
                 }
                 catch
                 {
-                    num = 65535;
+                    usValue = 65535;
                 }
             }
-            if (num > 255)
+            if (usValue > 255)
             {
                 check =false;
             }
             else
             {
-                // num is at most 255 here, so element 0 holds the whole value on little-endian
+                // usValue is at most 255 here, so element 0 holds the whole value on little-endian
                 // Windows.
-                byData =  BitConverter.GetBytes(num);
+                byData =  BitConverter.GetBytes(usValue);
                 Embedbyte = byData[0];
             }
             return (check);
