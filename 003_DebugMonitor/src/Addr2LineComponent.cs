@@ -2123,7 +2123,7 @@ namespace DebugMonitor
 		{
 			string[] stTokens;
 			int keyAddress = 0;
-			bool strArea = true;
+			bool bResult = true;
 
 			// True for an empty or null line as well as for a line holding the section word as a
 			// token; false only for a non-empty line without it.
@@ -2134,10 +2134,10 @@ namespace DebugMonitor
 				keyAddress = IsKeyWordPoint(stTokens, strSectionWord);//dataキーワード検出
 				if (keyAddress == -1)
 				{//	範囲内外フラグ初期値は範囲内≫発見出来ない場合:範囲外
-					strArea = false;
+					bResult = false;
 				}
 			}
-			return strArea;
+			return bResult;
 		}
 
 		/// <summary>
@@ -3145,7 +3145,7 @@ namespace DebugMonitor
 		{
 			string[] stElement, stExtension;
 			int iNumber;
-			string stPath, stLineNumber, stBlank, stFile;
+			string stKind, stAddress, stFuncLabel, stLineNo;
 			int iIndex = 0;
 			// A line whose last field is 99 and second-to-last field is "c" is not copied. The
 			// line after it is copied and also queued in ChangeListInfo for a source line swap.
@@ -3163,10 +3163,10 @@ namespace DebugMonitor
 				//break分類が'C'なら
 				if (iNumber == 99 && stElement[stElement.Length - 2] == "c")
 				{
-					stPath = stElement[1];
-					stLineNumber = stElement[2];
-					stBlank = stElement[3];
-					stFile = stElement[5];
+					stKind = stElement[1];
+					stAddress = stElement[2];
+					stFuncLabel = stElement[3];
+					stLineNo = stElement[5];
 					iIndex++;
 					retData.Add(breakArray[iIndex].ToString());
 					ChangeListInfo.Add(breakArray[iIndex].ToString());
@@ -3179,12 +3179,12 @@ namespace DebugMonitor
 					}
 					else
 					{
-						stElement[1] = stPath;
-						stElement[2] = stLineNumber;
-						stElement[3] = stBlank;
+						stElement[1] = stKind;
+						stElement[2] = stAddress;
+						stElement[3] = stFuncLabel;
 						stExtension = stElement[4].Split('.');
 						stElement[4] = stExtension[0] + "." + DBMparentForm.stCExtension;
-						stElement[5] = stFile;
+						stElement[5] = stLineNo;
 						stElement[6] = "c";
 						// Only eight fields are written for the extra copy.
 						retData.Add(stElement[0] + "," + stElement[1] + "," + stElement[2] + "," + stElement[3] + "," + stElement[4] + "," + stElement[5] + "," + stElement[6] + "," + stElement[7]);

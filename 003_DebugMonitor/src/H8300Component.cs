@@ -510,7 +510,7 @@ namespace DebugMonitor
             FileInfo fileInfo;
 
             ArrayList ListingFileArray = new ArrayList();
-            string stMAxH8Address = "0x";
+            string stHexPrefix = "0x";
 
 			AsmModuleNmae = new ArrayList();
             string[] stMap = stTargetFileName.Split('.');
@@ -563,7 +563,7 @@ namespace DebugMonitor
                             if(stTextStartAddress == "")
                             {
                                 //*** Textセクションの先頭を検索
-                                TokenArray = System.Text.RegularExpressions.Regex.Split(TokenArray[1], stMAxH8Address);
+                                TokenArray = System.Text.RegularExpressions.Regex.Split(TokenArray[1], stHexPrefix);
                                 stTextStartAddress = TokenArray[1].Trim();
                                 ulTextStartAddress = Convert.ToUInt32(stTextStartAddress,16);
                                 TokenArray[1] = " ";
@@ -573,7 +573,7 @@ namespace DebugMonitor
                             TokenArray = stBuff.Split('/');
                             if(TokenArray.Length != 1)
                             {
-                                TokenArray = System.Text.RegularExpressions.Regex.Split(stBuff, stMAxH8Address);   // '0x'検索
+                                TokenArray = System.Text.RegularExpressions.Regex.Split(stBuff, stHexPrefix);   // '0x'検索
                                 // On a module line, the hex after the first "0x" is the module
                                 // start. The last space-separated word after the second "0x" is
                                 // the object path; its '/' become '\' and its extension is
@@ -620,7 +620,7 @@ namespace DebugMonitor
                     {
                         //** _strings_beginを検出して終了処理
                         TokenArray[0] = (TokenArray[0].Replace('\t', ' ')).Trim();
-                        TokenArray = System.Text.RegularExpressions.Regex.Split(TokenArray[0], stMAxH8Address);
+                        TokenArray = System.Text.RegularExpressions.Regex.Split(TokenArray[0], stHexPrefix);
                         // Takes the last iAddressLength*2 characters after the first "0x". With
                         // iAddressLength 3 and the text "00012abc", this gives "012abc".
                         stTextEndAddress = TokenArray[1].Substring(TokenArray[1].Length - (DBMparentForm.iAddressLength << 1),(DBMparentForm.iAddressLength << 1));

@@ -554,7 +554,7 @@ namespace DebugMonitor
             int iTreeDataLength = 0;
             int iPointer = 0;
             ArrayList treeFileArray = new ArrayList();
-            string check = "0x";
+            string stHexPrefix = "0x";
             AsmModuleNmae = new ArrayList(); //アセンブリーファイル名リストを作る
 
             string stBuffer = stTargetFileName;
@@ -602,7 +602,7 @@ namespace DebugMonitor
                         {
                             if (DBMparentForm.stTextStartAddress == "")
                             {
-                                strBuffer = Regex.Split(strBuffer[1], check);
+                                strBuffer = Regex.Split(strBuffer[1], stHexPrefix);
                                 DBMparentForm.stTextStartAddress = strBuffer[1].Trim(); //先頭にスペースが入っているかも知れない
                                 DBMparentForm.ulTextStartAddress = Convert.ToUInt32(DBMparentForm.stTextStartAddress, 16);
                                 strBuffer[1] = " ";
@@ -611,7 +611,7 @@ namespace DebugMonitor
                             strBuffer = readLine.Split('/');
                             if (strBuffer.Length != 1)
                             {
-                                strBuffer = Regex.Split(readLine, check);
+                                strBuffer = Regex.Split(readLine, stHexPrefix);
                                 stCurrentAddress = strBuffer[1].Trim(); //先頭にスペースが入っているかも知れない
                                 // Expects "0x<address> 0x<size> <path>". The path's separator '/'
                                 // is changed to '\'; its case is kept (file names are case-sensitive
@@ -644,7 +644,7 @@ namespace DebugMonitor
                     {
                         strBuffer[0] = strBuffer[0].Replace('\t', ' ');
                         strBuffer[0] = strBuffer[0].Trim();
-                        strBuffer = Regex.Split(strBuffer[0], check);
+                        strBuffer = Regex.Split(strBuffer[0], stHexPrefix);
                         // The end address is the last 2×address-length hex digits before
                         // "_strings_begin", so it must be written at full width in the map.
                         DBMparentForm.stTextEndAddress = strBuffer[1].Substring(strBuffer[1].Length - (DBMparentForm.iAddressLength * 2), (DBMparentForm.iAddressLength * 2));

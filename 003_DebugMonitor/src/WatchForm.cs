@@ -1373,7 +1373,7 @@ namespace DebugMonitor
         {
             byte[] array = null;
             string[] fields = null;
-            int bAddressLength = 0;
+            int iByteLength = 0;
             if (strLabelInfo != string.Empty)
             {
                 fields = strLabelInfo.Split(new char[1]
@@ -1387,8 +1387,8 @@ namespace DebugMonitor
                     fields[1] = BitConverter.ToString(array).Replace("-", string.Empty);
                 }
 
-                bAddressLength = short.Parse(fields[10]);
-                array = DBMparentForm.MakeTransHead("tw", fields[1], bAddressLength, 0, 1);
+                iByteLength = short.Parse(fields[10]);
+                array = DBMparentForm.MakeTransHead("tw", fields[1], iByteLength, 0, 1);
                 byte[] sendData = new byte[array.Length + 1];
                 array.CopyTo(sendData, 0);
                 sendData[sendData.Length - 1] = bCheckStatus;
@@ -2042,7 +2042,7 @@ namespace DebugMonitor
             int iType = 0;
             int iByteLength = 0;
             bool result = false;
-            int strHexValue = 0;
+            int iBitPos = 0;
             bool bShowValue = false;
             int iA2LIndex = 0;
             valueBytes = DBMparentForm.HexStringToByteArray(DBMparentForm.BaselValueArray[iChangeLine].ToString());
@@ -2079,8 +2079,8 @@ namespace DebugMonitor
                 iByteLength = short.Parse(rowFields[10]);
                 if (short.Parse(rowFields[12]) != -1)
                 {
-                    strHexValue = int.Parse(rowFields[12]);
-                    DBMparentForm.MakeBitMemberValue(rowFields[0], iType, iByteLength, strHexValue, ref valueBytes);
+                    iBitPos = int.Parse(rowFields[12]);
+                    DBMparentForm.MakeBitMemberValue(rowFields[0], iType, iByteLength, iBitPos, ref valueBytes);
                 }
 
                 DBMparentForm.MakeViewValue(afterViewType, iType, iByteLength, valueBytes, ref strVlaue);
@@ -2200,7 +2200,7 @@ namespace DebugMonitor
             int iChangeLine = 0;
             bool bEditable = false;
             int A2Lindex = 0;
-            int strHexValue = 0;
+            int iByteOffset = 0;
             string strAddress = "";
             int iLabelDataType = 0;
             try
@@ -2213,7 +2213,7 @@ namespace DebugMonitor
                 nowViewType = int.Parse(fields[3]);
                 iLabelDataType = DBMparentForm.strctLabelA2L[A2Lindex].iDataType;
                 dataType = DBMparentForm.GetDataType(fields[9]);
-                strHexValue = int.Parse(fields[13]);
+                iByteOffset = int.Parse(fields[13]);
                 if (fields[5] == "\u3000" || fields[5] == " -")
                 {
                     bEditable = true;
@@ -2288,9 +2288,9 @@ namespace DebugMonitor
                                 if (listViewWatch.Items[iIndex].SubItems[1].Text == "－")
                                 {
                                     string strParentValue = DBMparentForm.BaselValueArray[iIndex].ToString();
-                                    string strHead = strParentValue.Substring(0, strHexValue * 2);
-                                    int startIndex = strHexValue * 2 + strVlaue.Length;
-                                    int length = strParentValue.Length - strHexValue * 2 - strVlaue.Length;
+                                    string strHead = strParentValue.Substring(0, iByteOffset * 2);
+                                    int startIndex = iByteOffset * 2 + strVlaue.Length;
+                                    int length = strParentValue.Length - iByteOffset * 2 - strVlaue.Length;
                                     string value = strParentValue.Substring(startIndex, length);
                                     string strNewParentValue = strHead + strVlaue + value;
                                     DBMparentForm.BaselValueArray[iIndex] = (object)strNewParentValue;
@@ -2495,7 +2495,7 @@ namespace DebugMonitor
             // iDataType first holds the label length and later the element byte size.
             iDataType = DBMparentForm.strctLabelA2L[A2Lindex].stLabel.Length;
             iLabelDataType = DBMparentForm.strctLabelA2L[A2Lindex].iDataType;
-            string bLabelBase = DBMparentForm.strctLabelA2L[A2Lindex].stLabel.Substring(1, iDataType - 1);
+            string stLabelBase = DBMparentForm.strctLabelA2L[A2Lindex].stLabel.Substring(1, iDataType - 1);
             dims = DBMparentForm.strctLabelA2L[A2Lindex].stArrangement.Replace(']', ' ').Split(new char[1] { '[' });
             for (i = 0; i < dims.Length; i++)
             {
@@ -2506,7 +2506,7 @@ namespace DebugMonitor
                 }
             }
 
-            elementNames = DBMparentForm.MakeElementNo(dims, bLabelBase, DBMparentForm.strctLabelA2L[A2Lindex].iDataType, iElementCount);
+            elementNames = DBMparentForm.MakeElementNo(dims, stLabelBase, DBMparentForm.strctLabelA2L[A2Lindex].iDataType, iElementCount);
             uiAddress = Convert.ToUInt32(DBMparentForm.strctLabelA2L[A2Lindex].stAddrerss, 16);
             iDataType = DBMparentForm.strctLabelA2L[A2Lindex].iElementByte;
             for (i = 0; i < elementNames.Length; i++)
@@ -2745,9 +2745,9 @@ namespace DebugMonitor
             string[] fields = Temp_viewLabelArray[0].ToString().Split(new char[1] { ',' });
             if (fields[5] != " -")
             {
-                int bAddressLength = short.Parse(fields[10]);
+                int iByteLength = short.Parse(fields[10]);
                 int iIndex = DBMparentForm.GetDataType(fields[9]);
-                transHead = DBMparentForm.MakeTransHead("wr", fields[1], bAddressLength, iIndex, 0);
+                transHead = DBMparentForm.MakeTransHead("wr", fields[1], iByteLength, iIndex, 0);
                 DBMparentForm.SetTransmitRequest(transHead);
             }
         }
@@ -2764,7 +2764,7 @@ namespace DebugMonitor
             string[] parts = null;
             string revAddress = "";
             int A2Lindex = 0;
-            int focusLabelIndex = 0;
+            int iViewType = 0;
             int iRow = 0;
             int iDataType = 0;
             int iFirstDim = 0;
@@ -2780,7 +2780,7 @@ namespace DebugMonitor
 
             iDataType = DBMparentForm.strctLabelA2L[A2Lindex].iDataType;
             parts = Temp_viewLabelArray[0].ToString().Split(new char[1] { ',' });
-            focusLabelIndex = short.Parse(parts[3]);
+            iViewType = short.Parse(parts[3]);
             iRow = short.Parse(parts[14]);
             DBMparentForm.BaselValueArray[iRow] = (object)strLabelTempValue;
             Temp_viewLabelArray.RemoveAt(0);
@@ -2821,7 +2821,7 @@ namespace DebugMonitor
             switch (iRedrawMode)
             {
                 case 1:
-                    ReviewLavelValue(iRow, focusLabelIndex, focusLabelIndex);
+                    ReviewLavelValue(iRow, iViewType, iViewType);
                     break;
                 case 2:
                     listViewWatch.Items[iRow].Focused = true;

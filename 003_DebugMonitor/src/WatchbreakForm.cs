@@ -789,10 +789,10 @@ namespace DebugMonitor
 			int iDomainInput = 0;
 			int iDataType = 0;
 			int iDataSize = 0;
-			int iInputAuxiliaryType = 0;//入力文字数
+			int iTextLength = 0;//入力文字数
 			int iBitBlck = Disable_imm;
 			bool bConvResult = true;
-			bool bBinary = true;
+			bool bHasPrefix = true;
 			try
 			{
 				// BaseMember entries are comma-separated, so a name or value holding a comma would
@@ -850,13 +850,13 @@ namespace DebugMonitor
 				else
 				{				//文字が0x等のﾌﾟﾚﾌｨｯｸｽでない場合
 					strChkData = ブレークデータTextBox.Text;
-					bBinary = false;
+					bHasPrefix = false;
 				}
-				if (bBinary == true)
+				if (bHasPrefix == true)
 				{
-					iInputAuxiliaryType = ブレークデータTextBox.Text.Length;
+					iTextLength = ブレークデータTextBox.Text.Length;
 					strChkData = ブレークデータTextBox.Text.Substring(2,
-					iInputAuxiliaryType - 2);
+					iTextLength - 2);
 				}
 				bConvResult = DataLimitCheck(strChkData, iDataType, iDataSize,
 				iCompInputType);
