@@ -430,7 +430,7 @@ namespace DebugMonitor {
 			string [] strSplit;
 			FileInfo fileInfo;
 			string strSourceName = "";
-			string strSourceData = "";
+			string strSourceDate = "";
 			string strLastWriteTime = "";
 
 			//日付の記録が無い(未だビルドしていない)時は全ソースを更新されたものとする//
@@ -441,7 +441,7 @@ namespace DebugMonitor {
 				strSplit = DBMparentForm.RecordSourceDateArray[i].ToString().Split(',');
 				//ソースファイルの名前と日付//
 				strSourceName = strSplit[0];
-				strSourceData = strSplit[1];
+				strSourceDate = strSplit[1];
 				//ソースファイルの最終更新日時を取得する//
 				fileInfo = new FileInfo(strSourceName);
 				if( fileInfo.Exists) {
@@ -449,7 +449,7 @@ namespace DebugMonitor {
 					strLastWriteTime = fileInfo.LastWriteTime.ToString();
 
 					//ファイルの最終書き込み時刻が違う//
-					if( string.Compare(strSourceData, strLastWriteTime) != 0 ) {
+					if( string.Compare(strSourceDate, strLastWriteTime) != 0 ) {
 						//記録ファイル情報を更新する//
 						DBMparentForm.SourceUpdatArray.Add(strSourceName);
 					}

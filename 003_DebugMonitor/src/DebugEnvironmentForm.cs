@@ -12,7 +12,7 @@ namespace DebugMonitor
         /// Stays false unless OK is pressed, so closing by Cancel or by the title bar both reload
         /// the saved settings in FormClosed.
         /// </summary>
-        bool endFlag;
+        bool bSaved;
 
         public DebugEnvironmentForm()
         {
@@ -187,7 +187,7 @@ namespace DebugMonitor
         {
             DBMparentForm.SaveDbugInfo();
             // Must be set before Close, because FormClosed reads this flag when the form closes.
-            endFlag = true;
+            bSaved = true;
             this.Close();
         }
 
@@ -198,7 +198,7 @@ namespace DebugMonitor
         /// <param name="e"></param>
         private void buttonCancel_Click(object sender, EventArgs e)
         {
-            endFlag = false;
+            bSaved = false;
             this.Close();
         }
 
@@ -211,7 +211,7 @@ namespace DebugMonitor
         {
             // Reloading the saved settings discards the values the CheckedChanged handlers already
             // wrote.
-            if (endFlag == false) {
+            if (bSaved == false) {
                 DBMparentForm.ReadDbugInfo();
             }
         }

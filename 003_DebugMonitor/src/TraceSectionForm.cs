@@ -413,15 +413,15 @@ namespace DebugMonitor
             System.Windows.Forms.ListViewItem dataList = new System.Windows.Forms.ListViewItem();   // リストビューの各項目
             System.Drawing.Font font = new System.Drawing.Font("ＭＳ ゴシック", 10, System.Drawing.FontStyle.Regular);
             System.Drawing.Color fcolor = System.Drawing.Color.White;
-            System.Drawing.Color BackColor = System.Drawing.Color.MidnightBlue;
+            System.Drawing.Color backColor = System.Drawing.Color.MidnightBlue;
 
             dataList.ForeColor = fcolor;
-            dataList.BackColor = BackColor;
+            dataList.BackColor = backColor;
             dataList.Font = font;
 
             dataList.Text = srgOnOff;
-            dataList.SubItems.Add(argLine, fcolor, BackColor, font);
-            dataList.SubItems.Add(argSource, fcolor, BackColor, font);
+            dataList.SubItems.Add(argLine, fcolor, backColor, font);
+            dataList.SubItems.Add(argSource, fcolor, backColor, font);
 
             // リストビューorg行に1行追加
             listViewSource.Items.Add(dataList);
