@@ -817,13 +817,13 @@ namespace DebugMonitor
             byte[] head = MakeTransHead("wb", item[5], size, int.Parse(item[1]), 6 + size);
             byte[] frame = new byte[head.Length + 6 + size];
             head.CopyTo(frame, 0);
-            frame[18] = (byte)mode;
-            frame[19] = (byte)operation;
-            frame[20] = (byte)enable;
-            frame[21] = (byte)index;
-            frame[22] = (byte)int.Parse(item[6]);
-            frame[23] = (byte)int.Parse(item[7]);
-            data.CopyTo(frame, 24);
+            frame[TransmitHeadLength_imm] = (byte)mode;
+            frame[TransmitHeadLength_imm + 1] = (byte)operation;
+            frame[TransmitHeadLength_imm + 2] = (byte)enable;
+            frame[TransmitHeadLength_imm + 3] = (byte)index;
+            frame[TransmitHeadLength_imm + 4] = (byte)int.Parse(item[6]);
+            frame[TransmitHeadLength_imm + 5] = (byte)int.Parse(item[7]);
+            data.CopyTo(frame, TransmitHeadLength_imm + 6);
             SetTransmitRequest(frame);
         }
 
