@@ -401,7 +401,7 @@ namespace DebugMonitor
 						// The full path without the file's extension is kept as the base.
 						// The assembler extension is swapped for .lstobj so the generated list is
 						// shown.
-						fileName = fileName.Substring(0, fileName.Length - stExtension.Length) + ".lstobj";
+						fileName = Path.ChangeExtension(fileName, ".lstobj");
 					}
 				}
 // ソースリスト表示（絶対パスで）

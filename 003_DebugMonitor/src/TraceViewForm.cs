@@ -399,28 +399,23 @@ namespace DebugMonitor
                                         m = int.Parse(difinedMemberValue[7]);
                                         k = int.Parse(difinedMemberValue[8]);
 
+                                        iDataPos = iWatchPos;
+                                        if (bMemberInfo == false)
+                                        {
+                                            // The member offset applies only when the address
+                                            // matched a label directly.
+                                            iDataPos += k;
+                                        }
                                         // Bit-field members are extracted by MakeBitMemberValue
                                         // into an 8-byte buffer.
                                         if (m != -1)
                                         {
-                                            iDataPos = iWatchPos;
-                                            if (bMemberInfo == false)
-                                            {
-                                                iDataPos += k;
-                                            }
                                             valueBytes = new byte[8];
                                             Array.Copy(SerialReceiveHeadr.btVariableData, iDataPos, valueBytes, 0, iLength);
                                             DBMparentForm.MakeBitMemberValue(difinedMemberValue[0], iDataType, iLength, m, ref valueBytes);
                                         }
                                         else
                                         {
-                                            iDataPos = iWatchPos;
-                                            if (bMemberInfo == false)
-                                            {
-                                                // The member offset applies only when the address
-                                                // matched a label directly.
-                                                iDataPos += k;
-                                            }
                                             valueBytes = new byte[iLength];
                                             Array.Copy(SerialReceiveHeadr.btVariableData, iDataPos, valueBytes, 0, iLength);
                                         }
