@@ -243,6 +243,22 @@ public class BuildTests : IDisposable
         Assert.Equal(original, File.ReadAllText(MainC));
     }
 
+    // "up" ends "count_up", whose prototype comes first: each prototype is marked once.
+    [Fact]
+    public void RomModule_NameEndingAnotherFunctionsName_MarksItsOwnPrototypeOnce()
+    {
+        File.WriteAllText(MainC, File.ReadAllText(MainC).Replace("int main(void);", "int main(void);\nvoid up(void);")
+            + "\nvoid up(void)\n{\n\tcounter++;\n}\n");
+        Build();
+        string original = File.ReadAllText(MainC);
+        RomModule(true);
+        string marked = File.ReadAllText(MainC);
+        Assert.Contains("void count_up(void) __ROM_LIBRARY_SECTION__;\n", marked);
+        Assert.Contains("void up(void) __ROM_LIBRARY_SECTION__;\n", marked);
+        RomModule(false);
+        Assert.Equal(original, File.ReadAllText(MainC));
+    }
+
     [Fact]
     public void RomModule_KeepsBlockComments_AndSkipsLabelsWithoutLine()
     {

@@ -177,4 +177,49 @@ public class InfoTests : IDisposable
         var addresses = File.ReadAllLines(dir + "main/main.lstobj").Where(l => System.Text.RegularExpressions.Regex.IsMatch(l, "^[0-9A-F]{8} ")).Select(l => l.Substring(0, 8)).ToList();
         Assert.Equal(addresses.OrderBy(a => a), addresses);
     }
+
+    // The table's last group (first byte 01) has no row for 01 00: the scan ends with its message.
+    [Fact]
+    public void Decoding_LastGroupOfTheTableWithoutMatch_EndsTheScanWithItsMessage()
+    {
+        File.WriteAllText(dir + "table.dat", "#\n0,0,0,0,0,65535,2,0,2,0,0,\n1,0,0,0,1,65535,2,384,2,1,0,\n");
+        var inst = new InstComponent();
+        inst.GetMCUInstructionInfo(dir + "table.dat");
+        inst.MakeISAM();
+        DBMparentForm.MnemonicByteArray = new byte[] { 0x01, 0x00 };
+        DBMparentForm.arrayMnemonicAddrInfo = new ArrayList();
+        DBMparentForm.ulTextStepAddress = 0x1000;
+        DBMparentForm.ulTextEndAddress = 0x1002;
+        MethodInfo decode = typeof(InstComponent).GetMethod("MnemonicAnalysis", BindingFlags.NonPublic | BindingFlags.Instance);
+        using (var dialogs = new Dialogs())
+        {
+            Assert.Equal(-1, (int)decode.Invoke(inst, null));
+            Assert.StartsWith("1000=[100]の機械語は有りません。", dialogs.Messages.Single());
+        }
+    }
+
+    // RX: a constant record at 0x800, below the code at 0x1000 that holds the variable vector
+    // table; the table is read from the code part.
+    [Fact]
+    public void RXVariableVector_ReadFromTheCodePart_AfterLeadingConstants()
+    {
+        string fixedVector = DBMparentForm.stVectorAddress, vector = DBMparentForm.stVariablVectorAddress, library = DBMparentForm.ROM_Array_info[0, 1];
+        ulong textStart = DBMparentForm.ulTextStartAddress;
+        try
+        {
+            File.WriteAllText(dir + "config/3048.lds", "MEMORY {\n\tFIXEDVECT : ORIGIN = 0xFFFFFFF0, LENGTH = 0x10\n"
+                + "\tVECT : ORIGIN = 0x00001000, LENGTH = 0x400\n\tLibraryROM : ORIGIN = 0xFFFFFFFF, LENGTH = 0\n}\n");
+            byte[] code = Enumerable.Range(0, 1024).Select(i => (byte)(i * 7)).ToArray();
+            File.WriteAllBytes(dir + "__Debug_/Mnemonic.bin", new byte[] { 0x00, 0x08, 0, 0, 4, 0, 0, 0, 0xAA, 0xBB, 0xCC, 0xDD,
+                0x00, 0x10, 0, 0, 0x00, 0x04, 0, 0 }.Concat(code).ToArray());
+            DBMparentForm.ulTextStartAddress = 0x1000;
+            new InstComponent().GetRXInteMachineSize();
+            Assert.Equal(code, File.ReadAllBytes(dir + "__Debug_/__VariablVectorAddress.bin"));
+        }
+        finally
+        {
+            DBMparentForm.stVectorAddress = fixedVector; DBMparentForm.stVariablVectorAddress = vector;
+            DBMparentForm.ROM_Array_info[0, 1] = library; DBMparentForm.ulTextStartAddress = textStart;
+        }
+    }
 }

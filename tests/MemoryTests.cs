@@ -186,6 +186,10 @@ public class MemoryTests : IDisposable
             var address = Field<TextBox>(form, "addressTextBox");
             var read = Field<TextBox>(form, "readTextBox");
             var write = Field<TextBox>(form, "writeDataTextBox");
+            Field<RadioButton>(form, "radioButtonString").PerformClick();   // 10進 before any read
+            Call(form, "DecimalToolStripMenuItem_Click", null, EventArgs.Empty);
+            Assert.Equal("", read.Text);
+            Field<RadioButton>(form, "radioButtonusInt").PerformClick();
 
             Field<Button>(form, "writeButton").PerformClick();   // no address: the form's own check
             Assert.True(SerialTests.Until(() => boxes.Messages.Count == 2 && Field<int>(form, "JobNo") == -1));
@@ -340,6 +344,12 @@ public class MemoryTests : IDisposable
             start.Text = "1008";
             PressEnter(start);
             Assert.Equal("8", Field<TextBox>(form, "LengthTextBox").Text);
+            // a cleared length box waits for the new number
+            var length = Field<TextBox>(form, "LengthTextBox");
+            length.Text = "";
+            Assert.Equal("", length.Text);
+            length.Text = "4";
+            Assert.Equal("100B", Field<TextBox>(form, "sourceEndAddressTextBox").Text);
             Assert.Empty(boxes.Messages);
             form.Close();
         }
@@ -373,6 +383,22 @@ public class MemoryTests : IDisposable
         }
     }
 
+    // The register window shown with its timer stopped, after its rr is answered with `data`.
+    static ListView ShowRegisters(RegisterForm form, byte[] data)
+    {
+        form.Show();
+        Application.DoEvents();
+        Field<Timer>(form, "timerReg").Enabled = false;
+        Tick(form, "timerReg_Tick");
+        Sent();
+        var reply = DBMparentForm.GetReceiveStrctData();
+        reply.btVariableData = data;
+        DBMparentForm.SerialReceiveHeadr = reply;
+        DBMparentForm.iReceiveCommandNo = DBMparentForm.AnalyzeReceiveCommand("rr");
+        Tick(form, "timerReg_Tick");
+        return Field<ListView>(form, "listViewRegister");
+    }
+
     // An ER1 edit packs ER0-ER7, PC and CCR (37 bytes, target order) once for Enter; Escape sends nothing.
     [Fact]
     public void Register_EnterWritesPackedRegistersOnceEscapeNone()
@@ -381,21 +407,14 @@ public class MemoryTests : IDisposable
         using (new Dialogs())
         using (var form = new RegisterForm())
         {
-            form.Show();
-            Application.DoEvents();
-            Field<Timer>(form, "timerReg").Enabled = false;
-            Tick(form, "timerReg_Tick");
-            Sent();
-            var reply = DBMparentForm.GetReceiveStrctData();
-            reply.btVariableData = new byte[89];
-            reply.btVariableData[4 * 8 + 2 * 16 + 8 + 8] = 0x11;           // PC = 11000000
-            reply.btVariableData[4 * 8 + 2 * 16 + 8 + 8 + 4] = 0x80;       // CCR
-            DBMparentForm.SerialReceiveHeadr = reply;
-            DBMparentForm.iReceiveCommandNo = DBMparentForm.AnalyzeReceiveCommand("rr");
-            Tick(form, "timerReg_Tick");
-            var list = Field<ListView>(form, "listViewRegister");
+            var data = new byte[89];
+            data[4 * 8 + 2 * 16 + 8 + 8] = 0x11;           // PC = 11000000
+            data[4 * 8 + 2 * 16 + 8 + 8 + 4] = 0x80;       // CCR
+            var list = ShowRegisters(form, data);
             Assert.Equal(43, list.Items.Count);
             var box = Field<TextBox>(form, "textBoxValue");
+            Call(form, "listViewRegister_MouseDown", list, new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0));   // no row selected
+            Assert.False(box.Visible);
 
             list.Items[1].Selected = true;
             Call(form, "SetRegisterInputLocation");
@@ -415,6 +434,31 @@ public class MemoryTests : IDisposable
             Call(form, "textBoxValue_KeyDown", null, new KeyEventArgs(Keys.Escape));
             Call(form, "textBoxValue_Leave", null, EventArgs.Empty);
             Assert.Empty(Sent());
+            form.Close();
+        }
+    }
+
+    // A write with no answer is sent again twice and then given up; a later write gets the same.
+    [Fact]
+    public void Register_UnansweredWriteResentTwice_AlsoAfterAnEarlierOne()
+    {
+        LoadH8Registers();
+        using (new Dialogs())
+        using (var form = new RegisterForm())
+        {
+            var list = ShowRegisters(form, new byte[89]);
+            foreach (string value in new[] { "12345678", "1" })
+            {
+                list.SelectedItems.Clear();
+                list.Items[1].Selected = true;
+                Call(form, "SetRegisterInputLocation");
+                Field<TextBox>(form, "textBoxValue").Text = value;
+                Call(form, "textBoxValue_KeyDown", null, new KeyEventArgs(Keys.Return));
+                byte[] write = Sent().Single();
+                Tick(form, "timerReg_Tick", 100);
+                Assert.Equal(new[] { write, write }, Sent());
+                Assert.Equal(-1, Field<int>(form, "JobNo"));
+            }
             form.Close();
         }
     }

@@ -306,4 +306,29 @@ public class SourceTests : IDisposable
         timer.Dispose();
         Assert.Equal("100C:on/0/0 1040:off/3/5", BoardBreaks("100C:on/0/0 1040:off/3/5"));
     }
+
+    // The older breakpoint dialog: a double-click while the target runs changes nothing, and a
+    // check toggled after the stop is still stored and sent.
+    [Fact]
+    public void OldBreakDialog_CheckAfterDoubleClickWhileRunning_IsStoredAndSent()
+    {
+        var labels = (System.Collections.ArrayList)typeof(breakAddressForm).GetField("BreakLabelArry", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        ((System.Windows.Forms.Timer)typeof(DBMparentForm).GetField("serialTimer", Any).GetValue(form)).Stop();   // frames stay queued
+        using (var dialog = new breakAddressForm())   // not shown: its Load reads the project's label files
+        {
+            labels.Clear();
+            labels.Add("_main,00001040,True,L");
+            var box = (CheckedListBox)typeof(breakAddressForm).GetField("breakCheckedListBox", Any).GetValue(dialog);
+            DBMparentForm.bTargetRunStatus = true;
+            box.Items.Add("_main", true);
+            box.SelectedIndex = 0;
+            Invoke(dialog, "breakCheckedListBox_DoubleClick");
+            DBMparentForm.bTargetRunStatus = false;
+            box.SetItemChecked(0, false);
+            Assert.Equal("_main,00001040,False,L", labels[0]);
+            Assert.Equal("bs", System.Text.Encoding.ASCII.GetString(DBMparentForm.TransmitQueue.Last(), 0, 2));
+        }
+        labels.Clear();
+        DBMparentForm.TransmitQueue.Clear();
+    }
 }

@@ -246,6 +246,11 @@ public class WatchTests : IDisposable, IClassFixture<WatchProject>
         Assert.Empty(registered.Items);
         Assert.Empty(DBMparentForm.TraceWatchBreakInfo);
         Assert.True(SerialTests.Until(() => BoardLog().Split('\n').Count(l => l.Contains(address)) == 2));
+
+        // an operator typed that the list does not hold is registered as the list's first one
+        Field<ComboBox>(form, "演算条件ComboBox").Text = "<>";
+        Click(form, "登録Button_Click");
+        Assert.Equal("speed == 100", registered.Items[0]);
         Assert.Empty(dialogs.Messages);
     }
 
@@ -326,7 +331,8 @@ public class WatchTests : IDisposable, IClassFixture<WatchProject>
             list.Items.Cast<ListViewItem>().Skip(1).Select(i => i.SubItems[2].Text + "|" + i.SubItems[3].Text));
     }
 
-    // A traced member keeps its mark through a break stop's refresh; the next click turns it off.
+    // A traced member, of a row above another, keeps its mark through a break stop's refresh; the
+    // next click turns it off.
     [Fact]
     public void TracedMember_KeepsMarkAfterRefresh()
     {
@@ -335,10 +341,91 @@ public class WatchTests : IDisposable, IClassFixture<WatchProject>
         Expand(form, list, "state");
         Row(list, "state.level").Checked = true;
         Assert.True(SerialTests.Until(() => BoardLog().Contains("board: tw/30")));
+        Add(form, "speed");
         DBMparentForm.bWatchRefreshReq = true;
         Assert.True(SerialTests.Until(() => !DBMparentForm.bWatchRefreshReq));
         Assert.True(Row(list, "state.level").Checked);
+        Assert.False(Row(list, "speed").Checked);
         Row(list, "state.level").Checked = false;
         Assert.Empty(Field<ArrayList>(form, "WatchTraceLabelArray"));
+    }
+
+    // Reopened with a saved last row the program no longer has: the restore ends (with or
+    // without a row before it).
+    [Theory]
+    [InlineData(true)]
+    [InlineData(false)]
+    public void Reopen_LastSavedRowGone_RestoreEnds(bool keepSpeed)
+    {
+        var errors = new List<string>();
+        System.Threading.ThreadExceptionEventHandler onError = (s, e) => errors.Add(e.Exception.ToString());
+        Application.ThreadException += onError;
+        try
+        {
+            var form = OpenWatch();
+            Add(form, "speed");
+            Click(form, "ClosetoolStripButton_Click");
+            string saved = DBMparentForm.viewLabelArray[0].ToString();
+            if (!keepSpeed) DBMparentForm.viewLabelArray.Clear();
+            DBMparentForm.viewLabelArray.Add(saved.Replace("speed", "gone"));
+            form = OpenWatch();
+            var list = Field<ListView>(form, "listViewWatch");
+            Assert.True(list.Enabled);
+            Assert.Equal(keepSpeed ? new[] { "speed" } : new string[0], list.Items.Cast<ListViewItem>().Select(i => i.SubItems[2].Text));
+        }
+        finally { Application.ThreadException -= onError; }
+        Assert.Empty(errors);
+    }
+
+    // A refresh after the waiting ticks an earlier one spent still waits for its reply.
+    [Fact]
+    public void Refresh_AfterSpentWaitingTicks_StillWaitsForReply()
+    {
+        var form = OpenWatch();
+        var list = Add(form, "speed");
+        Field<Timer>(main, "serialTimer").Stop();                              // the reply does not reach the form yet
+        form.GetType().GetField("iTimeOutCount", Any).SetValue(form, 200);    // what earlier refreshes leave behind
+        DBMparentForm.bWatchRefreshReq = true;
+        Assert.True(SerialTests.Until(() => Field<int>(form, "JobNo") == 7));
+        var watch = Stopwatch.StartNew();
+        while (watch.ElapsedMilliseconds < 1000) { Application.DoEvents(); Thread.Sleep(10); }
+        Assert.Equal(7, Field<int>(form, "JobNo"));
+        Field<Timer>(main, "serialTimer").Start();
+        Assert.True(SerialTests.Until(() => !DBMparentForm.bWatchRefreshReq));
+        Assert.Equal("0x00000000", Row(list, "speed").SubItems[3].Text);
+    }
+
+    // A timed-out refresh leaves nothing queued, and the next refresh queues each row once.
+    [Fact]
+    public void RefreshTimeout_DropsQueuedRows_NextRefreshQueuesEachRowOnce()
+    {
+        var form = OpenWatch();
+        Add(form, "speed");
+        Add(form, "state");
+        Field<Timer>(main, "serialTimer").Stop();                              // no reply
+        DBMparentForm.bWatchRefreshReq = true;
+        Assert.True(SerialTests.Until(() => Field<int>(form, "JobNo") == 7));
+        form.GetType().GetField("iTimeOutCount", Any).SetValue(form, 200);    // stands in for the 20 s wait
+        Assert.True(SerialTests.Until(() => !DBMparentForm.bWatchRefreshReq));
+        Assert.Empty(Field<ArrayList>(form, "Temp_viewLabelArray"));
+        DBMparentForm.bWatchRefreshReq = true;
+        Assert.True(SerialTests.Until(() => Field<int>(form, "JobNo") == 7));
+        Assert.Equal(2, Field<ArrayList>(form, "Temp_viewLabelArray").Count);
+    }
+
+    // A dropped plain variable (detail count 2) is a top-level row, as if its name were typed;
+    // delete (context menu or Delete key) with no focused row does nothing.
+    [Fact]
+    public void DroppedVariable_IsTopLevelRow_DeleteWithoutFocusDoesNothing()
+    {
+        var form = OpenWatch();
+        var list = Field<ListView>(form, "listViewWatch");
+        Assert.Null(Record.Exception(() => Click(form, "deleteToolStripMenuItem_Click")));
+        Assert.Null(Record.Exception(() => Call(form, "listViewWatch_KeyUp", list, new KeyEventArgs(Keys.Delete))));
+        var data = new DataObject(DataFormats.Text, "speed");
+        Call(form, "listViewWatch_DragDrop", list, new DragEventArgs(data, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+        Assert.True(SerialTests.Until(() => list.Items.Count == 1 && Field<int>(form, "JobNo") == -1));
+        Assert.Equal("0x00000000", Row(list, "speed").SubItems[3].Text);
+        Assert.Equal("", DBMparentForm.viewLabelArray[0].ToString().Split(',')[7]);
     }
 }

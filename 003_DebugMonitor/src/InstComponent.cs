@@ -988,12 +988,11 @@ namespace DebugMonitor
                         else
                         {
                             // After advancing, iIndex can step past the last row if the table ends
-                            // on the same first byte. The guard below reads
-                            // iMachineCode1Array[iIndex] without checking bounds.
+                            // on the same first byte; the guard below then ends the group.
                             iIndex++;
                         }
 
-                        if (iMachineCode1Array[iIndex] != iChVal)
+                        if (iIndex >= iMachineCode1Array.Length || iMachineCode1Array[iIndex] != iChVal)
                         {
                             break;
                         }
@@ -3037,8 +3036,8 @@ namespace DebugMonitor
                     {
                         itop_address = MakeRXBinary(-1, ref constArray);
                     }
-                    // The const part and the code part are rebased on their own. The returned base
-                    // address of the code part is used to place the vector table below.
+                    // The const part and the code part are rebased on their own. The joined array starts
+                    // with the const part, so the vector table is placed from the code base less its length.
                     itop_address = MakeRXBinary(1, ref mnemonicArray);
                     exArray = new byte[constArray.Length + mnemonicArray.Length];
                     Array.Copy(constArray, exArray, constArray.Length);
@@ -3050,7 +3049,7 @@ namespace DebugMonitor
                     if (itop_address != -1)
                     {
                         byte[] variablVector = new byte[32 * 32];
-                        GetRXInteFuncAddress(1, itop_address, DBMparentForm.stVariablVectorAddress, mnemonicArray, 256, ref invectAddress, ref variablVector);
+                        GetRXInteFuncAddress(1, itop_address - constArray.Length, DBMparentForm.stVariablVectorAddress, mnemonicArray, 256, ref invectAddress, ref variablVector);
                         GetRXFuncSize(ref invectAddress, ref FuncLength);
 
                         string stFile = DBMparentForm.stDebugPath + "__InterruptFuncSize.bin";

@@ -134,8 +134,8 @@ namespace DebugMonitor
 		#region timerReg表示処理
 		/// <summary>
 		/// Polled state machine for the register window. 0 sends a read request, 1 waits for its
-		/// reply, 3 waits for the reply to a write, 1000 closes the form, and any other value (-1
-		/// here) is idle. Interval is 1 while a request is in flight and 100 when idle.
+		/// reply, 2 sends the last write again, 3 waits for the reply to a write, 1000 closes the
+		/// form, and any other value (-1 here) is idle. Interval is 1 while a request is in flight and 100 when idle.
 		/// </summary>
 		private void timerReg_Tick(object sender, EventArgs e)
 		{
@@ -159,6 +159,10 @@ namespace DebugMonitor
 				{
 					IsTimeOut();
 				}
+				break;
+			case 2: //ﾚｼﾞｽﾀｰ変更要求再送信
+				DBMparentForm.SetTransmitRequest(TransmitBuff);
+				JobNo = 3;
 				break;
 			case 3: //ﾚｼﾞｽﾀｰ変更要求応答待機
 
@@ -220,7 +224,10 @@ namespace DebugMonitor
 						if (iRegIndex == -1)
 						{
 							SetRegisterInputLocation();
-							textBoxValue.Text = this.listViewRegister.Items[iSelectIndex].SubItems[1].Text;
+							if (iRegIndex != -1)
+							{
+								textBoxValue.Text = this.listViewRegister.Items[iSelectIndex].SubItems[1].Text;
+							}
 						}
 					}
 					else
@@ -541,7 +548,7 @@ namespace DebugMonitor
 		/// Counts ticks while waiting for a reply. After 25 ticks it moves JobNo back one state so
 		/// that state sends again, at most twice. After that it drops to idle (-1) and sets
 		/// error_flag. While error_flag is set, a later exhausted wait leaves JobNo unchanged; a
-		/// new read request (IsRegusterRefreshReq) clears the flag and the counts.
+		/// new read request (IsRegusterRefreshReq) or write clears the flag and the counts.
 		/// </summary>
 		private void IsTimeOut()
 		{
@@ -695,6 +702,7 @@ namespace DebugMonitor
 
 			iTimeOutCount = 0;
 			iRetry = 0;
+			error_flag = false;
 
 			GetDataTypeLength(i);
 

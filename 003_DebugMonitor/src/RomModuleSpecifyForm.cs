@@ -567,7 +567,7 @@ namespace DebugMonitor
 
 					for (i = 0; i < ListArray.Count; i++)
 					{
-						TempArray = Regex.Split(ListArray[i].ToString(),a2lModuleFuncArray[0].ToString());
+						TempArray = Regex.Split(ListArray[i].ToString(),"\\b" + a2lModuleFuncArray[0].ToString() + "\\b");
 
 						if (TempArray.Length != 1)
 						{

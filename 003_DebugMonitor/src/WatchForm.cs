@@ -391,6 +391,10 @@ namespace DebugMonitor
                     {
                         JobNo = 3;
                     }
+                    else
+                    {
+                        ReregistViewEndCheck();
+                    }
 
                     break;
                 // Waits for reply 11 to the request sent by InsertWatchItem or RecordDropLabel.
@@ -431,6 +435,7 @@ namespace DebugMonitor
                     if (Temp_viewLabelArray.Count != 0)
                     {
                         SendRefreshAddress();
+                        iTimeOutCount = 0;
                         JobNo = 7;
                     }
                     else
@@ -456,8 +461,9 @@ namespace DebugMonitor
                     }
                     else
                     {
-                        // After TimeOutCount_imm ticks without a reply, the refresh ends the same
-                        // way as a completed one.
+                        // After TimeOutCount_imm ticks without a reply, the rows still queued are
+                        // dropped and the refresh ends the same way as a completed one.
+                        Temp_viewLabelArray.Clear();
                         DBMparentForm.bWatchRefreshReq = false;
                         JobNo = -1;
                         watchTimer.Interval = 100;
@@ -1013,6 +1019,7 @@ namespace DebugMonitor
                     if (iDetailCount == 2)
                     {
                         string[] fields = DragDropLabelArray[0].ToString().Split(new char[1] { ',' });
+                        DragDropLabelArray.Clear();
                         for (i = 0; i < toolStripComboBox変数.Items.Count; i++)
                         {
                             if (fields[0] == toolStripComboBox変数.Items[i].ToString())
@@ -1087,7 +1094,7 @@ namespace DebugMonitor
 
         private void deleteToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if (!DBMparentForm.bTargetRunStatus)
+            if (!DBMparentForm.bTargetRunStatus && listViewWatch.FocusedItem != null)
             {
                 int focusedItemIndex = listViewWatch.FocusedItem.Index;
                 // Member rows (" -") cannot be removed on their own.
@@ -1102,7 +1109,7 @@ namespace DebugMonitor
         {
             if (!DBMparentForm.bTargetRunStatus)
             {
-                if (e.KeyData == Keys.Delete)
+                if (e.KeyData == Keys.Delete && listViewWatch.FocusedItem != null)
                 {
                     int focusedItemIndex = listViewWatch.FocusedItem.Index;
                     if (listViewWatch.Items[focusedItemIndex].SubItems[1].Text != " -" && MessageBox.Show("ウォッチ中の変数を削除しますか。", "Debug Monitor", MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
@@ -1339,9 +1346,10 @@ namespace DebugMonitor
         }
 
         /// <summary>
-        /// Called after each reply. While saved rows remain it returns to state 2. After the last
-        /// one it ends the BeginUpdate from WatchForm_Load and re-enables the list. A normal add
-        /// also ends here, since no saved rows remain then. Items[0] requires at least one row.
+        /// Called after each reply, and after a saved row that cannot be re-registered. While saved
+        /// rows remain it returns to state 2. After the last one it ends the BeginUpdate from
+        /// WatchForm_Load and re-enables the list. A normal add also ends here, since no saved rows
+        /// remain then. With no row in the list, the first row is neither focused nor measured.
         /// </summary>
         private void ReregistViewEndCheck()
         {
@@ -1352,11 +1360,19 @@ namespace DebugMonitor
             }
 
             DBMparentForm.bWatchFormViewStat = true;
-            listViewWatch.Items[0].Focused = true;
+            if (listViewWatch.Items.Count != 0)
+            {
+                listViewWatch.Items[0].Focused = true;
+            }
+
             AutoResize();
             listViewWatch.Enabled = true;
             DBMparentForm.bWatchFormViewStat = true;
-            ItemBasePos = listViewWatch.Items[0].Position;
+            if (listViewWatch.Items.Count != 0)
+            {
+                ItemBasePos = listViewWatch.Items[0].Position;
+            }
+
             ItemInitialStat = true;
             watchTimer.Interval = 100;
             JobNo = -1;
@@ -1755,7 +1771,7 @@ namespace DebugMonitor
                             // inserted row.
                             registraFlag = true;
                             listViewWatch.Items.Insert(insertLines[num2], new ListViewItem(parts));
-                            iLastItem = listViewWatch.Items.Count - 1;
+                            iLastItem = insertLines[num2];
                             listViewWatch.Items[iLastItem].Checked = bCheckStat;
                             num2++;
                         }

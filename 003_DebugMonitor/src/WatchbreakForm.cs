@@ -1480,6 +1480,10 @@ namespace DebugMonitor
 						strbrek_temp = ブレークデータTextBox.Text;
 						//演算条件の確保((追加時(Reg)))
 						i = 演算条件ComboBox.Items.IndexOf(演算条件ComboBox.Text);
+						if (i == -1)
+						{
+							i = 0;  //トップ項目
+						}
 						DBMparentForm.WatchBreakTransmitHeaderData(Enable_imm/*条件を付与*/,
 						ref strbrek_temp/*A*/, i/*B*/,
 						  BaseMember[SelectNodeindex].ToString() /*C*/, iCheckTemp, 0/*D*/,

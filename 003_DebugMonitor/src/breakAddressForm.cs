@@ -242,9 +242,9 @@ namespace DebugMonitor {
 		/// ブレークポイントチェック項目ダブルクリック処理
 		/// </summary>
 		private void breakCheckedListBox_DoubleClick(object sender, EventArgs e) {
-			bCheckFlag = true;
 			string stBstat="";									/// ブレークポイントフラグ
 			if(!DBMparentForm.bTargetRunStatus) {
+				bCheckFlag = true;
 				try {
 					int i = breakCheckedListBox.SelectedIndex;
 					string[] stItem = BreakLabelArry[i].ToString().Split(',');

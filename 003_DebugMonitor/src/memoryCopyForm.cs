@@ -605,6 +605,11 @@ namespace DebugMonitor
 
         private void LengthTextBox_TextChanged(object sender, EventArgs e)
         {
+            // A cleared box stays empty while a new number is typed; Enter and Leave check it.
+            if (LengthTextBox.Text == "")
+            {
+                return;
+            }
             strStartHex = CutHexPrefix(sourceStartAddressTextBox.Text);
             strEndHex = CutHexPrefix(sourceEndAddressTextBox.Text);
             CheckDataSize(strStartHex, strEndHex);

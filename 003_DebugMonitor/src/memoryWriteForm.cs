@@ -700,25 +700,32 @@ namespace DebugMonitor
         {
             UInt64 ViewData = 0;
             string stView = "";
-            if (viewType != (int)ViewType.Decimal)
+            // As in HexToolStripMenuItem_Click, a failure before anything has been read leaves the
+            // view and the menu checks as they were.
+            try
             {
-                if (radioButtonString.Checked)
+                if (viewType != (int)ViewType.Decimal)
                 {
-                    stView = System.Text.Encoding.Default.GetString(memDataByteArray);
-                    readTextBox.Text = DBMparentForm.EscCodeToPeriod(stView);
+                    if (radioButtonString.Checked)
+                    {
+                        stView = System.Text.Encoding.Default.GetString(memDataByteArray);
+                        readTextBox.Text = DBMparentForm.EscCodeToPeriod(stView);
+                    }
+                    else
+                    {
+                        // This assumes readTextBox currently holds hex, which is the case whenever the
+                        // view is not decimal.
+                        ViewData = Convert.ToUInt64(readTextBox.Text, 16);
+                        readTextBox.Text = ViewData.ToString();
+                    }
+                    writeDataTextBox.Text = readTextBox.Text;
+                    viewType = (int)ViewType.Decimal;
+                    DecimalToolStripMenuItem.Checked = true;
+                    HexToolStripMenuItem.Checked = false;
                 }
-                else
-                {
-                    // This assumes readTextBox currently holds hex, which is the case whenever the
-                    // view is not decimal.
-                    ViewData = Convert.ToUInt64(readTextBox.Text, 16);
-                    readTextBox.Text = ViewData.ToString();
-                }
-                writeDataTextBox.Text = readTextBox.Text;
-                viewType = (int)ViewType.Decimal;
-                DecimalToolStripMenuItem.Checked = true;
-                HexToolStripMenuItem.Checked = false;
             }
+            catch
+            { }
         }
 
         private void HexToolStripMenuItem_Click(object sender, EventArgs e)
