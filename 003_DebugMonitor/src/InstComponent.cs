@@ -3036,8 +3036,9 @@ namespace DebugMonitor
                     {
                         itop_address = MakeRXBinary(-1, ref constArray);
                     }
-                    // The const part and the code part are rebased on their own. The joined array starts
-                    // with the const part, so the vector table is placed from the code base less its length.
+                    // The const part and the code part are rebased on their own. The joined array
+                    // starts with the const part, so the vector table is placed from the code base
+                    // less its length.
                     itop_address = MakeRXBinary(1, ref mnemonicArray);
                     exArray = new byte[constArray.Length + mnemonicArray.Length];
                     Array.Copy(constArray, exArray, constArray.Length);

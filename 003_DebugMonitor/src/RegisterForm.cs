@@ -135,7 +135,8 @@ namespace DebugMonitor
 		/// <summary>
 		/// Polled state machine for the register window. 0 sends a read request, 1 waits for its
 		/// reply, 2 sends the last write again, 3 waits for the reply to a write, 1000 closes the
-		/// form, and any other value (-1 here) is idle. Interval is 1 while a request is in flight and 100 when idle.
+		/// form, and any other value (-1 here) is idle. Interval is 1 while a request is in flight
+		/// and 100 when idle.
 		/// </summary>
 		private void timerReg_Tick(object sender, EventArgs e)
 		{

@@ -700,32 +700,27 @@ namespace DebugMonitor
         {
             UInt64 ViewData = 0;
             string stView = "";
-            // As in HexToolStripMenuItem_Click, a failure before anything has been read leaves the
-            // view and the menu checks as they were.
-            try
+            // Before anything has been read there is nothing to show, and the view and the menu
+            // checks stay as they were.
+            if (viewType != (int)ViewType.Decimal && memDataByteArray != null)
             {
-                if (viewType != (int)ViewType.Decimal)
+                if (radioButtonString.Checked)
                 {
-                    if (radioButtonString.Checked)
-                    {
-                        stView = System.Text.Encoding.Default.GetString(memDataByteArray);
-                        readTextBox.Text = DBMparentForm.EscCodeToPeriod(stView);
-                    }
-                    else
-                    {
-                        // This assumes readTextBox currently holds hex, which is the case whenever the
-                        // view is not decimal.
-                        ViewData = Convert.ToUInt64(readTextBox.Text, 16);
-                        readTextBox.Text = ViewData.ToString();
-                    }
-                    writeDataTextBox.Text = readTextBox.Text;
-                    viewType = (int)ViewType.Decimal;
-                    DecimalToolStripMenuItem.Checked = true;
-                    HexToolStripMenuItem.Checked = false;
+                    stView = System.Text.Encoding.Default.GetString(memDataByteArray);
+                    readTextBox.Text = DBMparentForm.EscCodeToPeriod(stView);
                 }
+                else
+                {
+                    // This assumes readTextBox currently holds hex, which is the case whenever the
+                    // view is not decimal.
+                    ViewData = Convert.ToUInt64(readTextBox.Text, 16);
+                    readTextBox.Text = ViewData.ToString();
+                }
+                writeDataTextBox.Text = readTextBox.Text;
+                viewType = (int)ViewType.Decimal;
+                DecimalToolStripMenuItem.Checked = true;
+                HexToolStripMenuItem.Checked = false;
             }
-            catch
-            { }
         }
 
         private void HexToolStripMenuItem_Click(object sender, EventArgs e)
